@@ -1,0 +1,34 @@
+using virtuoso.sesame2.driver;
+
+namespace SesameWindowsClient.Virtuoso
+{
+    public static class VirtuosoHelper
+    {
+        public static org.openrdf.repository.Repository GetRepository(
+            string url,
+            int port,
+            string database,
+            string username,
+            string password,
+            bool isMemory)
+        {
+            org.openrdf.repository.Repository rep = null;
+            if (isMemory)
+            {
+                VirtuosoRepository r = new VirtuosoRepository(
+                    url + ":" + port,
+                    username,
+                    password);
+                rep = r;
+            }
+            else
+            {
+                VDS.RDF.Storage.VirtuosoManager man = 
+                    new VDS.RDF.Storage.VirtuosoManager(url, port, database, username, password);
+                VDS.RDF.Interop.Sesame.DotNetRdfGenericRepository dnRep = new VDS.RDF.Interop.Sesame.DotNetRdfGenericRepository(man);
+                rep = dnRep;
+            }
+            return rep;
+        }
+    }
+}
