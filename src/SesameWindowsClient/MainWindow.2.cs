@@ -8,7 +8,6 @@ using org.openrdf.repository;
 using org.openrdf.repository.manager;
 using org.openrdf.repository.config;
 using org.openrdf.rio;
-using org.openrdf.http.protocol;
 using org.openrdf.query;
 using org.openrdf.query.resultio;
 using SesameWindowsClient.Definitions;

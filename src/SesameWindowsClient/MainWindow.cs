@@ -1,19 +1,12 @@
 using org.openrdf.rio;
-using org.openrdf.query.parser;
 using org.openrdf.query;
 using org.openrdf.sail.memory;
 using org.openrdf.sail.nativerdf;
 using org.openrdf.repository.http;
 using org.openrdf.repository.sail;
 using org.openrdf.repository;
-using org.openrdf.repository.contextaware.urn;
-using org.openrdf.repository.http.config;
-using org.apache.lucene.index;
 using org.openrdf.model;
-using org.apache.lucene.analysis.standard;
-using org.apache.lucene.analysis.cjk;
 using org.openrdf.repository.manager;
-using org.openrdf.repository.manager.model;
 using org.openrdf.rio.ntriples;
 using SesameWindowsClient;
 using SesameWindowsClient.Definitions;
@@ -25,11 +18,8 @@ using System.Windows.Forms;
 using SesameWindowsClient.Helpers;
 using System.Linq;
 using System.Data;
-using NativeRDF_Export;
 using info.aduna.lang;
-using org.apache.lucene.search;
 using java.io;
-using org.openrdf.rio.rdfxml.util;
 
 namespace SesameWindowsClient
 {	/// <summary>
@@ -682,7 +672,7 @@ namespace SesameWindowsClient
         private void skosButton_Click(object sender, EventArgs e)
         {
             string prefix = "skos";
-            string ns = "http://www.w3.org/2004/02/skos/core/";
+            string ns = "http://www.w3.org/2004/02/skos/core#";
 
             NamespaceHelper.AddNamespaceToTable(prefix, ns);
         }

@@ -87,7 +87,7 @@ namespace SesameWindowsClient
 
         private static List<RssItem> ReadData()
         {
-            HttpWebRequest wrGETURL = WebRequest.Create("http://news-feed.example/feeds/posts/default") as HttpWebRequest;
+            HttpWebRequest wrGETURL = WebRequest.Create(System.Configuration.ConfigurationManager.AppSettings["NewsFeedUrl"] ?? "http://news-feed.example/feeds/posts/default") as HttpWebRequest;
             using (var webResponse = wrGETURL.GetResponse() as HttpWebResponse)
             {
                 var dataSet = new System.Data.DataSet();

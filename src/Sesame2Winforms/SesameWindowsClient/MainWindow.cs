@@ -9,7 +9,6 @@ using VDS.RDF.Storage.Management;
 using VDS.RDF.Writing;
 using virtuoso.sesame2.driver;
 using System.IO;
-using info.aduna.iteration;
 using java.io;
 using java.util;
 using org.openrdf.model;
@@ -17,12 +16,10 @@ using org.openrdf.query.resultio;
 using SesameWindowsClient.Explorer;
 using org.openrdf.rio;
 using org.openrdf.query;
-using org.openrdf.query.parser;
 using org.openrdf.query.impl;
+using SPARQLPlugin;
 using org.openrdf.rio.ntriples;
-using org.openrdf.http.client;
 using org.openrdf.sail.config;
-using org.openrdf.sail.auth;
 using SesameWindowsClient.Helpers;
 using System.ComponentModel;
 using SesameWindowsClient.Definitions;
@@ -34,13 +31,11 @@ using System.Diagnostics;
 using System.Text.RegularExpressions;
 using Mono.Addins;
 using java.lang;
-using VDS.RDF.Interop.Sesame.Query;
 
 namespace SesameWindowsClient
 {
     public partial class MainWindow : Form
     {
-        private System.ComponentModel.IContainer components = null;
 
         /// <summary>
         /// Class constructor
@@ -897,6 +892,7 @@ namespace SesameWindowsClient
                 ExportHelper.exportButton = exportButton;
                 ExportHelper.fileLocation = exportTabFileTextBox.Text;
                 ExportHelper.format = format;
+                ExportHelper.context = selectedContext;
 
                 // run the export thread
                 ExportHelper.AsyncWorker.RunWorkerAsync();

@@ -6,7 +6,6 @@ using SesameWindowsClient.Helpers;
 using org.openrdf.model.vocabulary;
 using org.openrdf.query;
 using org.openrdf.model;
-using org.openrdf.model.impl;
 using SesameWindowsClient.Definitions;
 
 namespace SesameWindowsClient.Explorer

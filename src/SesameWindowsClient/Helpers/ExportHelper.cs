@@ -16,6 +16,7 @@ namespace SesameWindowsClient.Helpers
         public static Button exportButton;
         public static string fileLocation;
         public static org.openrdf.rio.RDFFormat format;
+        public static string context;
         #endregion
 
         private static BackgroundWorker asyncWorker = null;
@@ -95,7 +96,7 @@ namespace SesameWindowsClient.Helpers
             try
             {
                 // Export to the RDFHandler.
-                conn.export(new ExportListener(bwAsync, writer, e));
+                conn.export(new ExportListener(bwAsync, writer, e), context == null || "(entire repository)".Equals(context) ? new org.openrdf.model.Resource[0] : new org.openrdf.model.Resource[] { SesameRepositoryHelper.ValueFactory.createURI(context) });
             }
             catch (StopException ex)
             {

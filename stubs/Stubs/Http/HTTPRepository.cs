@@ -1,0 +1,475 @@
+// Stands in for Sesame 2's org.openrdf.repository.http.HTTPRepository and its connection: a repository over the
+// Sesame 2 HTTP protocol; queries use the SPARQL protocol at the repository URL, so a plain SPARQL endpoint works too.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using org.openrdf.model;
+using org.openrdf.query;
+using org.openrdf.rio;
+using Stubs;
+using VDS.RDF;
+using VDS.RDF.Query;
+
+namespace org.openrdf.repository.http
+{
+    public class HTTPRepository : Repository
+    {
+        internal readonly string Url;
+        internal readonly SesameHttpClient Client = new SesameHttpClient();
+
+        /// <summary>The repository at url (e.g. http://host/openrdf-sesame/repositories/id); a malformed URL throws IllegalArgumentException.</summary>
+        public HTTPRepository(string url)
+        {
+            this.Url = SesameHttpClient.CheckUrl(url);
+        }
+
+        public void setUsernameAndPassword(string username, string password)
+        {
+            this.Client.SetCredentials(username, password);
+        }
+
+        public void initialize()
+        {
+        }
+
+        public RepositoryConnection getConnection()
+        {
+            return new HTTPRepositoryConnection(this);
+        }
+
+        public ValueFactory getValueFactory()
+        {
+            return new ValueFactory();
+        }
+
+        public void shutDown()
+        {
+        }
+    }
+
+    /// <summary>
+    /// A connection to an HTTPRepository. With autocommit off, changes are kept here and sent at commit
+    /// (statement additions as one N-Quads upload); rollback drops them.
+    /// </summary>
+    internal class HTTPRepositoryConnection : RepositoryConnection
+    {
+        private const string QuadsAccept = "application/n-quads, application/x-trig;q=0.9, application/trix;q=0.8";
+
+        private readonly HTTPRepository repository;
+        private readonly List<object> pending = new List<object>();
+        private bool autoCommit = true;
+
+        public HTTPRepositoryConnection(HTTPRepository repository)
+        {
+            this.repository = repository;
+        }
+
+        private SesameHttpClient Client
+        {
+            get { return this.repository.Client; }
+        }
+
+        private string Url(string part, IEnumerable<KeyValuePair<string, string>> parameters = null)
+        {
+            string query = parameters == null ? "" : SesameHttpClient.Form(parameters.ToArray());
+            return this.repository.Url + part + (query.Length > 0 ? "?" + query : "");
+        }
+
+        public RepositoryResult getStatements(Resource subj, URI pred, Value obj, bool includeInferred, params Resource[] contexts)
+        {
+            return new RepositoryResult(this.Statements(subj, pred, obj, includeInferred, contexts));
+        }
+
+        private List<object> Statements(Resource subj, URI pred, Value obj, bool includeInferred, Resource[] contexts)
+        {
+            var parameters = new List<KeyValuePair<string, string>>
+            {
+                SesameHttpClient.Pair("subj", SesameHttpClient.Term(subj)),
+                SesameHttpClient.Pair("pred", SesameHttpClient.Term(pred)),
+                SesameHttpClient.Pair("obj", SesameHttpClient.Term(obj)),
+                SesameHttpClient.Pair("infer", includeInferred ? "true" : "false"),
+            };
+            parameters.AddRange(SesameHttpClient.Contexts(contexts));
+            HttpAnswer answer = this.Client.Call("GET", this.Url("/statements", parameters), QuadsAccept);
+            TripleStore store = new TripleStore();
+            MimeTypeDefinition definition = MimeTypesHelper.GetDefinitions(answer.ContentType).FirstOrDefault(d => d.CanParseRdfDatasets || d.CanParseRdf);
+            if (definition == null)
+            {
+                throw new RepositoryException("Unexpected statements format: " + answer.ContentType);
+            }
+            if (definition.CanParseRdfDatasets)
+            {
+                definition.GetRdfDatasetParser().Load(store, new StringReader(answer.Body));
+            }
+            else
+            {
+                Graph graph = new Graph();
+                definition.GetRdfParser().Load(graph, new StringReader(answer.Body));
+                store.Add(graph);
+            }
+            return store.Graphs.SelectMany(g => g.Triples.Select(t => (object)Nodes.ToStatement(t, g.Name))).ToList();
+        }
+
+        public RepositoryResult getContextIDs()
+        {
+            SparqlResultSet results = this.Client.Call("GET", this.Url("/contexts"), SesameHttpClient.ResultsAccept).Results();
+            return new RepositoryResult(results.Select(r => (object)Nodes.ToValue(r["contextID"])));
+        }
+
+        public long size(params Resource[] contexts)
+        {
+            return long.Parse(this.Client.Call("GET", this.Url("/size", SesameHttpClient.Contexts(contexts)), "text/plain").Body.Trim());
+        }
+
+        public bool isEmpty()
+        {
+            return this.size() == 0;
+        }
+
+        public RepositoryResult getNamespaces()
+        {
+            SparqlResultSet results = this.Client.Call("GET", this.Url("/namespaces"), SesameHttpClient.ResultsAccept).Results();
+            return new RepositoryResult(results.Select(r => (object)new Namespace(((ILiteralNode)r["prefix"]).Value, ((ILiteralNode)r["namespace"]).Value)));
+        }
+
+        public string getNamespace(string prefix)
+        {
+            HttpAnswer answer = this.Client.Send("GET", this.Url("/namespaces/" + Uri.EscapeDataString(prefix)), "text/plain");
+            if (answer.Status == 404)
+            {
+                return null;
+            }
+            if (answer.Status >= 400)
+            {
+                throw new RepositoryException(SesameHttpClient.Message(answer));
+            }
+            return answer.Body.Trim();
+        }
+
+        public void setNamespace(string prefix, string name)
+        {
+            this.Write(() => this.Client.Call("PUT", this.Url("/namespaces/" + Uri.EscapeDataString(prefix)), null, "text/plain", name));
+        }
+
+        public void removeNamespace(string prefix)
+        {
+            this.Write(() => this.Client.Call("DELETE", this.Url("/namespaces/" + Uri.EscapeDataString(prefix)), null));
+        }
+
+        public void clearNamespaces()
+        {
+            this.Write(() => this.Client.Call("DELETE", this.Url("/namespaces"), null));
+        }
+
+        public TupleQuery prepareTupleQuery(QueryLanguage ql, string query)
+        {
+            return new HTTPTupleQuery(this.repository, query);
+        }
+
+        public GraphQuery prepareGraphQuery(QueryLanguage ql, string query)
+        {
+            return new HTTPGraphQuery(this.repository, query);
+        }
+
+        public void add(java.io.File file, string baseURI, RDFFormat dataFormat, params Resource[] contexts)
+        {
+            string text;
+            try
+            {
+                text = File.ReadAllText(file.getAbsolutePath());
+            }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
+            {
+                throw new java.io.IOException(e.Message, e);
+            }
+            this.Upload(text, baseURI, dataFormat, contexts);
+        }
+
+        public void add(java.net.URL url, string baseURI, RDFFormat dataFormat, params Resource[] contexts)
+        {
+            java.io.InputStream input = url.openStream();
+            string text;
+            try
+            {
+                text = new StreamReader(input.Stream, Encoding.UTF8).ReadToEnd();
+            }
+            catch (IOException e)
+            {
+                throw new java.io.IOException(e.Message, e);
+            }
+            finally
+            {
+                input.close();
+            }
+            this.Upload(text, baseURI, dataFormat, contexts);
+        }
+
+        public void add(java.io.Reader reader, string baseURI, RDFFormat dataFormat, params Resource[] contexts)
+        {
+            this.Upload(reader.TextReader.ReadToEnd(), baseURI, dataFormat, contexts);
+        }
+
+        /// <summary>Sends RDF text to the server, which parses it (a syntax error gives RDFParseException).</summary>
+        private void Upload(string text, string baseURI, RDFFormat format, Resource[] contexts)
+        {
+            var parameters = new List<KeyValuePair<string, string>>(SesameHttpClient.Contexts(contexts));
+            Uri baseUri;
+            if (baseURI != null && Uri.TryCreate(baseURI, UriKind.Absolute, out baseUri) && !baseUri.IsFile)
+            {
+                parameters.Add(SesameHttpClient.Pair("baseURI", "<" + baseURI + ">"));
+            }
+            string url = this.Url("/statements", parameters);
+            this.Write(() =>
+            {
+                HttpAnswer answer = this.Client.Send("POST", url, null, format.getDefaultMIMEType(), text);
+                if (answer.Status == 400)
+                {
+                    throw new RDFParseException(SesameHttpClient.Message(answer));
+                }
+                if (answer.Status >= 400)
+                {
+                    throw new RepositoryException(SesameHttpClient.Message(answer));
+                }
+            });
+        }
+
+        public void add(Statement st, params Resource[] contexts)
+        {
+            if (contexts.Length == 0)
+            {
+                contexts = new[] { st.getContext() };
+            }
+            StringBuilder batch = this.pending.LastOrDefault() as StringBuilder;
+            if (batch == null)
+            {
+                batch = new StringBuilder();
+                this.pending.Add(batch);
+            }
+            foreach (Resource context in contexts)
+            {
+                batch.Append(SesameHttpClient.Term(st.getSubject())).Append(' ').Append(SesameHttpClient.Term(st.getPredicate())).Append(' ')
+                    .Append(SesameHttpClient.Term(st.getObject())).Append(context == null ? "" : " " + SesameHttpClient.Term(context)).Append(" .\n");
+            }
+            if (this.autoCommit)
+            {
+                this.commit();
+            }
+        }
+
+        public void remove(Resource subject, URI predicate, Value obj, params Resource[] contexts)
+        {
+            var parameters = new List<KeyValuePair<string, string>>
+            {
+                SesameHttpClient.Pair("subj", SesameHttpClient.Term(subject)),
+                SesameHttpClient.Pair("pred", SesameHttpClient.Term(predicate)),
+                SesameHttpClient.Pair("obj", SesameHttpClient.Term(obj)),
+            };
+            parameters.AddRange(SesameHttpClient.Contexts(contexts));
+            string url = this.Url("/statements", parameters);
+            this.Write(() => this.Client.Call("DELETE", url, null));
+        }
+
+        public void remove(Statement st, params Resource[] contexts)
+        {
+            if (contexts.Length == 0 && st.getContext() != null)
+            {
+                contexts = new[] { st.getContext() };
+            }
+            this.remove(st.getSubject(), st.getPredicate(), st.getObject(), contexts);
+        }
+
+        public void clear(params Resource[] contexts)
+        {
+            this.remove(null, null, null, contexts);
+        }
+
+        public void export(RDFHandler handler, params Resource[] contexts)
+        {
+            List<object> statements = this.Statements(null, null, null, true, contexts);
+            RepositoryResult namespaces = this.getNamespaces();
+            handler.startRDF();
+            while (namespaces.hasNext())
+            {
+                Namespace ns = (Namespace)namespaces.next();
+                handler.handleNamespace(ns.getPrefix(), ns.getName());
+            }
+            foreach (Statement st in statements)
+            {
+                handler.handleStatement(st);
+            }
+            handler.endRDF();
+        }
+
+        public void setAutoCommit(bool autoCommit)
+        {
+            if (autoCommit && !this.autoCommit)
+            {
+                this.commit();
+            }
+            this.autoCommit = autoCommit;
+        }
+
+        public bool isAutoCommit()
+        {
+            return this.autoCommit;
+        }
+
+        /// <summary>Sends the kept changes in order.</summary>
+        public void commit()
+        {
+            List<object> changes = this.pending.ToList();
+            this.pending.Clear();
+            foreach (object change in changes)
+            {
+                if (change is StringBuilder)
+                {
+                    this.Client.Call("POST", this.Url("/statements"), null, "application/n-quads", change.ToString());
+                }
+                else
+                {
+                    ((Action)change)();
+                }
+            }
+        }
+
+        public void rollback()
+        {
+            this.pending.Clear();
+        }
+
+        public void close()
+        {
+            this.pending.Clear();
+        }
+
+        private void Write(Action change)
+        {
+            this.pending.Add(change);
+            if (this.autoCommit)
+            {
+                this.commit();
+            }
+        }
+    }
+
+    /// <summary>Base of the SPARQL protocol queries: POSTs query= and infer= to the repository URL.</summary>
+    internal abstract class HTTPQuery : org.openrdf.query.Query
+    {
+        private readonly HTTPRepository repository;
+        private readonly string query;
+        private bool includeInferred = true;
+
+        protected HTTPQuery(HTTPRepository repository, string query)
+        {
+            this.repository = repository;
+            this.query = query;
+        }
+
+        public void setIncludeInferred(bool includeInferred)
+        {
+            this.includeInferred = includeInferred;
+        }
+
+        public bool getIncludeInferred()
+        {
+            return this.includeInferred;
+        }
+
+        /// <summary>Evaluates the query; HTTP 400 gives MalformedQueryException, other failures QueryEvaluationException.</summary>
+        protected HttpAnswer Evaluate(string accept)
+        {
+            string form = SesameHttpClient.Form(SesameHttpClient.Pair("query", this.query), SesameHttpClient.Pair("infer", this.includeInferred ? "true" : "false"));
+            HttpAnswer answer = this.repository.Client.Send("POST", this.repository.Url, accept, "application/x-www-form-urlencoded", form, m => new QueryEvaluationException(m));
+            if (answer.Status == 400)
+            {
+                throw new MalformedQueryException(SesameHttpClient.Message(answer));
+            }
+            if (answer.Status >= 400)
+            {
+                throw new QueryEvaluationException(SesameHttpClient.Message(answer));
+            }
+            return answer;
+        }
+    }
+
+    internal class HTTPTupleQuery : HTTPQuery, TupleQuery
+    {
+        public HTTPTupleQuery(HTTPRepository repository, string query) : base(repository, query) { }
+
+        public TupleQueryResult evaluate()
+        {
+            var builder = new org.openrdf.query.impl.TupleQueryResultBuilder();
+            this.evaluate(builder);
+            return builder.getQueryResult();
+        }
+
+        public void evaluate(TupleQueryResultHandler handler)
+        {
+            HttpAnswer answer = this.Evaluate(SesameHttpClient.ResultsAccept);
+            SparqlResultSet results;
+            try
+            {
+                results = answer.Results();
+            }
+            catch (Exception e) when (e is RdfException || e is System.Xml.XmlException || e is FormatException)
+            {
+                throw new QueryEvaluationException("Unreadable query result: " + e.Message, e);
+            }
+            List<string> names = results.Variables.ToList();
+            handler.startQueryResult(new java.util.ArrayList(names.Cast<object>()));
+            foreach (ISparqlResult result in results)
+            {
+                var values = new Dictionary<string, Value>();
+                foreach (string name in names.Where(n => result.HasBoundValue(n)))
+                {
+                    values[name] = Nodes.ToValue(result[name]);
+                }
+                handler.handleSolution(new BindingSet(values));
+            }
+            handler.endQueryResult();
+        }
+    }
+
+    internal class HTTPGraphQuery : HTTPQuery, GraphQuery
+    {
+        public HTTPGraphQuery(HTTPRepository repository, string query) : base(repository, query) { }
+
+        private Graph Load()
+        {
+            HttpAnswer answer = this.Evaluate("application/rdf+xml, text/turtle;q=0.9, application/n-triples;q=0.8, text/plain;q=0.7");
+            Graph graph = new Graph();
+            graph.NamespaceMap.Clear();
+            try
+            {
+                MimeTypesHelper.GetParser(answer.ContentType).Load(graph, new StringReader(answer.Body));
+            }
+            catch (Exception e) when (e is RdfException || e is System.Xml.XmlException || e is FormatException)
+            {
+                throw new QueryEvaluationException("Unreadable query result: " + e.Message, e);
+            }
+            return graph;
+        }
+
+        public GraphQueryResult evaluate()
+        {
+            return new GraphQueryResult(this.Load().Triples.Select(t => Nodes.ToStatement(t, null)).ToList());
+        }
+
+        public void evaluate(RDFHandler handler)
+        {
+            Graph graph = this.Load();
+            handler.startRDF();
+            foreach (string prefix in graph.NamespaceMap.Prefixes)
+            {
+                handler.handleNamespace(prefix, graph.NamespaceMap.GetNamespaceUri(prefix).AbsoluteUri);
+            }
+            foreach (Triple t in graph.Triples)
+            {
+                handler.handleStatement(Nodes.ToStatement(t, null));
+            }
+            handler.endRDF();
+        }
+    }
+}

@@ -1,0 +1,460 @@
+// Stands in for the java.lang, java.io, java.net and java.util classes of the Java runtime (as IKVM exposed them)
+// that the program calls; backed by the .NET base library.
+using System.IO;
+
+namespace java.lang
+{
+    /// <summary>java.lang.Throwable: a .NET exception with Java's getMessage().</summary>
+    public class Throwable : System.Exception
+    {
+        public Throwable() { }
+
+        public Throwable(string message) : base(message) { }
+
+        public Throwable(string message, System.Exception cause) : base(message, cause) { }
+
+        public string getMessage()
+        {
+            return this.Message;
+        }
+    }
+
+    public class Exception : Throwable
+    {
+        public Exception() { }
+
+        public Exception(string message) : base(message) { }
+
+        public Exception(string message, System.Exception cause) : base(message, cause) { }
+    }
+
+    public class RuntimeException : Exception
+    {
+        public RuntimeException() { }
+
+        public RuntimeException(string message) : base(message) { }
+
+        public RuntimeException(string message, System.Exception cause) : base(message, cause) { }
+    }
+
+    public class IllegalArgumentException : RuntimeException
+    {
+        public IllegalArgumentException(string message) : base(message) { }
+
+        public IllegalArgumentException(string message, System.Exception cause) : base(message, cause) { }
+    }
+}
+
+namespace java.io
+{
+    public class IOException : java.lang.Exception
+    {
+        public IOException(string message) : base(message) { }
+
+        public IOException(string message, System.Exception cause) : base(message, cause) { }
+    }
+
+    public class FileNotFoundException : IOException
+    {
+        public FileNotFoundException(string message) : base(message) { }
+    }
+
+    /// <summary>java.io.File: a path name.</summary>
+    public class File
+    {
+        private readonly string path;
+
+        public File(string path)
+        {
+            this.path = path;
+        }
+
+        public File(File parent, string child)
+        {
+            this.path = Path.Combine(parent.path, child);
+        }
+
+        public bool exists()
+        {
+            return System.IO.File.Exists(this.path) || Directory.Exists(this.path);
+        }
+
+        public bool isDirectory()
+        {
+            return Directory.Exists(this.path);
+        }
+
+        public string getAbsolutePath()
+        {
+            return Path.GetFullPath(this.path);
+        }
+
+        public string getPath()
+        {
+            return this.path;
+        }
+
+        public string getName()
+        {
+            return Path.GetFileName(this.path.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar));
+        }
+
+        public bool mkdirs()
+        {
+            Directory.CreateDirectory(this.path);
+            return true;
+        }
+
+        public override string ToString()
+        {
+            return this.path;
+        }
+    }
+
+    /// <summary>java.io.InputStream over a .NET stream.</summary>
+    public abstract class InputStream
+    {
+        internal Stream Stream;
+
+        protected InputStream(Stream stream)
+        {
+            this.Stream = stream;
+        }
+
+        public void close()
+        {
+            this.Stream.Dispose();
+        }
+    }
+
+    public class FileInputStream : InputStream
+    {
+        public FileInputStream(File file) : base(Open(file)) { }
+
+        private static Stream Open(File file)
+        {
+            try
+            {
+                return System.IO.File.OpenRead(file.getPath());
+            }
+            catch (System.IO.IOException e)
+            {
+                throw new FileNotFoundException(file.getPath() + " (" + e.Message + ")");
+            }
+            catch (System.UnauthorizedAccessException e)
+            {
+                throw new FileNotFoundException(file.getPath() + " (" + e.Message + ")");
+            }
+        }
+    }
+
+    /// <summary>An InputStream over any .NET stream (used by java.net.URL).</summary>
+    internal class StreamInputStream : InputStream
+    {
+        public StreamInputStream(Stream stream) : base(stream) { }
+    }
+
+    /// <summary>java.io.OutputStream over a .NET stream.</summary>
+    public abstract class OutputStream
+    {
+        internal Stream Stream;
+
+        protected OutputStream(Stream stream)
+        {
+            this.Stream = stream;
+        }
+
+        public void close()
+        {
+            this.Stream.Dispose();
+        }
+    }
+
+    public class FileOutputStream : OutputStream
+    {
+        public FileOutputStream(string name) : base(Create(name)) { }
+
+        private static Stream Create(string name)
+        {
+            try
+            {
+                return System.IO.File.Create(name);
+            }
+            catch (System.Exception e) when (e is System.IO.IOException || e is System.UnauthorizedAccessException)
+            {
+                throw new FileNotFoundException(name + " (" + e.Message + ")");
+            }
+        }
+    }
+
+    /// <summary>java.io.Reader over a .NET TextReader.</summary>
+    public abstract class Reader
+    {
+        internal TextReader TextReader;
+
+        protected Reader(TextReader reader)
+        {
+            this.TextReader = reader;
+        }
+
+        public void close()
+        {
+            this.TextReader.Dispose();
+        }
+    }
+
+    public class StringReader : Reader
+    {
+        public StringReader(string text) : base(new System.IO.StringReader(text)) { }
+    }
+
+    /// <summary>java.io.Writer over a .NET TextWriter.</summary>
+    public abstract class Writer
+    {
+        internal TextWriter TextWriter;
+
+        protected Writer(TextWriter writer)
+        {
+            this.TextWriter = writer;
+        }
+
+        public void close()
+        {
+            this.TextWriter.Flush();
+        }
+    }
+
+    public class StringWriter : Writer
+    {
+        public StringWriter() : base(new System.IO.StringWriter()) { }
+
+        public override string ToString()
+        {
+            return this.TextWriter.ToString();
+        }
+    }
+}
+
+namespace java.net
+{
+    /// <summary>java.net.URL: file: and http(s): locations.</summary>
+    public class URL
+    {
+        private readonly System.Uri uri;
+
+        public URL(string spec)
+        {
+            if (!System.Uri.TryCreate(spec, System.UriKind.Absolute, out this.uri))
+            {
+                throw new MalformedURLException("no protocol: " + spec);
+            }
+        }
+
+        public java.io.InputStream openStream()
+        {
+            try
+            {
+                if (this.uri.IsFile)
+                {
+                    return new java.io.StreamInputStream(System.IO.File.OpenRead(this.uri.LocalPath));
+                }
+                var request = System.Net.WebRequest.Create(this.uri);
+                return new java.io.StreamInputStream(request.GetResponse().GetResponseStream());
+            }
+            catch (System.Exception e) when (e is System.IO.IOException || e is System.Net.WebException || e is System.UnauthorizedAccessException || e is System.NotSupportedException)
+            {
+                throw new java.io.IOException(e.Message, e);
+            }
+        }
+
+        public override string ToString()
+        {
+            return this.uri.OriginalString;
+        }
+    }
+
+    public class MalformedURLException : java.io.IOException
+    {
+        public MalformedURLException(string message) : base(message) { }
+    }
+}
+
+namespace java.util
+{
+    using System.Collections.Generic;
+
+    public interface Iterator
+    {
+        bool hasNext();
+
+        object next();
+    }
+
+    public interface Collection : IEnumerable<object>
+    {
+        Iterator iterator();
+
+        int size();
+
+        bool contains(object o);
+
+        bool add(object o);
+    }
+
+    public interface List : Collection
+    {
+        object get(int index);
+    }
+
+    public interface Set : Collection
+    {
+    }
+
+    public interface Map
+    {
+        object put(object key, object value);
+
+        object get(object key);
+
+        bool containsKey(object key);
+
+        Set keySet();
+
+        int size();
+    }
+
+    /// <summary>Iterator over a .NET enumerator.</summary>
+    internal class EnumeratorIterator : Iterator
+    {
+        private readonly IEnumerator<object> enumerator;
+        private bool ready;
+        private bool more;
+
+        public EnumeratorIterator(IEnumerable<object> items)
+        {
+            this.enumerator = items.GetEnumerator();
+        }
+
+        public bool hasNext()
+        {
+            if (!this.ready)
+            {
+                this.more = this.enumerator.MoveNext();
+                this.ready = true;
+            }
+            return this.more;
+        }
+
+        public object next()
+        {
+            if (!this.hasNext())
+            {
+                throw new System.InvalidOperationException("no more elements");
+            }
+            this.ready = false;
+            return this.enumerator.Current;
+        }
+    }
+
+    public class ArrayList : List
+    {
+        private readonly List<object> items = new List<object>();
+
+        public ArrayList() { }
+
+        public ArrayList(IEnumerable<object> items)
+        {
+            this.items.AddRange(items);
+        }
+
+        public Iterator iterator() { return new EnumeratorIterator(this.items); }
+
+        public int size() { return this.items.Count; }
+
+        public bool contains(object o) { return this.items.Contains(o); }
+
+        public bool add(object o) { this.items.Add(o); return true; }
+
+        public object get(int index) { return this.items[index]; }
+
+        public IEnumerator<object> GetEnumerator() { return this.items.GetEnumerator(); }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return this.items.GetEnumerator(); }
+    }
+
+    public class HashSet : Set
+    {
+        private readonly List<object> items = new List<object>();
+
+        public HashSet() { }
+
+        public HashSet(IEnumerable<object> items)
+        {
+            foreach (object o in items)
+            {
+                this.add(o);
+            }
+        }
+
+        public Iterator iterator() { return new EnumeratorIterator(this.items); }
+
+        public int size() { return this.items.Count; }
+
+        public bool contains(object o) { return this.items.Contains(o); }
+
+        public bool add(object o)
+        {
+            if (this.items.Contains(o))
+            {
+                return false;
+            }
+            this.items.Add(o);
+            return true;
+        }
+
+        public IEnumerator<object> GetEnumerator() { return this.items.GetEnumerator(); }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return this.items.GetEnumerator(); }
+    }
+
+    /// <summary>java.util.HashMap (insertion ordered, null keys not supported).</summary>
+    public class HashMap : Map
+    {
+        private readonly Dictionary<object, object> entries = new Dictionary<object, object>();
+        private readonly List<object> keys = new List<object>();
+
+        public object put(object key, object value)
+        {
+            object old;
+            if (this.entries.TryGetValue(key, out old))
+            {
+                this.entries[key] = value;
+                return old;
+            }
+            this.entries[key] = value;
+            this.keys.Add(key);
+            return null;
+        }
+
+        public object get(object key)
+        {
+            object value;
+            return key != null && this.entries.TryGetValue(key, out value) ? value : null;
+        }
+
+        public bool containsKey(object key)
+        {
+            return key != null && this.entries.ContainsKey(key);
+        }
+
+        public Set keySet()
+        {
+            return new HashSet(this.keys);
+        }
+
+        public int size()
+        {
+            return this.entries.Count;
+        }
+    }
+}

@@ -1,0 +1,305 @@
+// Stands in for Sesame 2's org.openrdf.repository.manager.LocalRepositoryManager: repositories in
+// baseDir/repositories/<id>/, each with its config (config.ttl, in the shape of Sesame's repository config) and data.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using org.openrdf.model;
+using org.openrdf.repository.config;
+using org.openrdf.repository.sail;
+using org.openrdf.sail;
+using org.openrdf.sail.config;
+using VDS.RDF;
+using VDS.RDF.Parsing;
+using VDS.RDF.Writing;
+
+namespace org.openrdf.repository.manager
+{
+    public class LocalRepositoryManager : RepositoryManager
+    {
+        public const string ConfigFileName = "config.ttl";
+
+        private const string Rep = "http://www.openrdf.org/config/repository#";
+        private const string SailRep = "http://www.openrdf.org/config/repository/sail#";
+        private const string SailNs = "http://www.openrdf.org/config/sail#";
+        private const string RdfsLabel = "http://www.w3.org/2000/01/rdf-schema#label";
+        private const string XsdNs = "http://www.w3.org/2001/XMLSchema#";
+
+        private readonly java.io.File baseDir;
+        private readonly Dictionary<string, RepositoryConfig> configs = new Dictionary<string, RepositoryConfig>();
+        private readonly Dictionary<string, Repository> open = new Dictionary<string, Repository>();
+
+        public LocalRepositoryManager(java.io.File baseDir)
+        {
+            this.baseDir = baseDir;
+        }
+
+        public java.io.File getBaseDir()
+        {
+            return this.baseDir;
+        }
+
+        private string RepositoriesDir
+        {
+            get { return Path.Combine(this.baseDir.getAbsolutePath(), "repositories"); }
+        }
+
+        private string RepositoryDir(string id)
+        {
+            return Path.Combine(this.RepositoriesDir, id);
+        }
+
+        public override void initialize()
+        {
+            lock (this)
+            {
+                this.configs.Clear();
+                Directory.CreateDirectory(this.RepositoriesDir);
+                foreach (string dir in Directory.GetDirectories(this.RepositoriesDir).OrderBy(d => d, StringComparer.Ordinal))
+                {
+                    string file = Path.Combine(dir, ConfigFileName);
+                    if (File.Exists(file))
+                    {
+                        try
+                        {
+                            RepositoryConfig config = ReadConfig(file);
+                            this.configs[config.getID()] = config;
+                        }
+                        catch (RdfParseException)
+                        {
+                            // an unreadable config is left out of the list
+                        }
+                    }
+                }
+            }
+        }
+
+        public override java.util.Collection getAllRepositoryInfos(bool skipSystemRepo)
+        {
+            lock (this)
+            {
+                return new java.util.ArrayList(this.configs.Values
+                    .Where(c => !skipSystemRepo || c.getID() != "SYSTEM")
+                    .Select(c => (object)new RepositoryInfo(c.getID(), c.getTitle())));
+            }
+        }
+
+        public override RepositoryInfo getRepositoryInfo(string id)
+        {
+            lock (this)
+            {
+                RepositoryConfig c;
+                return this.configs.TryGetValue(id, out c) ? new RepositoryInfo(c.getID(), c.getTitle()) : null;
+            }
+        }
+
+        public override java.util.Set getRepositoryIDs()
+        {
+            lock (this)
+            {
+                return new java.util.HashSet(this.configs.Keys);
+            }
+        }
+
+        public RepositoryConfig getRepositoryConfig(string id)
+        {
+            lock (this)
+            {
+                RepositoryConfig c;
+                return this.configs.TryGetValue(id, out c) ? c : null;
+            }
+        }
+
+        /// <summary>The initialized repository (opened once, built through the SailRegistry), or null.</summary>
+        public override Repository getRepository(string id)
+        {
+            lock (this)
+            {
+                Repository repository;
+                if (this.open.TryGetValue(id, out repository))
+                {
+                    return repository;
+                }
+                RepositoryConfig config;
+                if (!this.configs.TryGetValue(id, out config))
+                {
+                    return null;
+                }
+                var dataDir = new java.io.File(this.RepositoryDir(id));
+                Sail sail = null;
+                foreach (string type in Enumerable.Reverse(config.getSailTypes()))
+                {
+                    SailFactory factory = SailRegistry.getInstance().get(type);
+                    if (factory == null)
+                    {
+                        throw new RepositoryException("Unsupported Sail type: " + type);
+                    }
+                    sail = factory.getSail(config.getParameters(), dataDir, sail);
+                }
+                if (sail == null)
+                {
+                    throw new RepositoryException("No Sail type in the configuration of " + id);
+                }
+                repository = new SailRepository(sail);
+                repository.initialize();
+                this.open[id] = repository;
+                return repository;
+            }
+        }
+
+        public override void addRepositoryConfig(RepositoryConfig config)
+        {
+            lock (this)
+            {
+                Repository repository;
+                if (this.open.TryGetValue(config.getID(), out repository))
+                {
+                    repository.shutDown();
+                    this.open.Remove(config.getID());
+                }
+                string dir = this.RepositoryDir(config.getID());
+                Directory.CreateDirectory(dir);
+                WriteConfig(config, Path.Combine(dir, ConfigFileName));
+                this.configs[config.getID()] = config;
+            }
+        }
+
+        public override bool removeRepositoryConfig(string repositoryID)
+        {
+            lock (this)
+            {
+                Repository repository;
+                if (this.open.TryGetValue(repositoryID, out repository))
+                {
+                    repository.shutDown();
+                    this.open.Remove(repositoryID);
+                }
+                bool existed = this.configs.Remove(repositoryID);
+                string dir = this.RepositoryDir(repositoryID);
+                if (Directory.Exists(dir))
+                {
+                    Directory.Delete(dir, true);
+                    existed = true;
+                }
+                return existed;
+            }
+        }
+
+        public override void refresh()
+        {
+            this.shutDown();
+            this.initialize();
+        }
+
+        public override void shutDown()
+        {
+            lock (this)
+            {
+                foreach (Repository repository in this.open.Values)
+                {
+                    repository.shutDown();
+                }
+                this.open.Clear();
+            }
+        }
+
+        private static void WriteConfig(RepositoryConfig config, string file)
+        {
+            var g = new Graph();
+            g.NamespaceMap.AddNamespace("rep", new Uri(Rep));
+            g.NamespaceMap.AddNamespace("sr", new Uri(SailRep));
+            g.NamespaceMap.AddNamespace("sail", new Uri(SailNs));
+            g.NamespaceMap.AddNamespace("rdfs", new Uri("http://www.w3.org/2000/01/rdf-schema#"));
+            INode repo = g.CreateBlankNode();
+            INode impl = g.CreateBlankNode();
+            g.Assert(repo, g.CreateUriNode(new Uri("http://www.w3.org/1999/02/22-rdf-syntax-ns#type")), g.CreateUriNode(new Uri(Rep + "Repository")));
+            g.Assert(repo, g.CreateUriNode(new Uri(Rep + "repositoryID")), g.CreateLiteralNode(config.getID()));
+            if (config.getTitle() != null)
+            {
+                g.Assert(repo, g.CreateUriNode(new Uri(RdfsLabel)), g.CreateLiteralNode(config.getTitle()));
+            }
+            g.Assert(repo, g.CreateUriNode(new Uri(Rep + "repositoryImpl")), impl);
+            g.Assert(impl, g.CreateUriNode(new Uri(Rep + "repositoryType")), g.CreateLiteralNode("openrdf:SailRepository"));
+            INode parent = impl;
+            INode link = g.CreateUriNode(new Uri(SailRep + "sailImpl"));
+            foreach (string type in config.getSailTypes())
+            {
+                INode sail = g.CreateBlankNode();
+                g.Assert(parent, link, sail);
+                g.Assert(sail, g.CreateUriNode(new Uri(SailNs + "sailType")), g.CreateLiteralNode(type));
+                parent = sail;
+                link = g.CreateUriNode(new Uri(SailNs + "delegate"));
+            }
+            java.util.Map parameters = config.getParameters();
+            foreach (object key in parameters.keySet())
+            {
+                object value = parameters.get(key);
+                if (value == null)
+                {
+                    continue;
+                }
+                INode o;
+                if (value is bool)
+                {
+                    o = g.CreateLiteralNode(value.ToString().ToLowerInvariant(), new Uri(XsdNs + "boolean"));
+                }
+                else if (value is long || value is int)
+                {
+                    o = g.CreateLiteralNode(value.ToString(), new Uri(XsdNs + "long"));
+                }
+                else
+                {
+                    o = Stubs.Nodes.ToNode(g, value as Value) ?? g.CreateLiteralNode(value.ToString());
+                }
+                g.Assert(parent, g.CreateUriNode(new Uri(key.ToString())), o);
+            }
+            new CompressingTurtleWriter().Save(g, file);
+        }
+
+        private static RepositoryConfig ReadConfig(string file)
+        {
+            var g = new Graph();
+            new TurtleParser().Load(g, file);
+            INode idPredicate = g.CreateUriNode(new Uri(Rep + "repositoryID"));
+            Triple idTriple = g.GetTriplesWithPredicate(idPredicate).First();
+            INode repo = idTriple.Subject;
+            string title = g.GetTriplesWithSubjectPredicate(repo, g.CreateUriNode(new Uri(RdfsLabel))).Select(t => ((ILiteralNode)t.Object).Value).FirstOrDefault();
+            INode typePredicate = g.CreateUriNode(new Uri(SailNs + "sailType"));
+            INode delegatePredicate = g.CreateUriNode(new Uri(SailNs + "delegate"));
+            INode implNode = g.GetTriplesWithSubjectPredicate(repo, g.CreateUriNode(new Uri(Rep + "repositoryImpl"))).Select(t => t.Object).FirstOrDefault();
+            INode sail = implNode == null ? null : g.GetTriplesWithSubjectPredicate(implNode, g.CreateUriNode(new Uri(SailRep + "sailImpl"))).Select(t => t.Object).FirstOrDefault();
+            var types = new List<string>();
+            var parameters = new java.util.HashMap();
+            while (sail != null)
+            {
+                types.AddRange(g.GetTriplesWithSubjectPredicate(sail, typePredicate).Select(t => ((ILiteralNode)t.Object).Value));
+                INode next = g.GetTriplesWithSubjectPredicate(sail, delegatePredicate).Select(t => t.Object).FirstOrDefault();
+                foreach (Triple t in g.GetTriplesWithSubject(sail).Where(t => !t.Predicate.Equals(typePredicate) && !t.Predicate.Equals(delegatePredicate)))
+                {
+                    parameters.put(Stubs.Nodes.ToValue(t.Predicate), ParameterValue(t.Object));
+                }
+                sail = next;
+            }
+            return new RepositoryConfig(((ILiteralNode)idTriple.Object).Value, title, parameters, types.ToArray());
+        }
+
+        private static object ParameterValue(INode node)
+        {
+            var literal = node as ILiteralNode;
+            if (literal == null)
+            {
+                return Stubs.Nodes.ToValue(node);
+            }
+            string dt = literal.DataType == null ? "" : literal.DataType.OriginalString;
+            if (dt == XsdNs + "boolean")
+            {
+                return bool.Parse(literal.Value);
+            }
+            if (dt == XsdNs + "long" || dt == XsdNs + "integer" || dt == XsdNs + "int")
+            {
+                return long.Parse(literal.Value);
+            }
+            return literal.Value;
+        }
+    }
+}

@@ -1,0 +1,349 @@
+// Not a stand-in itself: the one in-memory store (a dotNetRDF TripleStore plus namespaces) behind the stand-in
+// MemoryStore, NativeStore, OWLIM, Virtuoso and AllegroGraph stores, with its persistence (N-Quads + a namespaces
+// file) and RDFS entailment.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using org.openrdf.model;
+using VDS.RDF;
+using VDS.RDF.Parsing;
+using VDS.RDF.Query;
+using VDS.RDF.Query.Datasets;
+using VDS.RDF.Writing;
+
+namespace Stubs
+{
+    internal class RdfStore
+    {
+        public const string DataFileName = "data.nq";
+        public const string NamespacesFileName = "namespaces.txt";
+
+        private TripleStore store = new TripleStore();
+        private readonly List<Namespace> namespaces = new List<Namespace>();
+        private readonly string dataDir;
+        private readonly string markerFile;
+        private int version;
+        private int inferredVersion = -1;
+        private TripleStore inferredStore;
+        private List<Triple> inferred = new List<Triple>();
+
+        /// <summary>A store kept in memory, or persisted in dataDir when that is not null.</summary>
+        public RdfStore(string dataDir, string markerFile)
+        {
+            this.dataDir = dataDir;
+            this.markerFile = markerFile;
+        }
+
+        public bool Dirty { get; private set; }
+
+        public void Load()
+        {
+            lock (this)
+            {
+                this.store = new TripleStore();
+                this.namespaces.Clear();
+                this.version++;
+                this.Dirty = false;
+                if (this.dataDir == null)
+                {
+                    return;
+                }
+                Directory.CreateDirectory(this.dataDir);
+                if (this.markerFile != null)
+                {
+                    File.WriteAllText(Path.Combine(this.dataDir, this.markerFile), "stand-in store version 1\n");
+                }
+                string data = Path.Combine(this.dataDir, DataFileName);
+                if (File.Exists(data))
+                {
+                    new NQuadsParser(NQuadsSyntax.Rdf11).Load(this.store, data);
+                }
+                string ns = Path.Combine(this.dataDir, NamespacesFileName);
+                if (File.Exists(ns))
+                {
+                    foreach (string line in File.ReadAllLines(ns))
+                    {
+                        int tab = line.IndexOf('\t');
+                        if (tab >= 0)
+                        {
+                            this.namespaces.Add(new Namespace(line.Substring(0, tab), line.Substring(tab + 1)));
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>Writes the data to the data folder (if any and if changed).</summary>
+        public void Save()
+        {
+            lock (this)
+            {
+                if (this.dataDir == null || !this.Dirty)
+                {
+                    return;
+                }
+                Directory.CreateDirectory(this.dataDir);
+                string data = Path.Combine(this.dataDir, DataFileName);
+                new NQuadsWriter(NQuadsSyntax.Rdf11).Save(this.store, data + ".tmp");
+                File.Copy(data + ".tmp", data, true);
+                File.Delete(data + ".tmp");
+                File.WriteAllLines(Path.Combine(this.dataDir, NamespacesFileName), this.namespaces.Select(n => n.getPrefix() + "\t" + n.getName()));
+                this.Dirty = false;
+            }
+        }
+
+        private void Changed()
+        {
+            this.version++;
+            this.Dirty = true;
+        }
+
+        private IEnumerable<IGraph> Graphs(Resource[] contexts)
+        {
+            if (contexts == null || contexts.Length == 0)
+            {
+                return this.store.Graphs.ToList();
+            }
+            var list = new List<IGraph>();
+            foreach (Resource c in contexts.Distinct())
+            {
+                IRefNode name = Nodes.ToGraphName(c);
+                if (this.store.HasGraph(name))
+                {
+                    list.Add(this.store[name]);
+                }
+            }
+            return list;
+        }
+
+        private static IEnumerable<Triple> Match(IEnumerable<Triple> triples, INode s, INode p, INode o)
+        {
+            return triples.Where(t => (s == null || t.Subject.Equals(s)) && (p == null || t.Predicate.Equals(p)) && (o == null || t.Object.Equals(o)));
+        }
+
+        private static IEnumerable<Triple> Candidates(IGraph g, INode s, INode p, INode o)
+        {
+            if (s != null)
+            {
+                return g.GetTriplesWithSubject(s);
+            }
+            if (o != null)
+            {
+                return g.GetTriplesWithObject(o);
+            }
+            if (p != null)
+            {
+                return g.GetTriplesWithPredicate(p);
+            }
+            return g.Triples;
+        }
+
+        /// <summary>Matching statements (null = wildcard); inferred ones (in the default graph) when asked.</summary>
+        public List<Statement> Match(Resource subj, URI pred, Value obj, bool includeInferred, Resource[] contexts)
+        {
+            lock (this)
+            {
+                INode s = Nodes.ToNode(subj), p = Nodes.ToNode(pred), o = Nodes.ToNode(obj);
+                var result = new List<Statement>();
+                foreach (IGraph g in this.Graphs(contexts))
+                {
+                    foreach (Triple t in Match(Candidates(g, s, p, o), s, p, o).ToList())
+                    {
+                        result.Add(Nodes.ToStatement(t, g.Name));
+                    }
+                }
+                if (includeInferred && (contexts == null || contexts.Length == 0 || contexts.Contains(null)))
+                {
+                    foreach (Triple t in Match(this.Inferred(), s, p, o))
+                    {
+                        result.Add(Nodes.ToStatement(t, null));
+                    }
+                }
+                return result;
+            }
+        }
+
+        public List<Resource> ContextIDs()
+        {
+            lock (this)
+            {
+                return this.store.Graphs.Where(g => g.Name != null && !g.IsEmpty).Select(g => Nodes.ToContext(g.Name)).ToList();
+            }
+        }
+
+        public void Add(IEnumerable<Statement> statements)
+        {
+            lock (this)
+            {
+                foreach (Statement st in statements)
+                {
+                    IRefNode name = Nodes.ToGraphName(st.getContext());
+                    if (!this.store.HasGraph(name))
+                    {
+                        this.store.Add(new Graph(name));
+                    }
+                    this.store[name].Assert(Nodes.ToTriple(st));
+                }
+                this.Changed();
+            }
+        }
+
+        public void Remove(Resource subj, URI pred, Value obj, Resource[] contexts)
+        {
+            lock (this)
+            {
+                INode s = Nodes.ToNode(subj), p = Nodes.ToNode(pred), o = Nodes.ToNode(obj);
+                foreach (IGraph g in this.Graphs(contexts))
+                {
+                    g.Retract(Match(Candidates(g, s, p, o), s, p, o).ToList());
+                }
+                this.Changed();
+            }
+        }
+
+        public void Clear(Resource[] contexts)
+        {
+            lock (this)
+            {
+                foreach (IGraph g in this.Graphs(contexts))
+                {
+                    g.Clear();
+                }
+                this.Changed();
+            }
+        }
+
+        public List<Namespace> Namespaces()
+        {
+            lock (this)
+            {
+                return this.namespaces.ToList();
+            }
+        }
+
+        /// <summary>Sets (or, with a null name, removes) a namespace.</summary>
+        public void SetNamespace(string prefix, string name)
+        {
+            lock (this)
+            {
+                this.namespaces.RemoveAll(n => n.getPrefix() == prefix);
+                if (name != null)
+                {
+                    this.namespaces.Add(new Namespace(prefix, name));
+                }
+                this.Dirty = true;
+            }
+        }
+
+        public void ClearNamespaces()
+        {
+            lock (this)
+            {
+                this.namespaces.Clear();
+                this.Dirty = true;
+            }
+        }
+
+        /// <summary>Runs a SPARQL query over the store (default graph = union of all graphs): SparqlResultSet or IGraph.</summary>
+        public object Query(SparqlQuery query, bool includeInferred)
+        {
+            lock (this)
+            {
+                ITripleStore target = this.store;
+                if (includeInferred)
+                {
+                    this.Inferred();
+                    target = this.inferredStore;
+                }
+                var dataset = new InMemoryDataset((IInMemoryQueryableStore)target, true, false);
+                return new LeviathanQueryProcessor(dataset).ProcessQuery(query);
+            }
+        }
+
+        /// <summary>Whether RDFS entailment applies (set by the inferencer sails).</summary>
+        public bool Inferencing { get; set; }
+
+        /// <summary>The RDFS-entailed statements not stated explicitly (empty when not inferencing).</summary>
+        private List<Triple> Inferred()
+        {
+            if (this.inferredVersion == this.version)
+            {
+                return this.inferred;
+            }
+            var explicitTriples = new HashSet<Triple>(this.store.Graphs.SelectMany(g => g.Triples));
+            this.inferred = this.Inferencing ? Rdfs.Entail(explicitTriples) : new List<Triple>();
+            this.inferredStore = new TripleStore();
+            foreach (IGraph g in this.store.Graphs)
+            {
+                var copy = new Graph(g.Name);
+                copy.Assert(g.Triples);
+                if (g.Name == null)
+                {
+                    copy.Assert(this.inferred);
+                }
+                this.inferredStore.Add(copy, true);
+            }
+            if (!this.inferredStore.HasGraph((IRefNode)null))
+            {
+                var g = new Graph();
+                g.Assert(this.inferred);
+                this.inferredStore.Add(g, true);
+            }
+            this.inferredVersion = this.version;
+            return this.inferred;
+        }
+    }
+
+    /// <summary>RDFS entailment by forward chaining (rules rdfs2, 3, 5, 7, 9 and 11) over dotNetRDF triples.</summary>
+    internal static class Rdfs
+    {
+        private const string RdfNs = "http://www.w3.org/1999/02/22-rdf-syntax-ns#";
+        private const string RdfsNs = "http://www.w3.org/2000/01/rdf-schema#";
+
+        public static List<Triple> Entail(HashSet<Triple> explicitTriples)
+        {
+            var f = new NodeFactory();
+            INode type = f.CreateUriNode(new Uri(RdfNs + "type"));
+            INode subClassOf = f.CreateUriNode(new Uri(RdfsNs + "subClassOf"));
+            INode subPropertyOf = f.CreateUriNode(new Uri(RdfsNs + "subPropertyOf"));
+            INode domain = f.CreateUriNode(new Uri(RdfsNs + "domain"));
+            INode range = f.CreateUriNode(new Uri(RdfsNs + "range"));
+            var all = new HashSet<Triple>(explicitTriples);
+            bool changed = true;
+            while (changed)
+            {
+                var byPredicate = all.ToLookup(t => t.Predicate);
+                var add = new List<Triple>();
+                foreach (Triple a in byPredicate[subClassOf])
+                {
+                    add.AddRange(byPredicate[subClassOf].Where(b => b.Subject.Equals(a.Object)).Select(b => new Triple(a.Subject, subClassOf, b.Object)));
+                    add.AddRange(byPredicate[type].Where(t => t.Object.Equals(a.Subject)).Select(t => new Triple(t.Subject, type, a.Object)));
+                }
+                foreach (Triple a in byPredicate[subPropertyOf])
+                {
+                    add.AddRange(byPredicate[subPropertyOf].Where(b => b.Subject.Equals(a.Object)).Select(b => new Triple(a.Subject, subPropertyOf, b.Object)));
+                    add.AddRange(byPredicate[a.Subject].Select(t => new Triple(t.Subject, a.Object, t.Object)));
+                }
+                foreach (Triple a in byPredicate[domain])
+                {
+                    add.AddRange(byPredicate[a.Subject].Select(t => new Triple(t.Subject, type, a.Object)));
+                }
+                foreach (Triple a in byPredicate[range])
+                {
+                    add.AddRange(byPredicate[a.Subject].Where(t => t.Object.NodeType != NodeType.Literal).Select(t => new Triple(t.Object, type, a.Object)));
+                }
+                changed = false;
+                foreach (Triple t in add)
+                {
+                    if (t.Predicate.NodeType == NodeType.Uri && all.Add(t))
+                    {
+                        changed = true;
+                    }
+                }
+            }
+            all.ExceptWith(explicitTriples);
+            return all.ToList();
+        }
+    }
+}
