@@ -17,7 +17,7 @@ namespace SesameWindowsClient
         {
             InitializeComponent();
             this.labelName.Text = Application.ProductName;
-            this.labelVersion.Text = "Version " + Application.ProductVersion.Split('+')[0];
+            this.labelVersion.Text = "Version " + Application.ProductVersion;
         }
 
         private void buttonOK_Click(object sender, EventArgs e)
