@@ -87,6 +87,8 @@ namespace SesameWindowsClient
             namespacesGridView.CellEndEdit += new DataGridViewCellEventHandler(namespace_Changed);
             namespacesGridView.RowsAdded += new DataGridViewRowsAddedEventHandler(namespace_Changed);
             namespacesGridView.RowsRemoved += new DataGridViewRowsRemovedEventHandler(namespace_Changed);
+            // Mono's bound DataGridView raises no RowsAdded: hand the table's added rows on to namespace_Changed
+            NamespaceHelper.NamespacesTable.RowChanged += delegate(object s, DataRowChangeEventArgs a) { if (a.Action == DataRowAction.Add) namespace_Changed(s, a); };
             namespacesGridView.DataSource = NamespaceHelper.NamespacesTable;
 
             // prepare the treeviewbuilder
