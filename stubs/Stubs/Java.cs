@@ -226,7 +226,16 @@ namespace java.io
 
     public class StringWriter : Writer
     {
-        public StringWriter() : base(new System.IO.StringWriter()) { }
+        public StringWriter() : base(new Utf8StringWriter()) { }
+
+        /// <summary>dotNetRDF declares the TextWriter's encoding in XML; Sesame's writers declare UTF-8, not .NET's UTF-16.</summary>
+        private class Utf8StringWriter : System.IO.StringWriter
+        {
+            public override System.Text.Encoding Encoding
+            {
+                get { return new System.Text.UTF8Encoding(false); }
+            }
+        }
 
         public override string ToString()
         {
