@@ -48,6 +48,7 @@ namespace SesameWindowsClient
                     if (form is MainWindow)
                     {
                         ((MainWindow)form).RetrieveLocalRepositories();
+                        ((MainWindow)form).UpdateServerUrlComboBox();
                     }
                 }
             }

@@ -342,7 +342,7 @@ namespace SesameWindowsClient
             this.connectButton.Enabled = true;
         }
 
-        private void UpdateServerUrlComboBox()
+        public void UpdateServerUrlComboBox()
         {
             this.serverURLBox.Items.Clear();
             foreach (string url in ServerUrlCache.CachedUrls)
