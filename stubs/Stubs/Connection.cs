@@ -13,7 +13,11 @@ using VDS.RDF.Query;
 
 namespace Stubs
 {
-    internal abstract class StoreConnection : RepositoryConnection
+    /// <summary>
+    /// What the stand-ins' connections (local stores and HTTP) share: reads through Match, Contexts and Namespaces,
+    /// and changes that, with autocommit off, wait for commit (rollback drops them).
+    /// </summary>
+    internal abstract class ConnectionBase
     {
         private readonly List<Action> pending = new List<Action>();
         private bool autoCommit = true;
@@ -22,29 +26,26 @@ namespace Stubs
 
         protected abstract List<Resource> Contexts();
 
-        /// <summary>Adds statements, each into its own context (null = default graph).</summary>
-        protected abstract void DoAdd(List<Statement> statements);
-
         protected abstract void DoRemove(Resource subj, URI pred, Value obj, Resource[] contexts);
 
-        protected abstract void DoClear(Resource[] contexts);
+        protected virtual void DoClear(Resource[] contexts)
+        {
+            this.DoRemove(null, null, null, contexts);
+        }
 
         protected abstract List<Namespace> Namespaces();
 
-        /// <summary>Sets a namespace; a null name removes it.</summary>
         protected abstract void DoSetNamespace(string prefix, string name);
 
         protected abstract void DoClearNamespaces();
-
-        /// <summary>Evaluates a parsed query: SparqlResultSet or IGraph.</summary>
-        protected abstract object Evaluate(SparqlQuery query, bool includeInferred);
 
         /// <summary>Called after a commit and at close (to persist).</summary>
         protected virtual void Persist()
         {
         }
 
-        private void Execute(Action action)
+        /// <summary>Runs the change now with autocommit, else keeps it for commit.</summary>
+        protected void Execute(Action action)
         {
             if (this.autoCommit)
             {
@@ -54,6 +55,11 @@ namespace Stubs
             {
                 this.pending.Add(action);
             }
+        }
+
+        protected bool IsLastPending(Action action)
+        {
+            return this.pending.Count > 0 && ReferenceEquals(this.pending[this.pending.Count - 1], action);
         }
 
         public RepositoryResult getStatements(Resource subj, URI pred, Value obj, bool includeInferred, params Resource[] contexts)
@@ -66,24 +72,9 @@ namespace Stubs
             return new RepositoryResult(this.Contexts());
         }
 
-        public long size(params Resource[] contexts)
-        {
-            return this.Match(null, null, null, false, contexts ?? new Resource[0]).Count;
-        }
-
-        public bool isEmpty()
-        {
-            return this.size() == 0;
-        }
-
         public RepositoryResult getNamespaces()
         {
             return new RepositoryResult(this.Namespaces());
-        }
-
-        public string getNamespace(string prefix)
-        {
-            return this.Namespaces().Where(n => n.getPrefix() == prefix).Select(n => n.getName()).FirstOrDefault();
         }
 
         public void setNamespace(string prefix, string name)
@@ -91,14 +82,97 @@ namespace Stubs
             this.Execute(() => this.DoSetNamespace(prefix, name));
         }
 
-        public void removeNamespace(string prefix)
-        {
-            this.Execute(() => this.DoSetNamespace(prefix, null));
-        }
-
         public void clearNamespaces()
         {
             this.Execute(this.DoClearNamespaces);
+        }
+
+        public void remove(Resource subject, URI predicate, Value obj, params Resource[] contexts)
+        {
+            contexts = contexts ?? new Resource[0];
+            this.Execute(() => this.DoRemove(subject, predicate, obj, contexts));
+        }
+
+        public void remove(Statement st, params Resource[] contexts)
+        {
+            if ((contexts == null || contexts.Length == 0) && st.getContext() != null)
+            {
+                contexts = new[] { st.getContext() };
+            }
+            this.remove(st.getSubject(), st.getPredicate(), st.getObject(), contexts);
+        }
+
+        public void clear(params Resource[] contexts)
+        {
+            contexts = contexts ?? new Resource[0];
+            this.Execute(() => this.DoClear(contexts));
+        }
+
+        public void export(RDFHandler handler, params Resource[] contexts)
+        {
+            List<Statement> statements = this.Match(null, null, null, true, contexts ?? new Resource[0]);
+            List<Namespace> namespaces = this.Namespaces();
+            handler.startRDF();
+            foreach (Namespace ns in namespaces)
+            {
+                handler.handleNamespace(ns.getPrefix(), ns.getName());
+            }
+            foreach (Statement st in statements)
+            {
+                handler.handleStatement(st);
+            }
+            handler.endRDF();
+        }
+
+        public void setAutoCommit(bool autoCommit)
+        {
+            if (autoCommit && !this.autoCommit)
+            {
+                this.commit();
+            }
+            this.autoCommit = autoCommit;
+        }
+
+        public bool isAutoCommit()
+        {
+            return this.autoCommit;
+        }
+
+        public void commit()
+        {
+            var actions = this.pending.ToList();
+            this.pending.Clear();
+            foreach (Action action in actions)
+            {
+                action();
+            }
+            this.Persist();
+        }
+
+        public void rollback()
+        {
+            this.pending.Clear();
+        }
+
+        public void close()
+        {
+            this.pending.Clear();
+            this.Persist();
+        }
+    }
+
+    /// <summary>The connection of the local stand-in stores: adds from files and SPARQL queries through dotNetRDF.</summary>
+    internal abstract class StoreConnection : ConnectionBase, RepositoryConnection
+    {
+        /// <summary>Adds statements, each into its own context (null = default graph).</summary>
+        protected abstract void DoAdd(List<Statement> statements);
+
+        /// <summary>Evaluates a parsed query: SparqlResultSet or IGraph.</summary>
+        protected abstract object Evaluate(SparqlQuery query, bool includeInferred);
+
+        public long size(params Resource[] contexts)
+        {
+            return this.Match(null, null, null, false, contexts ?? new Resource[0]).Count;
         }
 
         internal static SparqlQuery ParseQuery(QueryLanguage ql, string query)
@@ -200,77 +274,6 @@ namespace Stubs
             this.Execute(() => this.DoAdd(statements));
         }
 
-        public void remove(Resource subject, URI predicate, Value obj, params Resource[] contexts)
-        {
-            contexts = contexts ?? new Resource[0];
-            this.Execute(() => this.DoRemove(subject, predicate, obj, contexts));
-        }
-
-        public void remove(Statement st, params Resource[] contexts)
-        {
-            if ((contexts == null || contexts.Length == 0) && st.getContext() != null)
-            {
-                contexts = new[] { st.getContext() };
-            }
-            this.remove(st.getSubject(), st.getPredicate(), st.getObject(), contexts);
-        }
-
-        public void clear(params Resource[] contexts)
-        {
-            contexts = contexts ?? new Resource[0];
-            this.Execute(() => this.DoClear(contexts));
-        }
-
-        public void export(RDFHandler handler, params Resource[] contexts)
-        {
-            handler.startRDF();
-            foreach (Namespace ns in this.Namespaces())
-            {
-                handler.handleNamespace(ns.getPrefix(), ns.getName());
-            }
-            foreach (Statement st in this.Match(null, null, null, true, contexts ?? new Resource[0]))
-            {
-                handler.handleStatement(st);
-            }
-            handler.endRDF();
-        }
-
-        public void setAutoCommit(bool autoCommit)
-        {
-            if (autoCommit && !this.autoCommit)
-            {
-                this.commit();
-            }
-            this.autoCommit = autoCommit;
-        }
-
-        public bool isAutoCommit()
-        {
-            return this.autoCommit;
-        }
-
-        public void commit()
-        {
-            var actions = this.pending.ToList();
-            this.pending.Clear();
-            foreach (Action action in actions)
-            {
-                action();
-            }
-            this.Persist();
-        }
-
-        public void rollback()
-        {
-            this.pending.Clear();
-        }
-
-        public virtual void close()
-        {
-            this.pending.Clear();
-            this.Persist();
-        }
-
         /// <summary>Collects what a parser reports.</summary>
         private class Collector : RDFHandler
         {
@@ -302,11 +305,6 @@ namespace Stubs
         public void setIncludeInferred(bool includeInferred)
         {
             this.includeInferred = includeInferred;
-        }
-
-        public bool getIncludeInferred()
-        {
-            return this.includeInferred;
         }
 
         protected object Run()

@@ -4,14 +4,12 @@ using System.IO;
 
 namespace java.lang
 {
-    /// <summary>java.lang.Throwable: a .NET exception with Java's getMessage().</summary>
-    public class Throwable : System.Exception
+    /// <summary>java.lang.Exception: a .NET exception with Java's getMessage().</summary>
+    public class Exception : System.Exception
     {
-        public Throwable() { }
+        public Exception(string message) : base(message) { }
 
-        public Throwable(string message) : base(message) { }
-
-        public Throwable(string message, System.Exception cause) : base(message, cause) { }
+        public Exception(string message, System.Exception cause) : base(message, cause) { }
 
         public string getMessage()
         {
@@ -19,29 +17,9 @@ namespace java.lang
         }
     }
 
-    public class Exception : Throwable
-    {
-        public Exception() { }
-
-        public Exception(string message) : base(message) { }
-
-        public Exception(string message, System.Exception cause) : base(message, cause) { }
-    }
-
-    public class RuntimeException : Exception
-    {
-        public RuntimeException() { }
-
-        public RuntimeException(string message) : base(message) { }
-
-        public RuntimeException(string message, System.Exception cause) : base(message, cause) { }
-    }
-
-    public class IllegalArgumentException : RuntimeException
+    public class IllegalArgumentException : Exception
     {
         public IllegalArgumentException(string message) : base(message) { }
-
-        public IllegalArgumentException(string message, System.Exception cause) : base(message, cause) { }
     }
 }
 
@@ -69,11 +47,6 @@ namespace java.io
             this.path = path;
         }
 
-        public File(File parent, string child)
-        {
-            this.path = Path.Combine(parent.path, child);
-        }
-
         public bool exists()
         {
             return System.IO.File.Exists(this.path) || Directory.Exists(this.path);
@@ -99,10 +72,17 @@ namespace java.io
             return Path.GetFileName(this.path.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar));
         }
 
-        public bool mkdirs()
+        /// <summary>Opens the file with open; a failure is Java's FileNotFoundException.</summary>
+        internal Stream Open(System.Func<string, Stream> open)
         {
-            Directory.CreateDirectory(this.path);
-            return true;
+            try
+            {
+                return open(this.path);
+            }
+            catch (System.Exception e) when (e is System.IO.IOException || e is System.UnauthorizedAccessException)
+            {
+                throw new FileNotFoundException(this.path + " (" + e.Message + ")");
+            }
         }
 
         public override string ToString()
@@ -112,11 +92,11 @@ namespace java.io
     }
 
     /// <summary>java.io.InputStream over a .NET stream.</summary>
-    public abstract class InputStream
+    public class InputStream
     {
-        internal Stream Stream;
+        internal readonly Stream Stream;
 
-        protected InputStream(Stream stream)
+        internal InputStream(Stream stream)
         {
             this.Stream = stream;
         }
@@ -129,35 +109,13 @@ namespace java.io
 
     public class FileInputStream : InputStream
     {
-        public FileInputStream(File file) : base(Open(file)) { }
-
-        private static Stream Open(File file)
-        {
-            try
-            {
-                return System.IO.File.OpenRead(file.getPath());
-            }
-            catch (System.IO.IOException e)
-            {
-                throw new FileNotFoundException(file.getPath() + " (" + e.Message + ")");
-            }
-            catch (System.UnauthorizedAccessException e)
-            {
-                throw new FileNotFoundException(file.getPath() + " (" + e.Message + ")");
-            }
-        }
-    }
-
-    /// <summary>An InputStream over any .NET stream (used by java.net.URL).</summary>
-    internal class StreamInputStream : InputStream
-    {
-        public StreamInputStream(Stream stream) : base(stream) { }
+        public FileInputStream(File file) : base(file.Open(System.IO.File.OpenRead)) { }
     }
 
     /// <summary>java.io.OutputStream over a .NET stream.</summary>
     public abstract class OutputStream
     {
-        internal Stream Stream;
+        internal readonly Stream Stream;
 
         protected OutputStream(Stream stream)
         {
@@ -172,19 +130,7 @@ namespace java.io
 
     public class FileOutputStream : OutputStream
     {
-        public FileOutputStream(string name) : base(Create(name)) { }
-
-        private static Stream Create(string name)
-        {
-            try
-            {
-                return System.IO.File.Create(name);
-            }
-            catch (System.Exception e) when (e is System.IO.IOException || e is System.UnauthorizedAccessException)
-            {
-                throw new FileNotFoundException(name + " (" + e.Message + ")");
-            }
-        }
+        public FileOutputStream(string name) : base(new File(name).Open(System.IO.File.Create)) { }
     }
 
     /// <summary>java.io.Reader over a .NET TextReader.</summary>
@@ -265,10 +211,10 @@ namespace java.net
             {
                 if (this.uri.IsFile)
                 {
-                    return new java.io.StreamInputStream(System.IO.File.OpenRead(this.uri.LocalPath));
+                    return new java.io.InputStream(System.IO.File.OpenRead(this.uri.LocalPath));
                 }
                 var request = System.Net.WebRequest.Create(this.uri);
-                return new java.io.StreamInputStream(request.GetResponse().GetResponseStream());
+                return new java.io.InputStream(request.GetResponse().GetResponseStream());
             }
             catch (System.Exception e) when (e is System.IO.IOException || e is System.Net.WebException || e is System.UnauthorizedAccessException || e is System.NotSupportedException)
             {
@@ -324,8 +270,6 @@ namespace java.util
         object put(object key, object value);
 
         object get(object key);
-
-        bool containsKey(object key);
 
         Set keySet();
 
@@ -395,8 +339,6 @@ namespace java.util
     {
         private readonly List<object> items = new List<object>();
 
-        public HashSet() { }
-
         public HashSet(IEnumerable<object> items)
         {
             foreach (object o in items)
@@ -449,11 +391,6 @@ namespace java.util
         {
             object value;
             return key != null && this.entries.TryGetValue(key, out value) ? value : null;
-        }
-
-        public bool containsKey(object key)
-        {
-            return key != null && this.entries.ContainsKey(key);
         }
 
         public Set keySet()

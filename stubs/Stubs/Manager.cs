@@ -19,11 +19,7 @@ namespace org.openrdf.repository.manager
     {
         public const string ConfigFileName = "config.ttl";
 
-        private const string Rep = "http://www.openrdf.org/config/repository#";
-        private const string SailRep = "http://www.openrdf.org/config/repository/sail#";
-        private const string SailNs = "http://www.openrdf.org/config/sail#";
         private const string RdfsLabel = "http://www.w3.org/2000/01/rdf-schema#label";
-        private const string XsdNs = "http://www.w3.org/2001/XMLSchema#";
 
         private readonly java.io.File baseDir;
         private readonly Dictionary<string, RepositoryConfig> configs = new Dictionary<string, RepositoryConfig>();
@@ -32,11 +28,6 @@ namespace org.openrdf.repository.manager
         public LocalRepositoryManager(java.io.File baseDir)
         {
             this.baseDir = baseDir;
-        }
-
-        public java.io.File getBaseDir()
-        {
-            return this.baseDir;
         }
 
         private string RepositoriesDir
@@ -98,15 +89,6 @@ namespace org.openrdf.repository.manager
             lock (this)
             {
                 return new java.util.HashSet(this.configs.Keys);
-            }
-        }
-
-        public RepositoryConfig getRepositoryConfig(string id)
-        {
-            lock (this)
-            {
-                RepositoryConfig c;
-                return this.configs.TryGetValue(id, out c) ? c : null;
             }
         }
 

@@ -298,9 +298,6 @@ namespace org.openrdf.model
     /// <summary>Creates values and statements.</summary>
     public class ValueFactory
     {
-        private static int bnodeCounter;
-        private static readonly string bnodePrefix = "node" + Guid.NewGuid().ToString("N").Substring(0, 8) + "x";
-
         public URI createURI(string uri)
         {
             if (uri == null || uri.IndexOf(':') < 1)
@@ -313,11 +310,6 @@ namespace org.openrdf.model
         public URI createURI(string ns, string localName)
         {
             return this.createURI(ns + localName);
-        }
-
-        public BNode createBNode()
-        {
-            return new BNode(bnodePrefix + System.Threading.Interlocked.Increment(ref bnodeCounter));
         }
 
         public BNode createBNode(string id)
@@ -360,19 +352,13 @@ namespace org.openrdf.model.vocabulary
     {
         public const string NAMESPACE = "http://www.w3.org/1999/02/22-rdf-syntax-ns#";
         public static readonly URI TYPE = new ValueFactory().createURI(NAMESPACE, "type");
-        public static readonly URI PROPERTY = new ValueFactory().createURI(NAMESPACE, "Property");
     }
 
     public static class RDFS
     {
         public const string NAMESPACE = "http://www.w3.org/2000/01/rdf-schema#";
         public static readonly URI LABEL = new ValueFactory().createURI(NAMESPACE, "label");
-        public static readonly URI COMMENT = new ValueFactory().createURI(NAMESPACE, "comment");
         public static readonly URI RESOURCE = new ValueFactory().createURI(NAMESPACE, "Resource");
-        public static readonly URI CLASS = new ValueFactory().createURI(NAMESPACE, "Class");
         public static readonly URI SUBCLASSOF = new ValueFactory().createURI(NAMESPACE, "subClassOf");
-        public static readonly URI SUBPROPERTYOF = new ValueFactory().createURI(NAMESPACE, "subPropertyOf");
-        public static readonly URI DOMAIN = new ValueFactory().createURI(NAMESPACE, "domain");
-        public static readonly URI RANGE = new ValueFactory().createURI(NAMESPACE, "range");
     }
 }

@@ -34,11 +34,6 @@ namespace org.openrdf.query
             this.name = name;
         }
 
-        public string getName()
-        {
-            return this.name;
-        }
-
         public override string ToString()
         {
             return this.name;
@@ -49,8 +44,6 @@ namespace org.openrdf.query
     {
         /// <summary>Whether inferred statements are used (default true).</summary>
         void setIncludeInferred(bool includeInferred);
-
-        bool getIncludeInferred();
     }
 
     public interface TupleQuery : Query
@@ -82,21 +75,6 @@ namespace org.openrdf.query
         {
             Value value;
             return this.values.TryGetValue(bindingName, out value) ? value : null;
-        }
-
-        public bool hasBinding(string bindingName)
-        {
-            return this.values.ContainsKey(bindingName);
-        }
-
-        public java.util.Set getBindingNames()
-        {
-            return new java.util.HashSet(this.values.Keys);
-        }
-
-        public int size()
-        {
-            return this.values.Count;
         }
 
         public override string ToString()
@@ -244,7 +222,6 @@ namespace org.openrdf.query.resultio
 
     public interface TupleQueryResultWriter : TupleQueryResultHandler
     {
-        TupleQueryResultFormat getTupleQueryResultFormat();
     }
 
     public static class QueryResultIO
@@ -266,11 +243,6 @@ namespace org.openrdf.query.resultio
             {
                 this.format = format;
                 this.output = output;
-            }
-
-            public TupleQueryResultFormat getTupleQueryResultFormat()
-            {
-                return this.format;
             }
 
             public void startQueryResult(java.util.List bindingNames)

@@ -40,15 +40,9 @@ namespace org.openrdf.repository
 
         long size(params Resource[] contexts);
 
-        bool isEmpty();
-
         RepositoryResult getNamespaces();
 
-        string getNamespace(string prefix);
-
         void setNamespace(string prefix, string name);
-
-        void removeNamespace(string prefix);
 
         void clearNamespaces();
 
@@ -184,12 +178,8 @@ namespace org.openrdf.repository.manager
     /// <summary>What a manager tells about a repository.</summary>
     public class RepositoryInfo
     {
-        private string id;
-        private string description;
-        private bool readable = true;
-        private bool writable = true;
-
-        public RepositoryInfo() { }
+        private readonly string id;
+        private readonly string description;
 
         public RepositoryInfo(string id, string description)
         {
@@ -199,24 +189,18 @@ namespace org.openrdf.repository.manager
 
         public string getId() { return this.id; }
 
-        public void setId(string id) { this.id = id; }
-
         public string getDescription() { return this.description; }
-
-        public void setDescription(string description) { this.description = description; }
-
-        public bool isReadable() { return this.readable; }
-
-        public void setReadable(bool readable) { this.readable = readable; }
-
-        public bool isWritable() { return this.writable; }
-
-        public void setWritable(bool writable) { this.writable = writable; }
     }
 
     /// <summary>Base of LocalRepositoryManager and RemoteRepositoryManager.</summary>
     public abstract class RepositoryManager
     {
+        /// <summary>The namespaces of Sesame's repository configurations.</summary>
+        internal const string Rep = "http://www.openrdf.org/config/repository#";
+        internal const string SailRep = "http://www.openrdf.org/config/repository/sail#";
+        internal const string SailNs = "http://www.openrdf.org/config/sail#";
+        internal const string XsdNs = "http://www.w3.org/2001/XMLSchema#";
+
         public abstract void initialize();
 
         /// <summary>RepositoryInfo elements; skipSystemRepo leaves out "SYSTEM".</summary>
@@ -237,12 +221,8 @@ namespace org.openrdf.repository.manager
         public abstract bool removeRepositoryConfig(string repositoryID);
 
         /// <summary>Shuts down the open repositories, so that they are opened again from their configs.</summary>
-        public virtual void refresh()
-        {
-        }
+        public abstract void refresh();
 
-        public virtual void shutDown()
-        {
-        }
+        public abstract void shutDown();
     }
 }

@@ -49,8 +49,6 @@ namespace org.openrdf.rio
 
     public interface RDFWriterFactory
     {
-        RDFFormat getRDFFormat();
-
         RDFWriter getWriter(java.io.OutputStream output);
 
         RDFWriter getWriter(java.io.Writer writer);
@@ -58,8 +56,6 @@ namespace org.openrdf.rio
 
     public interface RDFParser
     {
-        RDFFormat getRDFFormat();
-
         void setRDFHandler(RDFHandler handler);
 
         void parse(java.io.InputStream input, string baseURI);
@@ -103,11 +99,6 @@ namespace org.openrdf.rio
         {
             string ext = System.IO.Path.GetExtension(fileName ?? "").TrimStart('.');
             return ext.Length == 0 ? null : all.FirstOrDefault(f => f.hasFileExtension(ext));
-        }
-
-        public static RDFFormat forMIMEType(string mimeType)
-        {
-            return all.FirstOrDefault(f => string.Equals(f.getDefaultMIMEType(), mimeType, StringComparison.OrdinalIgnoreCase));
         }
 
         internal void Load(IRdfHandler handler, System.IO.TextReader reader)
@@ -189,11 +180,6 @@ namespace org.openrdf.rio
             var rdfFormat = format as RDFFormat;
             return rdfFormat == null ? null : new Stubs.BufferedRDFWriterFactory(rdfFormat);
         }
-
-        public java.util.Set getKeys()
-        {
-            return new java.util.HashSet(RDFFormat.values());
-        }
     }
 }
 
@@ -210,11 +196,6 @@ namespace org.openrdf.rio.helpers
         protected RDFParserBase(RDFFormat format)
         {
             this.format = format;
-        }
-
-        public RDFFormat getRDFFormat()
-        {
-            return this.format;
         }
 
         public void setRDFHandler(RDFHandler handler)
@@ -555,11 +536,6 @@ namespace Stubs
         public BufferedRDFWriterFactory(RDFFormat format)
         {
             this.format = format;
-        }
-
-        public RDFFormat getRDFFormat()
-        {
-            return this.format;
         }
 
         public RDFWriter getWriter(java.io.OutputStream output)

@@ -10,13 +10,6 @@ using Stubs;
 
 namespace org.openrdf.sail
 {
-    public class SailException : OpenRDFException
-    {
-        public SailException(string message) : base(message) { }
-
-        public SailException(string message, Exception cause) : base(message, cause) { }
-    }
-
     public interface Sail
     {
         void initialize();
@@ -27,15 +20,12 @@ namespace org.openrdf.sail
 
 namespace org.openrdf.sail.memory
 {
-    using org.openrdf.sail;
-
     /// <summary>An in-memory store, persisted in its data folder when persist is set.</summary>
-    public class MemoryStore : Sail, IStoreSail
+    public class MemoryStore : StoreSail
     {
-        private java.io.File dataDir;
+        private readonly java.io.File dataDir;
         private bool persist;
         private long syncDelay;
-        private RdfStore store;
 
         public MemoryStore() { }
 
@@ -44,101 +34,37 @@ namespace org.openrdf.sail.memory
             this.dataDir = dataDir;
         }
 
-        public void setDataDir(java.io.File dataDir) { this.dataDir = dataDir; }
-
-        public java.io.File getDataDir() { return this.dataDir; }
-
         public void setPersist(bool persist) { this.persist = persist; }
-
-        public bool getPersist() { return this.persist; }
 
         public void setSyncDelay(long syncDelay) { this.syncDelay = syncDelay; }
 
-        public long getSyncDelay() { return this.syncDelay; }
-
-        RdfStore IStoreSail.Store
+        internal override RdfStore CreateStore()
         {
-            get
-            {
-                if (this.store == null)
-                {
-                    this.initialize();
-                }
-                return this.store;
-            }
-        }
-
-        public void initialize()
-        {
-            if (this.store == null)
-            {
-                this.store = new RdfStore(this.persist && this.dataDir != null ? this.dataDir.getAbsolutePath() : null, null);
-                this.store.Load();
-            }
-        }
-
-        public void shutDown()
-        {
-            if (this.store != null)
-            {
-                this.store.Save();
-            }
+            return new RdfStore(this.persist && this.dataDir != null ? this.dataDir.getAbsolutePath() : null, null);
         }
     }
 }
 
 namespace org.openrdf.sail.nativerdf
 {
-    using org.openrdf.sail;
-
     /// <summary>A store always persisted in its folder, marked there by the file nativerdf.ver.</summary>
-    public class NativeStore : Sail, IStoreSail
+    public class NativeStore : StoreSail
     {
         public const string MarkerFileName = "nativerdf.ver";
 
         private readonly java.io.File dataDir;
-        private readonly string tripleIndexes;
-        private RdfStore store;
 
-        public NativeStore(java.io.File dataDir) : this(dataDir, "spoc,posc") { }
-
-        public NativeStore(java.io.File dataDir, string tripleIndexes)
+        public NativeStore(java.io.File dataDir)
         {
             this.dataDir = dataDir;
-            this.tripleIndexes = tripleIndexes;
         }
 
-        public java.io.File getDataDir() { return this.dataDir; }
+        /// <summary>The index order is not used: one dotNetRDF store serves every pattern.</summary>
+        public NativeStore(java.io.File dataDir, string tripleIndexes) : this(dataDir) { }
 
-        public string getTripleIndexes() { return this.tripleIndexes; }
-
-        RdfStore IStoreSail.Store
+        internal override RdfStore CreateStore()
         {
-            get
-            {
-                if (this.store == null)
-                {
-                    this.initialize();
-                }
-                return this.store;
-            }
-        }
-
-        public void initialize()
-        {
-            if (this.store == null)
-            {
-                this.store = new RdfStore(this.dataDir.getAbsolutePath(), MarkerFileName);
-                this.store.Load();
-            }
-        }
-
-        public void shutDown()
-        {
-            if (this.store != null)
-            {
-                this.store.Save();
-            }
+            return new RdfStore(this.dataDir.getAbsolutePath(), MarkerFileName);
         }
     }
 }
@@ -156,8 +82,6 @@ namespace org.openrdf.sail.inferencer.fc
         {
             this.baseSail = baseSail;
         }
-
-        public Sail getBaseSail() { return this.baseSail; }
 
         RdfStore IStoreSail.Store
         {
@@ -190,8 +114,6 @@ namespace org.openrdf.sail.inferencer.fc
         {
             this.baseSail = baseSail;
         }
-
-        public Sail getBaseSail() { return this.baseSail; }
 
         RdfStore IStoreSail.Store
         {
@@ -279,14 +201,6 @@ namespace org.openrdf.sail.config
                 return sailType != null && this.factories.TryGetValue(sailType, out f) ? f : null;
             }
         }
-
-        public java.util.Set getKeys()
-        {
-            lock (this.factories)
-            {
-                return new java.util.HashSet(this.factories.Keys);
-            }
-        }
     }
 }
 
@@ -302,11 +216,6 @@ namespace org.openrdf.repository.sail
         public SailRepository(Sail sail)
         {
             this.sail = sail;
-        }
-
-        public Sail getSail()
-        {
-            return this.sail;
         }
 
         public void initialize()
@@ -345,6 +254,40 @@ namespace Stubs
     internal interface IStoreSail
     {
         RdfStore Store { get; }
+    }
+
+    /// <summary>Base of MemoryStore and NativeStore: a sail over an RdfStore of its own, loaded at initialize and saved at shutDown.</summary>
+    public abstract class StoreSail : Sail, IStoreSail
+    {
+        private RdfStore store;
+
+        internal abstract RdfStore CreateStore();
+
+        RdfStore IStoreSail.Store
+        {
+            get
+            {
+                this.initialize();
+                return this.store;
+            }
+        }
+
+        public void initialize()
+        {
+            if (this.store == null)
+            {
+                this.store = this.CreateStore();
+                this.store.Load();
+            }
+        }
+
+        public void shutDown()
+        {
+            if (this.store != null)
+            {
+                this.store.Save();
+            }
+        }
     }
 
     /// <summary>A connection straight onto an RdfStore.</summary>

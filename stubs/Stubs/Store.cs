@@ -1,6 +1,6 @@
 // Not a stand-in itself: the one in-memory store (a dotNetRDF TripleStore plus namespaces) behind the stand-in
 // MemoryStore, NativeStore, OWLIM, Virtuoso and AllegroGraph stores, with its persistence (N-Quads + a namespaces
-// file) and RDFS entailment.
+// file) and RDFS entailment; and the table of stores that the server stand-ins hold in this process.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -344,6 +344,25 @@ namespace Stubs
             }
             all.ExceptWith(explicitTriples);
             return all.ToList();
+        }
+    }
+
+    /// <summary>The stores that the server stand-ins (Virtuoso, AllegroGraph) hold in this process by name.</summary>
+    internal static class InProcess
+    {
+        /// <summary>The store under the key, made by create when there is none.</summary>
+        public static T Get<T>(Dictionary<string, T> stores, string key, Func<T> create)
+        {
+            lock (stores)
+            {
+                T store;
+                if (!stores.TryGetValue(key, out store))
+                {
+                    store = create();
+                    stores[key] = store;
+                }
+                return store;
+            }
         }
     }
 }

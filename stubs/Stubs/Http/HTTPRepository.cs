@@ -53,13 +53,13 @@ namespace org.openrdf.repository.http
     /// A connection to an HTTPRepository. With autocommit off, changes are kept here and sent at commit
     /// (statement additions as one N-Quads upload); rollback drops them.
     /// </summary>
-    internal class HTTPRepositoryConnection : RepositoryConnection
+    internal class HTTPRepositoryConnection : ConnectionBase, RepositoryConnection
     {
         private const string QuadsAccept = "application/n-quads, application/x-trig;q=0.9, application/trix;q=0.8";
 
         private readonly HTTPRepository repository;
-        private readonly List<object> pending = new List<object>();
-        private bool autoCommit = true;
+        private StringBuilder batch;
+        private Action sendBatch;
 
         public HTTPRepositoryConnection(HTTPRepository repository)
         {
@@ -77,12 +77,7 @@ namespace org.openrdf.repository.http
             return this.repository.Url + part + (query.Length > 0 ? "?" + query : "");
         }
 
-        public RepositoryResult getStatements(Resource subj, URI pred, Value obj, bool includeInferred, params Resource[] contexts)
-        {
-            return new RepositoryResult(this.Statements(subj, pred, obj, includeInferred, contexts));
-        }
-
-        private List<object> Statements(Resource subj, URI pred, Value obj, bool includeInferred, Resource[] contexts)
+        protected override List<Statement> Match(Resource subj, URI pred, Value obj, bool includeInferred, Resource[] contexts)
         {
             var parameters = new List<KeyValuePair<string, string>>
             {
@@ -109,13 +104,13 @@ namespace org.openrdf.repository.http
                 definition.GetRdfParser().Load(graph, new StringReader(answer.Body));
                 store.Add(graph);
             }
-            return store.Graphs.SelectMany(g => g.Triples.Select(t => (object)Nodes.ToStatement(t, g.Name))).ToList();
+            return store.Graphs.SelectMany(g => g.Triples.Select(t => Nodes.ToStatement(t, g.Name))).ToList();
         }
 
-        public RepositoryResult getContextIDs()
+        protected override List<Resource> Contexts()
         {
             SparqlResultSet results = this.Client.Call("GET", this.Url("/contexts"), SesameHttpClient.ResultsAccept).Results();
-            return new RepositoryResult(results.Select(r => (object)Nodes.ToValue(r["contextID"])));
+            return results.Select(r => (Resource)Nodes.ToValue(r["contextID"])).ToList();
         }
 
         public long size(params Resource[] contexts)
@@ -123,44 +118,20 @@ namespace org.openrdf.repository.http
             return long.Parse(this.Client.Call("GET", this.Url("/size", SesameHttpClient.Contexts(contexts)), "text/plain").Body.Trim());
         }
 
-        public bool isEmpty()
-        {
-            return this.size() == 0;
-        }
-
-        public RepositoryResult getNamespaces()
+        protected override List<Namespace> Namespaces()
         {
             SparqlResultSet results = this.Client.Call("GET", this.Url("/namespaces"), SesameHttpClient.ResultsAccept).Results();
-            return new RepositoryResult(results.Select(r => (object)new Namespace(((ILiteralNode)r["prefix"]).Value, ((ILiteralNode)r["namespace"]).Value)));
+            return results.Select(r => new Namespace(((ILiteralNode)r["prefix"]).Value, ((ILiteralNode)r["namespace"]).Value)).ToList();
         }
 
-        public string getNamespace(string prefix)
+        protected override void DoSetNamespace(string prefix, string name)
         {
-            HttpAnswer answer = this.Client.Send("GET", this.Url("/namespaces/" + Uri.EscapeDataString(prefix)), "text/plain");
-            if (answer.Status == 404)
-            {
-                return null;
-            }
-            if (answer.Status >= 400)
-            {
-                throw new RepositoryException(SesameHttpClient.Message(answer));
-            }
-            return answer.Body.Trim();
+            this.Client.Call("PUT", this.Url("/namespaces/" + Uri.EscapeDataString(prefix)), null, "text/plain", name);
         }
 
-        public void setNamespace(string prefix, string name)
+        protected override void DoClearNamespaces()
         {
-            this.Write(() => this.Client.Call("PUT", this.Url("/namespaces/" + Uri.EscapeDataString(prefix)), null, "text/plain", name));
-        }
-
-        public void removeNamespace(string prefix)
-        {
-            this.Write(() => this.Client.Call("DELETE", this.Url("/namespaces/" + Uri.EscapeDataString(prefix)), null));
-        }
-
-        public void clearNamespaces()
-        {
-            this.Write(() => this.Client.Call("DELETE", this.Url("/namespaces"), null));
+            this.Client.Call("DELETE", this.Url("/namespaces"), null);
         }
 
         public TupleQuery prepareTupleQuery(QueryLanguage ql, string query)
@@ -221,7 +192,7 @@ namespace org.openrdf.repository.http
                 parameters.Add(SesameHttpClient.Pair("baseURI", "<" + baseURI + ">"));
             }
             string url = this.Url("/statements", parameters);
-            this.Write(() =>
+            this.Execute(() =>
             {
                 HttpAnswer answer = this.Client.Send("POST", url, null, format.getDefaultMIMEType(), text);
                 if (answer.Status == 400)
@@ -235,30 +206,31 @@ namespace org.openrdf.repository.http
             });
         }
 
+        /// <summary>Adds to the last waiting upload of statements, if that is the last change, else to a new one.</summary>
         public void add(Statement st, params Resource[] contexts)
         {
             if (contexts.Length == 0)
             {
                 contexts = new[] { st.getContext() };
             }
-            StringBuilder batch = this.pending.LastOrDefault() as StringBuilder;
-            if (batch == null)
+            bool upload = !this.IsLastPending(this.sendBatch);
+            if (upload)
             {
-                batch = new StringBuilder();
-                this.pending.Add(batch);
+                StringBuilder text = this.batch = new StringBuilder();
+                this.sendBatch = () => this.Client.Call("POST", this.Url("/statements"), null, "application/n-quads", text.ToString());
             }
             foreach (Resource context in contexts)
             {
-                batch.Append(SesameHttpClient.Term(st.getSubject())).Append(' ').Append(SesameHttpClient.Term(st.getPredicate())).Append(' ')
+                this.batch.Append(SesameHttpClient.Term(st.getSubject())).Append(' ').Append(SesameHttpClient.Term(st.getPredicate())).Append(' ')
                     .Append(SesameHttpClient.Term(st.getObject())).Append(context == null ? "" : " " + SesameHttpClient.Term(context)).Append(" .\n");
             }
-            if (this.autoCommit)
+            if (upload)
             {
-                this.commit();
+                this.Execute(this.sendBatch);
             }
         }
 
-        public void remove(Resource subject, URI predicate, Value obj, params Resource[] contexts)
+        protected override void DoRemove(Resource subject, URI predicate, Value obj, Resource[] contexts)
         {
             var parameters = new List<KeyValuePair<string, string>>
             {
@@ -267,90 +239,7 @@ namespace org.openrdf.repository.http
                 SesameHttpClient.Pair("obj", SesameHttpClient.Term(obj)),
             };
             parameters.AddRange(SesameHttpClient.Contexts(contexts));
-            string url = this.Url("/statements", parameters);
-            this.Write(() => this.Client.Call("DELETE", url, null));
-        }
-
-        public void remove(Statement st, params Resource[] contexts)
-        {
-            if (contexts.Length == 0 && st.getContext() != null)
-            {
-                contexts = new[] { st.getContext() };
-            }
-            this.remove(st.getSubject(), st.getPredicate(), st.getObject(), contexts);
-        }
-
-        public void clear(params Resource[] contexts)
-        {
-            this.remove(null, null, null, contexts);
-        }
-
-        public void export(RDFHandler handler, params Resource[] contexts)
-        {
-            List<object> statements = this.Statements(null, null, null, true, contexts);
-            RepositoryResult namespaces = this.getNamespaces();
-            handler.startRDF();
-            while (namespaces.hasNext())
-            {
-                Namespace ns = (Namespace)namespaces.next();
-                handler.handleNamespace(ns.getPrefix(), ns.getName());
-            }
-            foreach (Statement st in statements)
-            {
-                handler.handleStatement(st);
-            }
-            handler.endRDF();
-        }
-
-        public void setAutoCommit(bool autoCommit)
-        {
-            if (autoCommit && !this.autoCommit)
-            {
-                this.commit();
-            }
-            this.autoCommit = autoCommit;
-        }
-
-        public bool isAutoCommit()
-        {
-            return this.autoCommit;
-        }
-
-        /// <summary>Sends the kept changes in order.</summary>
-        public void commit()
-        {
-            List<object> changes = this.pending.ToList();
-            this.pending.Clear();
-            foreach (object change in changes)
-            {
-                if (change is StringBuilder)
-                {
-                    this.Client.Call("POST", this.Url("/statements"), null, "application/n-quads", change.ToString());
-                }
-                else
-                {
-                    ((Action)change)();
-                }
-            }
-        }
-
-        public void rollback()
-        {
-            this.pending.Clear();
-        }
-
-        public void close()
-        {
-            this.pending.Clear();
-        }
-
-        private void Write(Action change)
-        {
-            this.pending.Add(change);
-            if (this.autoCommit)
-            {
-                this.commit();
-            }
+            this.Client.Call("DELETE", this.Url("/statements", parameters), null);
         }
     }
 
@@ -370,11 +259,6 @@ namespace org.openrdf.repository.http
         public void setIncludeInferred(bool includeInferred)
         {
             this.includeInferred = includeInferred;
-        }
-
-        public bool getIncludeInferred()
-        {
-            return this.includeInferred;
         }
 
         /// <summary>Evaluates the query; HTTP 400 gives MalformedQueryException, other failures QueryEvaluationException.</summary>
@@ -417,18 +301,7 @@ namespace org.openrdf.repository.http
             {
                 throw new QueryEvaluationException("Unreadable query result: " + e.Message, e);
             }
-            List<string> names = results.Variables.ToList();
-            handler.startQueryResult(new java.util.ArrayList(names.Cast<object>()));
-            foreach (ISparqlResult result in results)
-            {
-                var values = new Dictionary<string, Value>();
-                foreach (string name in names.Where(n => result.HasBoundValue(n)))
-                {
-                    values[name] = Nodes.ToValue(result[name]);
-                }
-                handler.handleSolution(new BindingSet(values));
-            }
-            handler.endQueryResult();
+            SparqlTupleQuery.ToHandler(results, handler);
         }
     }
 

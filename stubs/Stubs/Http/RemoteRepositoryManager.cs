@@ -15,11 +15,6 @@ namespace org.openrdf.repository.manager
 {
     public class RemoteRepositoryManager : RepositoryManager
     {
-        private const string Rep = "http://www.openrdf.org/config/repository#";
-        private const string SailRepository = "http://www.openrdf.org/config/repository/sail#";
-        private const string Sail = "http://www.openrdf.org/config/sail#";
-        private const string Xsd = "http://www.w3.org/2001/XMLSchema#";
-
         private readonly string serverUrl;
         private readonly SesameHttpClient client = new SesameHttpClient();
         private readonly Dictionary<string, HTTPRepository> repositories = new Dictionary<string, HTTPRepository>();
@@ -30,11 +25,6 @@ namespace org.openrdf.repository.manager
         public RemoteRepositoryManager(string serverUrl)
         {
             this.serverUrl = SesameHttpClient.CheckUrl(serverUrl);
-        }
-
-        public string getServerURL()
-        {
-            return this.serverUrl;
         }
 
         public void setUsernameAndPassword(string username, string password)
@@ -74,10 +64,7 @@ namespace org.openrdf.repository.manager
             var infos = new List<RepositoryInfo>();
             foreach (ISparqlResult result in results)
             {
-                var info = new RepositoryInfo(Text(result, "id"), Text(result, "title"));
-                info.setReadable(Text(result, "readable") != "false");
-                info.setWritable(Text(result, "writable") != "false");
-                infos.Add(info);
+                infos.Add(new RepositoryInfo(Text(result, "id"), Text(result, "title")));
             }
             return infos;
         }
@@ -136,8 +123,8 @@ namespace org.openrdf.repository.manager
             foreach (string sailType in config.getSailTypes())
             {
                 Resource next = vf.createBNode("sail" + Guid.NewGuid().ToString("N"));
-                add(sail ?? impl, sail == null ? SailRepository + "sailImpl" : Sail + "delegate", next);
-                add(next, Sail + "sailType", vf.createLiteral(sailType));
+                add(sail ?? impl, sail == null ? SailRep + "sailImpl" : SailNs + "delegate", next);
+                add(next, SailNs + "sailType", vf.createLiteral(sailType));
                 sail = next;
             }
             java.util.Map parameters = config.getParameters();
@@ -146,8 +133,8 @@ namespace org.openrdf.repository.manager
                 foreach (object key in parameters.keySet())
                 {
                     object value = parameters.get(key);
-                    add(sail, key.ToString(), value is bool ? vf.createLiteral((bool)value ? "true" : "false", vf.createURI(Xsd + "boolean"))
-                        : value is long || value is int ? vf.createLiteral(value.ToString(), vf.createURI(Xsd + "long"))
+                    add(sail, key.ToString(), value is bool ? vf.createLiteral((bool)value ? "true" : "false", vf.createURI(XsdNs + "boolean"))
+                        : value is long || value is int ? vf.createLiteral(value.ToString(), vf.createURI(XsdNs + "long"))
                         : vf.createLiteral(Convert.ToString(value)));
                 }
             }

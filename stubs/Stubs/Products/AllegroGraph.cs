@@ -2,8 +2,6 @@
 // Sesame 2 repository (com.franz.ag.repository.AGRepository): no AllegroGraph server here, so the triple stores
 // are held in this process by host, port and name.
 using System.Collections.Generic;
-using org.openrdf.model;
-using org.openrdf.repository;
 using org.openrdf.repository.sail;
 using org.openrdf.sail.memory;
 
@@ -22,8 +20,6 @@ namespace com.franz.agbase
 
         public void enable() { }
 
-        public void disable() { }
-
         private string Key(string name)
         {
             return this.host + ":" + this.port + "/" + name;
@@ -32,30 +28,7 @@ namespace com.franz.agbase
         /// <summary>Opens the store, creating it when it does not exist.</summary>
         public AllegroGraph renew(string name, string directory)
         {
-            lock (stores)
-            {
-                AllegroGraph store;
-                if (!stores.TryGetValue(this.Key(name), out store))
-                {
-                    store = new AllegroGraph(name);
-                    stores[this.Key(name)] = store;
-                }
-                return store;
-            }
-        }
-
-        /// <summary>Opens an existing store (renew without creating).</summary>
-        public AllegroGraph access(string name, string directory)
-        {
-            lock (stores)
-            {
-                AllegroGraph store;
-                if (!stores.TryGetValue(this.Key(name), out store))
-                {
-                    throw new org.openrdf.repository.RepositoryException("Triple store " + name + " does not exist");
-                }
-                return store;
-            }
+            return Stubs.InProcess.Get(stores, this.Key(name), () => new AllegroGraph());
         }
 
         /// <summary>Makes a new, empty store under the name.</summary>
@@ -63,7 +36,7 @@ namespace com.franz.agbase
         {
             lock (stores)
             {
-                var store = new AllegroGraph(name);
+                var store = new AllegroGraph();
                 stores[this.Key(name)] = store;
                 return store;
             }
@@ -79,19 +52,9 @@ namespace com.franz.agbase
     /// <summary>A triple store held in this process.</summary>
     public class AllegroGraph
     {
-        private readonly string name;
+        internal readonly MemoryStore Store = new MemoryStore();
 
-        internal readonly SailRepository Repository = new SailRepository(new MemoryStore());
-
-        internal AllegroGraph(string name)
-        {
-            this.name = name;
-        }
-
-        public string getName()
-        {
-            return this.name;
-        }
+        internal AllegroGraph() { }
     }
 }
 
@@ -99,32 +62,9 @@ namespace com.franz.ag.repository
 {
     using com.franz.agbase;
 
-    public class AGRepository : Repository
+    /// <summary>A repository over the store (its shutDown saves nothing: the store is kept in memory only).</summary>
+    public class AGRepository : SailRepository
     {
-        private readonly AllegroGraph store;
-
-        public AGRepository(AllegroGraph store)
-        {
-            this.store = store;
-        }
-
-        public void initialize()
-        {
-            this.store.Repository.initialize();
-        }
-
-        public RepositoryConnection getConnection()
-        {
-            return this.store.Repository.getConnection();
-        }
-
-        public ValueFactory getValueFactory()
-        {
-            return this.store.Repository.getValueFactory();
-        }
-
-        public void shutDown()
-        {
-        }
+        public AGRepository(AllegroGraph store) : base(store.Store) { }
     }
 }

@@ -128,11 +128,6 @@ namespace VDS.RDF.Interop.Sesame
                 }
             }
 
-            protected override void DoClear(Resource[] contexts)
-            {
-                this.DoRemove(null, null, null, contexts);
-            }
-
             protected override List<Namespace> Namespaces()
             {
                 return new List<Namespace>();
