@@ -28,11 +28,6 @@ namespace Stubs
 
         protected abstract void DoRemove(Resource subj, URI pred, Value obj, Resource[] contexts);
 
-        protected virtual void DoClear(Resource[] contexts)
-        {
-            this.DoRemove(null, null, null, contexts);
-        }
-
         protected abstract List<Namespace> Namespaces();
 
         protected abstract void DoSetNamespace(string prefix, string name);
@@ -105,7 +100,7 @@ namespace Stubs
         public void clear(params Resource[] contexts)
         {
             contexts = contexts ?? new Resource[0];
-            this.Execute(() => this.DoClear(contexts));
+            this.Execute(() => this.DoRemove(null, null, null, contexts));
         }
 
         public void export(RDFHandler handler, params Resource[] contexts)
@@ -175,7 +170,7 @@ namespace Stubs
             return this.Match(null, null, null, false, contexts ?? new Resource[0]).Count;
         }
 
-        internal static SparqlQuery ParseQuery(QueryLanguage ql, string query)
+        private static SparqlQuery ParseQuery(QueryLanguage ql, string query)
         {
             if (ql != QueryLanguage.SPARQL)
             {
@@ -205,16 +200,7 @@ namespace Stubs
 
         public void add(java.io.File file, string baseURI, RDFFormat dataFormat, params Resource[] contexts)
         {
-            System.IO.TextReader reader;
-            try
-            {
-                reader = new System.IO.StreamReader(file.getPath(), System.Text.Encoding.UTF8, true);
-            }
-            catch (System.IO.IOException e)
-            {
-                throw new java.io.FileNotFoundException(file.getPath() + " (" + e.Message + ")");
-            }
-            using (reader)
+            using (var reader = new System.IO.StreamReader(file.Open(System.IO.File.OpenRead), System.Text.Encoding.UTF8, true))
             {
                 this.AddFrom(reader, baseURI ?? new Uri(file.getAbsolutePath()).AbsoluteUri, dataFormat ?? RDFFormat.forFileName(file.getName()), contexts);
             }
@@ -313,11 +299,7 @@ namespace Stubs
             {
                 return this.evaluator(this.includeInferred);
             }
-            catch (RdfQueryException e)
-            {
-                throw new QueryEvaluationException(e.Message, e);
-            }
-            catch (VDS.RDF.Storage.RdfStorageException e)
+            catch (Exception e) when (e is RdfQueryException || e is VDS.RDF.Storage.RdfStorageException)
             {
                 throw new QueryEvaluationException(e.Message, e);
             }

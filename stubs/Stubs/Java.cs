@@ -136,7 +136,7 @@ namespace java.io
     /// <summary>java.io.Reader over a .NET TextReader.</summary>
     public abstract class Reader
     {
-        internal TextReader TextReader;
+        internal readonly TextReader TextReader;
 
         protected Reader(TextReader reader)
         {
@@ -157,7 +157,7 @@ namespace java.io
     /// <summary>java.io.Writer over a .NET TextWriter.</summary>
     public abstract class Writer
     {
-        internal TextWriter TextWriter;
+        internal readonly TextWriter TextWriter;
 
         protected Writer(TextWriter writer)
         {
@@ -237,6 +237,7 @@ namespace java.net
 namespace java.util
 {
     using System.Collections.Generic;
+    using System.Linq;
 
     public interface Iterator
     {
@@ -252,13 +253,10 @@ namespace java.util
         int size();
 
         bool contains(object o);
-
-        bool add(object o);
     }
 
     public interface List : Collection
     {
-        object get(int index);
     }
 
     public interface Set : Collection
@@ -272,8 +270,6 @@ namespace java.util
         object get(object key);
 
         Set keySet();
-
-        int size();
     }
 
     /// <summary>Iterator over a .NET enumerator.</summary>
@@ -309,15 +305,14 @@ namespace java.util
         }
     }
 
-    public class ArrayList : List
+    /// <summary>Base of ArrayList and HashSet: a collection over a .NET list, filled when made.</summary>
+    public abstract class AbstractCollection : Collection
     {
-        private readonly List<object> items = new List<object>();
+        private readonly List<object> items;
 
-        public ArrayList() { }
-
-        public ArrayList(IEnumerable<object> items)
+        internal AbstractCollection(IEnumerable<object> items)
         {
-            this.items.AddRange(items);
+            this.items = new List<object>(items);
         }
 
         public Iterator iterator() { return new EnumeratorIterator(this.items); }
@@ -325,47 +320,22 @@ namespace java.util
         public int size() { return this.items.Count; }
 
         public bool contains(object o) { return this.items.Contains(o); }
-
-        public bool add(object o) { this.items.Add(o); return true; }
-
-        public object get(int index) { return this.items[index]; }
 
         public IEnumerator<object> GetEnumerator() { return this.items.GetEnumerator(); }
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return this.items.GetEnumerator(); }
     }
 
-    public class HashSet : Set
+    public class ArrayList : AbstractCollection, List
     {
-        private readonly List<object> items = new List<object>();
+        public ArrayList() : base(new object[0]) { }
 
-        public HashSet(IEnumerable<object> items)
-        {
-            foreach (object o in items)
-            {
-                this.add(o);
-            }
-        }
+        public ArrayList(IEnumerable<object> items) : base(items) { }
+    }
 
-        public Iterator iterator() { return new EnumeratorIterator(this.items); }
-
-        public int size() { return this.items.Count; }
-
-        public bool contains(object o) { return this.items.Contains(o); }
-
-        public bool add(object o)
-        {
-            if (this.items.Contains(o))
-            {
-                return false;
-            }
-            this.items.Add(o);
-            return true;
-        }
-
-        public IEnumerator<object> GetEnumerator() { return this.items.GetEnumerator(); }
-
-        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return this.items.GetEnumerator(); }
+    public class HashSet : AbstractCollection, Set
+    {
+        public HashSet(IEnumerable<object> items) : base(items.Distinct()) { }
     }
 
     /// <summary>java.util.HashMap (insertion ordered, null keys not supported).</summary>
@@ -377,14 +347,12 @@ namespace java.util
         public object put(object key, object value)
         {
             object old;
-            if (this.entries.TryGetValue(key, out old))
+            if (!this.entries.TryGetValue(key, out old))
             {
-                this.entries[key] = value;
-                return old;
+                this.keys.Add(key);
             }
             this.entries[key] = value;
-            this.keys.Add(key);
-            return null;
+            return old;
         }
 
         public object get(object key)
@@ -396,11 +364,6 @@ namespace java.util
         public Set keySet()
         {
             return new HashSet(this.keys);
-        }
-
-        public int size()
-        {
-            return this.entries.Count;
         }
     }
 }

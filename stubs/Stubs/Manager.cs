@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using org.openrdf.model;
+using org.openrdf.model.vocabulary;
 using org.openrdf.repository.config;
 using org.openrdf.repository.sail;
 using org.openrdf.sail;
@@ -17,9 +18,7 @@ namespace org.openrdf.repository.manager
 {
     public class LocalRepositoryManager : RepositoryManager
     {
-        public const string ConfigFileName = "config.ttl";
-
-        private const string RdfsLabel = "http://www.w3.org/2000/01/rdf-schema#label";
+        private const string ConfigFileName = "config.ttl";
 
         private readonly java.io.File baseDir;
         private readonly Dictionary<string, RepositoryConfig> configs = new Dictionary<string, RepositoryConfig>();
@@ -133,12 +132,7 @@ namespace org.openrdf.repository.manager
         {
             lock (this)
             {
-                Repository repository;
-                if (this.open.TryGetValue(config.getID(), out repository))
-                {
-                    repository.shutDown();
-                    this.open.Remove(config.getID());
-                }
+                this.Close(config.getID());
                 string dir = this.RepositoryDir(config.getID());
                 Directory.CreateDirectory(dir);
                 WriteConfig(config, Path.Combine(dir, ConfigFileName));
@@ -150,12 +144,7 @@ namespace org.openrdf.repository.manager
         {
             lock (this)
             {
-                Repository repository;
-                if (this.open.TryGetValue(repositoryID, out repository))
-                {
-                    repository.shutDown();
-                    this.open.Remove(repositoryID);
-                }
+                this.Close(repositoryID);
                 bool existed = this.configs.Remove(repositoryID);
                 string dir = this.RepositoryDir(repositoryID);
                 if (Directory.Exists(dir))
@@ -164,6 +153,17 @@ namespace org.openrdf.repository.manager
                     existed = true;
                 }
                 return existed;
+            }
+        }
+
+        /// <summary>Shuts down the repository if it is open.</summary>
+        private void Close(string id)
+        {
+            Repository repository;
+            if (this.open.TryGetValue(id, out repository))
+            {
+                repository.shutDown();
+                this.open.Remove(id);
             }
         }
 
@@ -188,29 +188,30 @@ namespace org.openrdf.repository.manager
         private static void WriteConfig(RepositoryConfig config, string file)
         {
             var g = new Graph();
+            Func<string, INode> uri = u => g.CreateUriNode(new Uri(u));
             g.NamespaceMap.AddNamespace("rep", new Uri(Rep));
             g.NamespaceMap.AddNamespace("sr", new Uri(SailRep));
             g.NamespaceMap.AddNamespace("sail", new Uri(SailNs));
-            g.NamespaceMap.AddNamespace("rdfs", new Uri("http://www.w3.org/2000/01/rdf-schema#"));
+            g.NamespaceMap.AddNamespace("rdfs", new Uri(RDFS.NAMESPACE));
             INode repo = g.CreateBlankNode();
             INode impl = g.CreateBlankNode();
-            g.Assert(repo, g.CreateUriNode(new Uri("http://www.w3.org/1999/02/22-rdf-syntax-ns#type")), g.CreateUriNode(new Uri(Rep + "Repository")));
-            g.Assert(repo, g.CreateUriNode(new Uri(Rep + "repositoryID")), g.CreateLiteralNode(config.getID()));
+            g.Assert(repo, uri(RDF.TYPE.stringValue()), uri(Rep + "Repository"));
+            g.Assert(repo, uri(Rep + "repositoryID"), g.CreateLiteralNode(config.getID()));
             if (config.getTitle() != null)
             {
-                g.Assert(repo, g.CreateUriNode(new Uri(RdfsLabel)), g.CreateLiteralNode(config.getTitle()));
+                g.Assert(repo, uri(RDFS.LABEL.stringValue()), g.CreateLiteralNode(config.getTitle()));
             }
-            g.Assert(repo, g.CreateUriNode(new Uri(Rep + "repositoryImpl")), impl);
-            g.Assert(impl, g.CreateUriNode(new Uri(Rep + "repositoryType")), g.CreateLiteralNode("openrdf:SailRepository"));
+            g.Assert(repo, uri(Rep + "repositoryImpl"), impl);
+            g.Assert(impl, uri(Rep + "repositoryType"), g.CreateLiteralNode("openrdf:SailRepository"));
             INode parent = impl;
-            INode link = g.CreateUriNode(new Uri(SailRep + "sailImpl"));
+            INode link = uri(SailRep + "sailImpl");
             foreach (string type in config.getSailTypes())
             {
                 INode sail = g.CreateBlankNode();
                 g.Assert(parent, link, sail);
-                g.Assert(sail, g.CreateUriNode(new Uri(SailNs + "sailType")), g.CreateLiteralNode(type));
+                g.Assert(sail, uri(SailNs + "sailType"), g.CreateLiteralNode(type));
                 parent = sail;
-                link = g.CreateUriNode(new Uri(SailNs + "delegate"));
+                link = uri(SailNs + "delegate");
             }
             java.util.Map parameters = config.getParameters();
             foreach (object key in parameters.keySet())
@@ -233,7 +234,7 @@ namespace org.openrdf.repository.manager
                 {
                     o = Stubs.Nodes.ToNode(g, value as Value) ?? g.CreateLiteralNode(value.ToString());
                 }
-                g.Assert(parent, g.CreateUriNode(new Uri(key.ToString())), o);
+                g.Assert(parent, uri(key.ToString()), o);
             }
             new CompressingTurtleWriter().Save(g, file);
         }
@@ -242,14 +243,14 @@ namespace org.openrdf.repository.manager
         {
             var g = new Graph();
             new TurtleParser().Load(g, file);
-            INode idPredicate = g.CreateUriNode(new Uri(Rep + "repositoryID"));
-            Triple idTriple = g.GetTriplesWithPredicate(idPredicate).First();
+            Func<string, INode> uri = u => g.CreateUriNode(new Uri(u));
+            Triple idTriple = g.GetTriplesWithPredicate(uri(Rep + "repositoryID")).First();
             INode repo = idTriple.Subject;
-            string title = g.GetTriplesWithSubjectPredicate(repo, g.CreateUriNode(new Uri(RdfsLabel))).Select(t => ((ILiteralNode)t.Object).Value).FirstOrDefault();
-            INode typePredicate = g.CreateUriNode(new Uri(SailNs + "sailType"));
-            INode delegatePredicate = g.CreateUriNode(new Uri(SailNs + "delegate"));
-            INode implNode = g.GetTriplesWithSubjectPredicate(repo, g.CreateUriNode(new Uri(Rep + "repositoryImpl"))).Select(t => t.Object).FirstOrDefault();
-            INode sail = implNode == null ? null : g.GetTriplesWithSubjectPredicate(implNode, g.CreateUriNode(new Uri(SailRep + "sailImpl"))).Select(t => t.Object).FirstOrDefault();
+            string title = g.GetTriplesWithSubjectPredicate(repo, uri(RDFS.LABEL.stringValue())).Select(t => ((ILiteralNode)t.Object).Value).FirstOrDefault();
+            INode typePredicate = uri(SailNs + "sailType");
+            INode delegatePredicate = uri(SailNs + "delegate");
+            INode implNode = g.GetTriplesWithSubjectPredicate(repo, uri(Rep + "repositoryImpl")).Select(t => t.Object).FirstOrDefault();
+            INode sail = implNode == null ? null : g.GetTriplesWithSubjectPredicate(implNode, uri(SailRep + "sailImpl")).Select(t => t.Object).FirstOrDefault();
             var types = new List<string>();
             var parameters = new java.util.HashMap();
             while (sail != null)

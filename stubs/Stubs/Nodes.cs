@@ -8,7 +8,7 @@ namespace Stubs
     internal static class Nodes
     {
         private const string XsdString = "http://www.w3.org/2001/XMLSchema#string";
-        private const string RdfLangString = "http://www.w3.org/1999/02/22-rdf-syntax-ns#langString";
+        private const string RdfLangString = org.openrdf.model.vocabulary.RDF.NAMESPACE + "langString";
 
         private static readonly INodeFactory factory = new NodeFactory();
 

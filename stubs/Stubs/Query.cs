@@ -102,7 +102,7 @@ namespace org.openrdf.query
         public TupleQueryResult(java.util.List bindingNames, IEnumerable<BindingSet> solutions)
         {
             this.bindingNames = bindingNames;
-            this.solutions = new java.util.ArrayList(solutions.Cast<object>().ToList()).iterator();
+            this.solutions = new java.util.ArrayList(solutions).iterator();
         }
 
         /// <summary>The binding names (strings), in order.</summary>
@@ -133,7 +133,7 @@ namespace org.openrdf.query
 
         public GraphQueryResult(IEnumerable<Statement> statements)
         {
-            this.statements = new java.util.ArrayList(statements.Cast<object>().ToList()).iterator();
+            this.statements = new java.util.ArrayList(statements).iterator();
         }
 
         public bool hasNext()

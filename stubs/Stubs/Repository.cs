@@ -126,8 +126,8 @@ namespace org.openrdf.repository.config
     {
         private string id;
         private string title;
-        private java.util.Map parameters;
-        private string[] sailTypes;
+        private readonly java.util.Map parameters;
+        private readonly string[] sailTypes;
 
         public RepositoryConfig() : this(null, null, new java.util.HashMap()) { }
 

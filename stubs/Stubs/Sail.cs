@@ -25,7 +25,6 @@ namespace org.openrdf.sail.memory
     {
         private readonly java.io.File dataDir;
         private bool persist;
-        private long syncDelay;
 
         public MemoryStore() { }
 
@@ -35,8 +34,6 @@ namespace org.openrdf.sail.memory
         }
 
         public void setPersist(bool persist) { this.persist = persist; }
-
-        public void setSyncDelay(long syncDelay) { this.syncDelay = syncDelay; }
 
         internal override RdfStore CreateStore()
         {
@@ -50,7 +47,7 @@ namespace org.openrdf.sail.nativerdf
     /// <summary>A store always persisted in its folder, marked there by the file nativerdf.ver.</summary>
     public class NativeStore : StoreSail
     {
-        public const string MarkerFileName = "nativerdf.ver";
+        private const string MarkerFileName = "nativerdf.ver";
 
         private readonly java.io.File dataDir;
 
@@ -58,9 +55,6 @@ namespace org.openrdf.sail.nativerdf
         {
             this.dataDir = dataDir;
         }
-
-        /// <summary>The index order is not used: one dotNetRDF store serves every pattern.</summary>
-        public NativeStore(java.io.File dataDir, string tripleIndexes) : this(dataDir) { }
 
         internal override RdfStore CreateStore()
         {
@@ -74,61 +68,15 @@ namespace org.openrdf.sail.inferencer.fc
     using org.openrdf.sail;
 
     /// <summary>RDFS entailment over the base store, seen by reads and queries that include inferred statements.</summary>
-    public class ForwardChainingRDFSInferencer : Sail, IStoreSail
+    public class ForwardChainingRDFSInferencer : StackedSail
     {
-        private readonly Sail baseSail;
-
-        public ForwardChainingRDFSInferencer(Sail baseSail)
-        {
-            this.baseSail = baseSail;
-        }
-
-        RdfStore IStoreSail.Store
-        {
-            get
-            {
-                RdfStore store = ((IStoreSail)this.baseSail).Store;
-                store.Inferencing = true;
-                return store;
-            }
-        }
-
-        public void initialize()
-        {
-            this.baseSail.initialize();
-            ((IStoreSail)this.baseSail).Store.Inferencing = true;
-        }
-
-        public void shutDown()
-        {
-            this.baseSail.shutDown();
-        }
+        public ForwardChainingRDFSInferencer(Sail baseSail) : base(baseSail, true) { }
     }
 
     /// <summary>Plain pass-through stand-in (no direct-type statements are added).</summary>
-    public class DirectTypeHierarchyInferencer : Sail, IStoreSail
+    public class DirectTypeHierarchyInferencer : StackedSail
     {
-        private readonly Sail baseSail;
-
-        public DirectTypeHierarchyInferencer(Sail baseSail)
-        {
-            this.baseSail = baseSail;
-        }
-
-        RdfStore IStoreSail.Store
-        {
-            get { return ((IStoreSail)this.baseSail).Store; }
-        }
-
-        public void initialize()
-        {
-            this.baseSail.initialize();
-        }
-
-        public void shutDown()
-        {
-            this.baseSail.shutDown();
-        }
+        public DirectTypeHierarchyInferencer(Sail baseSail) : base(baseSail, false) { }
     }
 }
 
@@ -248,7 +196,6 @@ namespace Stubs
     using org.openrdf.sail.memory;
     using org.openrdf.sail.memory.config;
     using org.openrdf.sail.nativerdf;
-    using org.openrdf.sail.nativerdf.config;
 
     /// <summary>A sail that is backed by an RdfStore.</summary>
     internal interface IStoreSail
@@ -290,6 +237,39 @@ namespace Stubs
         }
     }
 
+    /// <summary>Base of the inferencers: a sail over the base sail's store, switching on RDFS entailment there when inferencing.</summary>
+    public abstract class StackedSail : Sail, IStoreSail
+    {
+        private readonly Sail baseSail;
+        private readonly bool inferencing;
+
+        internal StackedSail(Sail baseSail, bool inferencing)
+        {
+            this.baseSail = baseSail;
+            this.inferencing = inferencing;
+        }
+
+        RdfStore IStoreSail.Store
+        {
+            get
+            {
+                RdfStore store = ((IStoreSail)this.baseSail).Store;
+                store.Inferencing |= this.inferencing;
+                return store;
+            }
+        }
+
+        public void initialize()
+        {
+            this.baseSail.initialize();
+        }
+
+        public void shutDown()
+        {
+            this.baseSail.shutDown();
+        }
+    }
+
     /// <summary>A connection straight onto an RdfStore.</summary>
     internal class SailConnection : StoreConnection
     {
@@ -311,8 +291,6 @@ namespace Stubs
 
         protected override void DoRemove(Resource subj, URI pred, Value obj, Resource[] contexts) { this.store.Remove(subj, pred, obj, contexts); }
 
-        protected override void DoClear(Resource[] contexts) { this.store.Clear(contexts); }
-
         protected override List<Namespace> Namespaces() { return this.store.Namespaces(); }
 
         protected override void DoSetNamespace(string prefix, string name) { this.store.SetNamespace(prefix, name); }
@@ -333,27 +311,23 @@ namespace Stubs
     /// <summary>Reads config parameters that may be boxed values or strings.</summary>
     internal static class Params
     {
-        public static object Get(java.util.Map parameters, URI key)
+        /// <summary>The value under the key (a Value as its string), or null.</summary>
+        private static object Get(java.util.Map parameters, URI key)
         {
-            return parameters == null ? null : parameters.get(key);
+            object v = parameters == null ? null : parameters.get(key);
+            return v is Value ? ((Value)v).stringValue() : v;
         }
 
         public static bool Bool(java.util.Map parameters, URI key, bool defaultValue)
         {
             object v = Get(parameters, key);
-            return v == null ? defaultValue : Convert.ToBoolean(v is Value ? ((Value)v).stringValue() : v);
-        }
-
-        public static long Long(java.util.Map parameters, URI key, long defaultValue)
-        {
-            object v = Get(parameters, key);
-            return v == null ? defaultValue : Convert.ToInt64(v is Value ? ((Value)v).stringValue() : v);
+            return v == null ? defaultValue : Convert.ToBoolean(v);
         }
 
         public static string String(java.util.Map parameters, URI key, string defaultValue)
         {
             object v = Get(parameters, key);
-            return v == null ? defaultValue : (v is Value ? ((Value)v).stringValue() : v.ToString());
+            return v == null ? defaultValue : v.ToString();
         }
     }
 
@@ -365,7 +339,6 @@ namespace Stubs
         {
             var store = new MemoryStore(dataDir);
             store.setPersist(Params.Bool(parameters, MemoryStoreSchema.PERSIST, false));
-            store.setSyncDelay(Params.Long(parameters, MemoryStoreSchema.SYNC_DELAY, 0));
             return store;
         }
     }
@@ -376,7 +349,8 @@ namespace Stubs
 
         public Sail getSail(java.util.Map parameters, java.io.File dataDir, Sail baseSail)
         {
-            return new NativeStore(dataDir, Params.String(parameters, NativeStoreSchema.TRIPLE_INDEXES, "spoc,posc"));
+            // the triple indexes are not used: one dotNetRDF store serves every pattern
+            return new NativeStore(dataDir);
         }
     }
 

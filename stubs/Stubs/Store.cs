@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using org.openrdf.model;
+using org.openrdf.model.vocabulary;
 using VDS.RDF;
 using VDS.RDF.Parsing;
 using VDS.RDF.Query;
@@ -16,8 +17,8 @@ namespace Stubs
 {
     internal class RdfStore
     {
-        public const string DataFileName = "data.nq";
-        public const string NamespacesFileName = "namespaces.txt";
+        private const string DataFileName = "data.nq";
+        private const string NamespacesFileName = "namespaces.txt";
 
         private TripleStore store = new TripleStore();
         private readonly List<Namespace> namespaces = new List<Namespace>();
@@ -26,7 +27,8 @@ namespace Stubs
         private int version;
         private int inferredVersion = -1;
         private TripleStore inferredStore;
-        private List<Triple> inferred = new List<Triple>();
+        private List<Triple> inferred;
+        private bool dirty;
 
         /// <summary>A store kept in memory, or persisted in dataDir when that is not null.</summary>
         public RdfStore(string dataDir, string markerFile)
@@ -35,8 +37,6 @@ namespace Stubs
             this.markerFile = markerFile;
         }
 
-        public bool Dirty { get; private set; }
-
         public void Load()
         {
             lock (this)
@@ -44,7 +44,7 @@ namespace Stubs
                 this.store = new TripleStore();
                 this.namespaces.Clear();
                 this.version++;
-                this.Dirty = false;
+                this.dirty = false;
                 if (this.dataDir == null)
                 {
                     return;
@@ -79,7 +79,7 @@ namespace Stubs
         {
             lock (this)
             {
-                if (this.dataDir == null || !this.Dirty)
+                if (this.dataDir == null || !this.dirty)
                 {
                     return;
                 }
@@ -89,14 +89,14 @@ namespace Stubs
                 File.Copy(data + ".tmp", data, true);
                 File.Delete(data + ".tmp");
                 File.WriteAllLines(Path.Combine(this.dataDir, NamespacesFileName), this.namespaces.Select(n => n.getPrefix() + "\t" + n.getName()));
-                this.Dirty = false;
+                this.dirty = false;
             }
         }
 
         private void Changed()
         {
             this.version++;
-            this.Dirty = true;
+            this.dirty = true;
         }
 
         private IEnumerable<IGraph> Graphs(Resource[] contexts)
@@ -122,21 +122,11 @@ namespace Stubs
             return triples.Where(t => (s == null || t.Subject.Equals(s)) && (p == null || t.Predicate.Equals(p)) && (o == null || t.Object.Equals(o)));
         }
 
-        private static IEnumerable<Triple> Candidates(IGraph g, INode s, INode p, INode o)
+        /// <summary>The graph's triples that match the pattern (null = wildcard), looked up by its most selective node.</summary>
+        internal static List<Triple> Match(IGraph g, INode s, INode p, INode o)
         {
-            if (s != null)
-            {
-                return g.GetTriplesWithSubject(s);
-            }
-            if (o != null)
-            {
-                return g.GetTriplesWithObject(o);
-            }
-            if (p != null)
-            {
-                return g.GetTriplesWithPredicate(p);
-            }
-            return g.Triples;
+            IEnumerable<Triple> candidates = s != null ? g.GetTriplesWithSubject(s) : o != null ? g.GetTriplesWithObject(o) : p != null ? g.GetTriplesWithPredicate(p) : g.Triples;
+            return Match(candidates, s, p, o).ToList();
         }
 
         /// <summary>Matching statements (null = wildcard); inferred ones (in the default graph) when asked.</summary>
@@ -148,14 +138,15 @@ namespace Stubs
                 var result = new List<Statement>();
                 foreach (IGraph g in this.Graphs(contexts))
                 {
-                    foreach (Triple t in Match(Candidates(g, s, p, o), s, p, o).ToList())
+                    foreach (Triple t in Match(g, s, p, o))
                     {
                         result.Add(Nodes.ToStatement(t, g.Name));
                     }
                 }
-                if (includeInferred && (contexts == null || contexts.Length == 0 || contexts.Contains(null)))
+                if (includeInferred && this.Inferencing && (contexts == null || contexts.Length == 0 || contexts.Contains(null)))
                 {
-                    foreach (Triple t in Match(this.Inferred(), s, p, o))
+                    this.Infer();
+                    foreach (Triple t in Match(this.inferred, s, p, o))
                     {
                         result.Add(Nodes.ToStatement(t, null));
                     }
@@ -196,19 +187,7 @@ namespace Stubs
                 INode s = Nodes.ToNode(subj), p = Nodes.ToNode(pred), o = Nodes.ToNode(obj);
                 foreach (IGraph g in this.Graphs(contexts))
                 {
-                    g.Retract(Match(Candidates(g, s, p, o), s, p, o).ToList());
-                }
-                this.Changed();
-            }
-        }
-
-        public void Clear(Resource[] contexts)
-        {
-            lock (this)
-            {
-                foreach (IGraph g in this.Graphs(contexts))
-                {
-                    g.Clear();
+                    g.Retract(Match(g, s, p, o));
                 }
                 this.Changed();
             }
@@ -232,7 +211,7 @@ namespace Stubs
                 {
                     this.namespaces.Add(new Namespace(prefix, name));
                 }
-                this.Dirty = true;
+                this.dirty = true;
             }
         }
 
@@ -241,7 +220,7 @@ namespace Stubs
             lock (this)
             {
                 this.namespaces.Clear();
-                this.Dirty = true;
+                this.dirty = true;
             }
         }
 
@@ -251,9 +230,9 @@ namespace Stubs
             lock (this)
             {
                 ITripleStore target = this.store;
-                if (includeInferred)
+                if (includeInferred && this.Inferencing)
                 {
-                    this.Inferred();
+                    this.Infer();
                     target = this.inferredStore;
                 }
                 var dataset = new InMemoryDataset((IInMemoryQueryableStore)target, true, false);
@@ -264,15 +243,14 @@ namespace Stubs
         /// <summary>Whether RDFS entailment applies (set by the inferencer sails).</summary>
         public bool Inferencing { get; set; }
 
-        /// <summary>The RDFS-entailed statements not stated explicitly (empty when not inferencing).</summary>
-        private List<Triple> Inferred()
+        /// <summary>Brings up to date the RDFS-entailed statements not stated explicitly, and the store with them in its default graph.</summary>
+        private void Infer()
         {
             if (this.inferredVersion == this.version)
             {
-                return this.inferred;
+                return;
             }
-            var explicitTriples = new HashSet<Triple>(this.store.Graphs.SelectMany(g => g.Triples));
-            this.inferred = this.Inferencing ? Rdfs.Entail(explicitTriples) : new List<Triple>();
+            this.inferred = Rdfs.Entail(new HashSet<Triple>(this.store.Graphs.SelectMany(g => g.Triples)));
             this.inferredStore = new TripleStore();
             foreach (IGraph g in this.store.Graphs)
             {
@@ -291,24 +269,20 @@ namespace Stubs
                 this.inferredStore.Add(g, true);
             }
             this.inferredVersion = this.version;
-            return this.inferred;
         }
     }
 
     /// <summary>RDFS entailment by forward chaining (rules rdfs2, 3, 5, 7, 9 and 11) over dotNetRDF triples.</summary>
     internal static class Rdfs
     {
-        private const string RdfNs = "http://www.w3.org/1999/02/22-rdf-syntax-ns#";
-        private const string RdfsNs = "http://www.w3.org/2000/01/rdf-schema#";
-
         public static List<Triple> Entail(HashSet<Triple> explicitTriples)
         {
             var f = new NodeFactory();
-            INode type = f.CreateUriNode(new Uri(RdfNs + "type"));
-            INode subClassOf = f.CreateUriNode(new Uri(RdfsNs + "subClassOf"));
-            INode subPropertyOf = f.CreateUriNode(new Uri(RdfsNs + "subPropertyOf"));
-            INode domain = f.CreateUriNode(new Uri(RdfsNs + "domain"));
-            INode range = f.CreateUriNode(new Uri(RdfsNs + "range"));
+            INode type = f.CreateUriNode(new Uri(RDF.NAMESPACE + "type"));
+            INode subClassOf = f.CreateUriNode(new Uri(RDFS.NAMESPACE + "subClassOf"));
+            INode subPropertyOf = f.CreateUriNode(new Uri(RDFS.NAMESPACE + "subPropertyOf"));
+            INode domain = f.CreateUriNode(new Uri(RDFS.NAMESPACE + "domain"));
+            INode range = f.CreateUriNode(new Uri(RDFS.NAMESPACE + "range"));
             var all = new HashSet<Triple>(explicitTriples);
             bool changed = true;
             while (changed)

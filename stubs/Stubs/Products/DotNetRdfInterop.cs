@@ -82,23 +82,18 @@ namespace VDS.RDF.Interop.Sesame
                 return targets.Select(c => new KeyValuePair<Resource, IGraph>(c, this.Load(c)));
             }
 
-            private static IEnumerable<Triple> Match(IGraph g, Resource subj, URI pred, Value obj)
+            private static List<Triple> Match(IGraph g, Resource subj, URI pred, Value obj)
             {
-                INode s = Stubs.Nodes.ToNode(subj), p = Stubs.Nodes.ToNode(pred), o = Stubs.Nodes.ToNode(obj);
-                return g.Triples.Where(t => (s == null || t.Subject.Equals(s)) && (p == null || t.Predicate.Equals(p)) && (o == null || t.Object.Equals(o))).ToList();
+                return Stubs.RdfStore.Match(g, Stubs.Nodes.ToNode(subj), Stubs.Nodes.ToNode(pred), Stubs.Nodes.ToNode(obj));
             }
 
             protected override List<Statement> Match(Resource subj, URI pred, Value obj, bool includeInferred, Resource[] contexts)
             {
-                var factory = new ValueFactory();
                 var result = new List<Statement>();
                 foreach (var graph in this.Graphs(contexts))
                 {
-                    foreach (Triple t in Match(graph.Value, subj, pred, obj))
-                    {
-                        Statement st = Stubs.Nodes.ToStatement(t, null);
-                        result.Add(factory.createStatement(st.getSubject(), st.getPredicate(), st.getObject(), graph.Key));
-                    }
+                    IRefNode name = Stubs.Nodes.ToGraphName(graph.Key);
+                    result.AddRange(Match(graph.Value, subj, pred, obj).Select(t => Stubs.Nodes.ToStatement(t, name)));
                 }
                 return result;
             }
@@ -120,7 +115,7 @@ namespace VDS.RDF.Interop.Sesame
             {
                 foreach (var graph in this.Graphs(contexts))
                 {
-                    var removals = Match(graph.Value, subj, pred, obj).ToList();
+                    var removals = Match(graph.Value, subj, pred, obj);
                     if (removals.Count > 0)
                     {
                         this.manager.UpdateGraph(GraphUri(graph.Key), null, removals);
