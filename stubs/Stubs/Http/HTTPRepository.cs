@@ -17,12 +17,18 @@ namespace org.openrdf.repository.http
     public class HTTPRepository : Repository
     {
         internal readonly string Url;
-        internal readonly SesameHttpClient Client = new SesameHttpClient();
+        internal readonly SesameHttpClient Client;
 
         /// <summary>The repository at url (e.g. http://host/openrdf-sesame/repositories/id); a malformed URL throws IllegalArgumentException.</summary>
-        public HTTPRepository(string url)
+        public HTTPRepository(string url) : this(url, new SesameHttpClient())
+        {
+        }
+
+        /// <summary>A repository that talks through the given client (and so with its credentials).</summary>
+        internal HTTPRepository(string url, SesameHttpClient client)
         {
             this.Url = SesameHttpClient.CheckUrl(url);
+            this.Client = client;
         }
 
         public void setUsernameAndPassword(string username, string password)
@@ -56,6 +62,7 @@ namespace org.openrdf.repository.http
     internal class HTTPRepositoryConnection : ConnectionBase, RepositoryConnection
     {
         private const string QuadsAccept = "application/n-quads, application/x-trig;q=0.9, application/trix;q=0.8";
+        private const string GraphAccept = "application/rdf+xml, text/turtle;q=0.9, application/n-triples;q=0.8, text/plain;q=0.7";
 
         private readonly HTTPRepository repository;
         private StringBuilder batch;
@@ -77,16 +84,23 @@ namespace org.openrdf.repository.http
             return this.repository.Url + part + (query.Length > 0 ? "?" + query : "");
         }
 
-        protected override List<Statement> Match(Resource subj, URI pred, Value obj, bool includeInferred, Resource[] contexts)
+        /// <summary>The protocol's parameters of a statement pattern (null = any).</summary>
+        private static List<KeyValuePair<string, string>> Pattern(Resource subj, URI pred, Value obj, Resource[] contexts)
         {
             var parameters = new List<KeyValuePair<string, string>>
             {
                 SesameHttpClient.Pair("subj", SesameHttpClient.Term(subj)),
                 SesameHttpClient.Pair("pred", SesameHttpClient.Term(pred)),
                 SesameHttpClient.Pair("obj", SesameHttpClient.Term(obj)),
-                SesameHttpClient.Pair("infer", includeInferred ? "true" : "false"),
             };
             parameters.AddRange(SesameHttpClient.Contexts(contexts));
+            return parameters;
+        }
+
+        protected override List<Statement> Match(Resource subj, URI pred, Value obj, bool includeInferred, Resource[] contexts)
+        {
+            List<KeyValuePair<string, string>> parameters = Pattern(subj, pred, obj, contexts);
+            parameters.Add(SesameHttpClient.Pair("infer", includeInferred ? "true" : "false"));
             HttpAnswer answer = this.Client.Call("GET", this.Url("/statements", parameters), QuadsAccept);
             TripleStore store = new TripleStore();
             MimeTypeDefinition definition = MimeTypesHelper.GetDefinitions(answer.ContentType).FirstOrDefault(d => d.CanParseRdfDatasets || d.CanParseRdf);
@@ -136,12 +150,40 @@ namespace org.openrdf.repository.http
 
         public TupleQuery prepareTupleQuery(QueryLanguage ql, string query)
         {
-            return new HTTPTupleQuery(this.repository, query);
+            return new SparqlTupleQuery(inferred => this.Evaluate(query, inferred, SesameHttpClient.ResultsAccept, answer => answer.Results()));
         }
 
+        /// <summary>The prefixes of the answer go to the RDFHandler with its statements (taken at each evaluation).</summary>
         public GraphQuery prepareGraphQuery(QueryLanguage ql, string query)
         {
-            return new HTTPGraphQuery(this.repository, query);
+            NamespaceMapper prefixes = new NamespaceMapper(true);
+            return new SparqlGraphQuery(inferred => this.Evaluate(query, inferred, GraphAccept, answer =>
+            {
+                Graph graph = new Graph(true);
+                MimeTypesHelper.GetParser(answer.ContentType).Load(graph, new StringReader(answer.Body));
+                prefixes.Clear();
+                prefixes.Import(graph.NamespaceMap);
+                return graph;
+            }), prefixes);
+        }
+
+        /// <summary>
+        /// Evaluates the query by the SPARQL protocol (query= and infer= POSTed to the repository URL) and reads the
+        /// answer; HTTP 400 gives MalformedQueryException, other failures QueryEvaluationException.
+        /// </summary>
+        private object Evaluate(string query, bool includeInferred, string accept, Func<HttpAnswer, object> read)
+        {
+            string form = SesameHttpClient.Form(SesameHttpClient.Pair("query", query), SesameHttpClient.Pair("infer", includeInferred ? "true" : "false"));
+            HttpAnswer answer = this.Client.Call("POST", this.repository.Url, accept, "application/x-www-form-urlencoded", form,
+                m => new QueryEvaluationException(m), m => new MalformedQueryException(m));
+            try
+            {
+                return read(answer);
+            }
+            catch (Exception e) when (e is RdfException || e is System.Xml.XmlException || e is FormatException)
+            {
+                throw new QueryEvaluationException("Unreadable query result: " + e.Message, e);
+            }
         }
 
         public void add(java.io.File file, string baseURI, RDFFormat dataFormat, params Resource[] contexts)
@@ -192,18 +234,7 @@ namespace org.openrdf.repository.http
                 parameters.Add(SesameHttpClient.Pair("baseURI", "<" + baseURI + ">"));
             }
             string url = this.Url("/statements", parameters);
-            this.Execute(() =>
-            {
-                HttpAnswer answer = this.Client.Send("POST", url, null, format.getDefaultMIMEType(), text);
-                if (answer.Status == 400)
-                {
-                    throw new RDFParseException(SesameHttpClient.Message(answer));
-                }
-                if (answer.Status >= 400)
-                {
-                    throw new RepositoryException(SesameHttpClient.Message(answer));
-                }
-            });
+            this.Execute(() => this.Client.Call("POST", url, null, format.getDefaultMIMEType(), text, badRequest: m => new RDFParseException(m)));
         }
 
         /// <summary>Adds to the last waiting upload of statements, if that is the last change, else to a new one.</summary>
@@ -221,8 +252,7 @@ namespace org.openrdf.repository.http
             }
             foreach (Resource context in contexts)
             {
-                this.batch.Append(SesameHttpClient.Term(st.getSubject())).Append(' ').Append(SesameHttpClient.Term(st.getPredicate())).Append(' ')
-                    .Append(SesameHttpClient.Term(st.getObject())).Append(context == null ? "" : " " + SesameHttpClient.Term(context)).Append(" .\n");
+                this.batch.Append(SesameHttpClient.Quad(st.getSubject(), st.getPredicate(), st.getObject(), context));
             }
             if (upload)
             {
@@ -232,117 +262,7 @@ namespace org.openrdf.repository.http
 
         protected override void DoRemove(Resource subject, URI predicate, Value obj, Resource[] contexts)
         {
-            var parameters = new List<KeyValuePair<string, string>>
-            {
-                SesameHttpClient.Pair("subj", SesameHttpClient.Term(subject)),
-                SesameHttpClient.Pair("pred", SesameHttpClient.Term(predicate)),
-                SesameHttpClient.Pair("obj", SesameHttpClient.Term(obj)),
-            };
-            parameters.AddRange(SesameHttpClient.Contexts(contexts));
-            this.Client.Call("DELETE", this.Url("/statements", parameters), null);
-        }
-    }
-
-    /// <summary>Base of the SPARQL protocol queries: POSTs query= and infer= to the repository URL.</summary>
-    internal abstract class HTTPQuery : org.openrdf.query.Query
-    {
-        private readonly HTTPRepository repository;
-        private readonly string query;
-        private bool includeInferred = true;
-
-        protected HTTPQuery(HTTPRepository repository, string query)
-        {
-            this.repository = repository;
-            this.query = query;
-        }
-
-        public void setIncludeInferred(bool includeInferred)
-        {
-            this.includeInferred = includeInferred;
-        }
-
-        /// <summary>Evaluates the query; HTTP 400 gives MalformedQueryException, other failures QueryEvaluationException.</summary>
-        protected HttpAnswer Evaluate(string accept)
-        {
-            string form = SesameHttpClient.Form(SesameHttpClient.Pair("query", this.query), SesameHttpClient.Pair("infer", this.includeInferred ? "true" : "false"));
-            HttpAnswer answer = this.repository.Client.Send("POST", this.repository.Url, accept, "application/x-www-form-urlencoded", form, m => new QueryEvaluationException(m));
-            if (answer.Status == 400)
-            {
-                throw new MalformedQueryException(SesameHttpClient.Message(answer));
-            }
-            if (answer.Status >= 400)
-            {
-                throw new QueryEvaluationException(SesameHttpClient.Message(answer));
-            }
-            return answer;
-        }
-    }
-
-    internal class HTTPTupleQuery : HTTPQuery, TupleQuery
-    {
-        public HTTPTupleQuery(HTTPRepository repository, string query) : base(repository, query) { }
-
-        public TupleQueryResult evaluate()
-        {
-            var builder = new org.openrdf.query.impl.TupleQueryResultBuilder();
-            this.evaluate(builder);
-            return builder.getQueryResult();
-        }
-
-        public void evaluate(TupleQueryResultHandler handler)
-        {
-            HttpAnswer answer = this.Evaluate(SesameHttpClient.ResultsAccept);
-            SparqlResultSet results;
-            try
-            {
-                results = answer.Results();
-            }
-            catch (Exception e) when (e is RdfException || e is System.Xml.XmlException || e is FormatException)
-            {
-                throw new QueryEvaluationException("Unreadable query result: " + e.Message, e);
-            }
-            SparqlTupleQuery.ToHandler(results, handler);
-        }
-    }
-
-    internal class HTTPGraphQuery : HTTPQuery, GraphQuery
-    {
-        public HTTPGraphQuery(HTTPRepository repository, string query) : base(repository, query) { }
-
-        private Graph Load()
-        {
-            HttpAnswer answer = this.Evaluate("application/rdf+xml, text/turtle;q=0.9, application/n-triples;q=0.8, text/plain;q=0.7");
-            Graph graph = new Graph();
-            graph.NamespaceMap.Clear();
-            try
-            {
-                MimeTypesHelper.GetParser(answer.ContentType).Load(graph, new StringReader(answer.Body));
-            }
-            catch (Exception e) when (e is RdfException || e is System.Xml.XmlException || e is FormatException)
-            {
-                throw new QueryEvaluationException("Unreadable query result: " + e.Message, e);
-            }
-            return graph;
-        }
-
-        public GraphQueryResult evaluate()
-        {
-            return new GraphQueryResult(this.Load().Triples.Select(t => Nodes.ToStatement(t, null)).ToList());
-        }
-
-        public void evaluate(RDFHandler handler)
-        {
-            Graph graph = this.Load();
-            handler.startRDF();
-            foreach (string prefix in graph.NamespaceMap.Prefixes)
-            {
-                handler.handleNamespace(prefix, graph.NamespaceMap.GetNamespaceUri(prefix).AbsoluteUri);
-            }
-            foreach (Triple t in graph.Triples)
-            {
-                handler.handleStatement(Nodes.ToStatement(t, null));
-            }
-            handler.endRDF();
+            this.Client.Call("DELETE", this.Url("/statements", Pattern(subject, predicate, obj, contexts)), null);
         }
     }
 }

@@ -17,9 +17,6 @@ namespace org.openrdf.repository.manager
     {
         private readonly string serverUrl;
         private readonly SesameHttpClient client = new SesameHttpClient();
-        private readonly Dictionary<string, HTTPRepository> repositories = new Dictionary<string, HTTPRepository>();
-        private string username;
-        private string password;
 
         /// <summary>The manager of the server at serverUrl (e.g. http://localhost:8080/openrdf-sesame); a malformed URL throws IllegalArgumentException.</summary>
         public RemoteRepositoryManager(string serverUrl)
@@ -27,10 +24,9 @@ namespace org.openrdf.repository.manager
             this.serverUrl = SesameHttpClient.CheckUrl(serverUrl);
         }
 
+        /// <summary>The credentials for the server, also used by the repositories this manager opens.</summary>
         public void setUsernameAndPassword(string username, string password)
         {
-            this.username = username;
-            this.password = password;
             this.client.SetCredentials(username, password);
         }
 
@@ -61,12 +57,7 @@ namespace org.openrdf.repository.manager
             {
                 throw new RepositoryException("Not a Sesame server: " + this.serverUrl, e);
             }
-            var infos = new List<RepositoryInfo>();
-            foreach (ISparqlResult result in results)
-            {
-                infos.Add(new RepositoryInfo(Text(result, "id"), Text(result, "title")));
-            }
-            return infos;
+            return results.Select(r => new RepositoryInfo(Text(r, "id"), Text(r, "title"))).ToList();
         }
 
         private static string Text(ISparqlResult result, string name)
@@ -77,22 +68,7 @@ namespace org.openrdf.repository.manager
         /// <summary>An HTTPRepository for serverUrl/repositories/id with this manager's credentials, or null for an unknown id.</summary>
         public override Repository getRepository(string id)
         {
-            HTTPRepository repository;
-            if (!this.repositories.TryGetValue(id, out repository))
-            {
-                if (!this.getRepositoryIDs().contains(id))
-                {
-                    return null;
-                }
-                repository = new HTTPRepository(this.serverUrl + "/repositories/" + Uri.EscapeDataString(id));
-                if (this.username != null)
-                {
-                    repository.setUsernameAndPassword(this.username, this.password);
-                }
-                repository.initialize();
-                this.repositories[id] = repository;
-            }
-            return repository;
+            return this.getRepositoryIDs().contains(id) ? new HTTPRepository(this.serverUrl + "/repositories/" + Uri.EscapeDataString(id), this.client) : null;
         }
 
         public override java.util.Set getRepositoryIDs()
@@ -108,8 +84,7 @@ namespace org.openrdf.repository.manager
             Resource repository = vf.createBNode("repository" + Guid.NewGuid().ToString("N"));
             Resource impl = vf.createBNode("impl" + Guid.NewGuid().ToString("N"));
             var quads = new StringBuilder();
-            Action<Resource, string, Value> add = (s, p, o) => quads.Append(SesameHttpClient.Term(s)).Append(" <").Append(p).Append("> ")
-                .Append(SesameHttpClient.Term(o)).Append(' ').Append(SesameHttpClient.Term(context)).Append(" .\n");
+            Action<Resource, string, Value> add = (s, p, o) => quads.Append(SesameHttpClient.Quad(s, vf.createURI(p), o, context));
 
             add(repository, "http://www.w3.org/1999/02/22-rdf-syntax-ns#type", vf.createURI(Rep, "Repository"));
             add(repository, Rep + "repositoryID", vf.createLiteral(config.getID()));
@@ -145,7 +120,6 @@ namespace org.openrdf.repository.manager
         /// <summary>Deletes the repository on the server (and its configuration in SYSTEM); false when there was none.</summary>
         public override bool removeRepositoryConfig(string repositoryID)
         {
-            this.repositories.Remove(repositoryID);
             if (!this.getRepositoryIDs().contains(repositoryID))
             {
                 return false;
@@ -156,12 +130,10 @@ namespace org.openrdf.repository.manager
 
         public override void refresh()
         {
-            this.repositories.Clear();
         }
 
         public override void shutDown()
         {
-            this.repositories.Clear();
         }
     }
 }

@@ -54,11 +54,15 @@ namespace Stubs
         }
 
         /// <summary>
-        /// Sends a request and returns the answer, whatever its status; a request that gets no answer throws
-        /// the exception made by <paramref name="failure"/> (RepositoryException when null).
+        /// Sends a request and returns the answer. A request that gets no answer, or an HTTP error status, throws the
+        /// exception made by <paramref name="failure"/> (RepositoryException when null); status 400 throws the one
+        /// made by <paramref name="badRequest"/> when given.
         /// </summary>
-        public HttpAnswer Send(string method, string url, string accept, string contentType = null, string body = null, Func<string, Exception> failure = null)
+        public HttpAnswer Call(string method, string url, string accept, string contentType = null, string body = null,
+            Func<string, Exception> failure = null, Func<string, Exception> badRequest = null)
         {
+            failure = failure ?? (m => new RepositoryException(m));
+            HttpAnswer answer;
             try
             {
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
@@ -93,7 +97,7 @@ namespace Stubs
                 using (response)
                 using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
                 {
-                    return new HttpAnswer
+                    answer = new HttpAnswer
                     {
                         Status = (int)response.StatusCode,
                         ContentType = (response.ContentType ?? "").Split(';')[0].Trim(),
@@ -103,25 +107,14 @@ namespace Stubs
             }
             catch (Exception e) when (e is WebException || e is IOException || e is NotSupportedException || e is UriFormatException)
             {
-                throw (failure ?? (m => new RepositoryException(m)))(e.Message);
+                throw failure(e.Message);
             }
-        }
-
-        /// <summary>Like Send, and an HTTP error status also throws RepositoryException.</summary>
-        public HttpAnswer Call(string method, string url, string accept, string contentType = null, string body = null)
-        {
-            HttpAnswer answer = this.Send(method, url, accept, contentType, body);
             if (answer.Status >= 400)
             {
-                throw new RepositoryException(Message(answer));
+                string text = answer.ContentType == "text/plain" ? answer.Body.Trim() : "";
+                throw (answer.Status == 400 && badRequest != null ? badRequest : failure)("HTTP " + answer.Status + (text.Length > 0 ? ": " + text : ""));
             }
             return answer;
-        }
-
-        public static string Message(HttpAnswer answer)
-        {
-            string text = answer.ContentType == "text/plain" ? answer.Body.Trim() : "";
-            return "HTTP " + answer.Status + (text.Length > 0 ? ": " + text : "");
         }
 
         /// <summary>Form/query string encoding of the pairs (keys may repeat).</summary>
@@ -138,6 +131,12 @@ namespace Stubs
         public static string Term(Value value)
         {
             return value == null ? null : org.openrdf.rio.ntriples.NTriplesUtil.toNTriplesString(value);
+        }
+
+        /// <summary>One N-Quads line (an N-Triples line when context is null).</summary>
+        public static string Quad(Resource subject, URI predicate, Value obj, Resource context)
+        {
+            return Term(subject) + " " + Term(predicate) + " " + Term(obj) + (context == null ? "" : " " + Term(context)) + " .\n";
         }
 
         /// <summary>The context parameters of the protocol: "null" for the default graph.</summary>
