@@ -1,9 +1,6 @@
-using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using SesameWindowsClient.Definitions;
 using SesameWindowsClient.Helpers;
 using Xunit;
 
@@ -28,18 +25,7 @@ namespace SesameWindowsClient.Tests
         void Open(string id)
         {
             w = w ?? Ui.NewWindow();
-            Ui.Click(w, "localDisconnectButton_Click");
-            Get<RadioButton>("localRepositoryRadioButton").Checked = true;
-            ComboBox box = Get<ComboBox>("localRepComboBox");
-            if (!box.Items.OfType<RepositoryKey>().Any(k => k.Id == id))
-            {
-                Get<TextBox>("newIdTextBox").Text = id;
-                Get<ComboBox>("newRepTypeComboBox").SelectedItem = "Sesame Memory Store";
-                using (new Dialogs(DialogResult.OK)) Ui.Click(w, "newRepCreateButton_Click");
-            }
-            box.SelectedItem = box.Items.OfType<RepositoryKey>().First(k => k.Id == id);
-            Ui.Click(w, "localConnectButton_Click");
-            Assert.Equal(id, SesameRepositoryHelper.CurrentRepositoryID);
+            Ui.OpenNewLocalRepository(w, id);
         }
 
         string Add(string file, string format = "(autodetect)", string context = "", bool replace = false, bool background = false)
@@ -59,19 +45,6 @@ namespace SesameWindowsClient.Tests
 
         string Feedback() => Get<TextBox>("addFeedbackTextBox").Text;
 
-        static long Size(string context = null)
-        {
-            var conn = SesameRepositoryHelper.CurrentRepository.getConnection();
-            try
-            {
-                return context == null ? conn.size() : conn.size(SesameRepositoryHelper.ValueFactory.createURI(context));
-            }
-            finally
-            {
-                conn.close();
-            }
-        }
-
         string[] History() => Get<ListBox>("listBoxFileImportHistory").Items.Cast<string>().ToArray();
 
         [Fact]
@@ -82,7 +55,7 @@ namespace SesameWindowsClient.Tests
 
             Assert.Contains("Adding " + Path.Combine(dir, "data.ttl") + "...", text);
             Assert.Contains("Update complete.", text);
-            Assert.Equal(2, Size());
+            Assert.Equal(2, Ui.Size());
             Assert.Contains(NamespaceHelper.NamespacesTable.Rows.Cast<System.Data.DataRow>(), r => "ex".Equals(r[0]));
             Assert.StartsWith("data.ttl, ", History().Single());
         }
@@ -91,7 +64,7 @@ namespace SesameWindowsClient.Tests
         public void AddFileInBackgroundWithPerformanceCounters()
         {
             Open("mem");
-            Get<TabControl>("mainWindowTabControl").SelectedTab = Get<TabPage>("addTab");
+            Ui.ShowTab(w, "addTab");
             Get<CheckBox>("checkBoxAsyncImport").Checked = true;
             Get<CheckBox>("checkEnablePC").Checked = true;
             Assert.True(Get<GroupBox>("groupPC").Visible);
@@ -101,7 +74,7 @@ namespace SesameWindowsClient.Tests
             Assert.Contains("Import operation completed successfully.", text);
             Assert.EndsWith("%", Get<Label>("labelProcessorTime").Text);
             Assert.Equal(100, Get<ProgressBar>("progressBarExport").Value);
-            Assert.Equal(2, Size());
+            Assert.Equal(2, Ui.Size());
             Get<CheckBox>("checkEnablePC").Checked = false;
             Assert.False(Get<GroupBox>("groupPC").Visible);
         }
@@ -124,7 +97,7 @@ namespace SesameWindowsClient.Tests
             }
             Assert.Contains("Cancelling...", Feedback());
             Assert.Contains("Import operation canceled by user.", Feedback());
-            Assert.Equal(0, Size());
+            Assert.Equal(0, Ui.Size());
         }
 
         [Fact]
@@ -133,30 +106,18 @@ namespace SesameWindowsClient.Tests
             Open("mem");
             File("data.ttl", Ttl);
             File("more.nt", "<http://example.org/c> <http://example.org/p> \"two\" .\n");
-            var free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
+            int port = Ui.FreePort();
             string url = "http://127.0.0.1:" + port + "/";
-            free.Stop();
-            var server = Process.Start(new ProcessStartInfo("python3", "-m http.server " + port + " --bind 127.0.0.1 -d " + dir) { UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true });
-            server.BeginErrorReadLine();
-            server.BeginOutputReadLine();
-            try
+            using (Ui.StartServer(port, "python3", "-m http.server " + port + " --bind 127.0.0.1 -d " + dir))
             {
-                Ui.WaitFor(() => { try { new System.Net.WebClient().DownloadString(url); return true; } catch (System.Net.WebException) { return false; } }, 10);
-
                 Assert.Contains("Import operation completed successfully.", Add(url + "data.ttl"));
-                Assert.Equal(2, Size());
+                Assert.Equal(2, Ui.Size());
                 string text = Add(url + "more.nt", background: true);
                 Assert.Contains("Chunk size reduced to: 500.", text);
                 Assert.Contains("Import operation completed successfully.", text);
-                Assert.Equal(3, Size());
+                Assert.Equal(3, Ui.Size());
                 Assert.Contains("Error while reading URL", Add(url + "missing.nt"));
                 Assert.Contains(History(), h => h.EndsWith(", " + url + "data.ttl"));
-            }
-            finally
-            {
-                server.Kill();
             }
         }
 
@@ -171,13 +132,13 @@ namespace SesameWindowsClient.Tests
             Open("mem");
             string file = File(name, content);
             Assert.Contains("Update complete.", Add(file, format));
-            long n = Size();
+            long n = Ui.Size();
             Assert.True(n > 0);
             var conn = SesameRepositoryHelper.CurrentRepository.getConnection();
             conn.clear();
             conn.close();
             Assert.Contains("Importing " + n + " statements...", Add(file, background: true));
-            Assert.Equal(n, Size());
+            Assert.Equal(n, Ui.Size());
         }
 
         [Fact]
@@ -194,10 +155,10 @@ namespace SesameWindowsClient.Tests
             }
 
             Assert.Contains("Replacing data in  context " + G1, Add(one, context: G1, replace: true));
-            Assert.Equal(1, Size(G1));
+            Assert.Equal(1, Ui.Size(G1));
             Add(one, context: "http://example.org/g2", replace: true, background: true);
-            Assert.Equal(1, Size("http://example.org/g2"));
-            Assert.Equal(2, Size());
+            Assert.Equal(1, Ui.Size("http://example.org/g2"));
+            Assert.Equal(2, Ui.Size());
         }
 
         [Fact]
@@ -214,7 +175,7 @@ namespace SesameWindowsClient.Tests
             text = Add(bad, background: true);
             Assert.Contains("Error occurred. Performing rollback.", text);
             Assert.Contains("Import operation failed with an error: ", text);
-            Assert.Equal(0, Size());
+            Assert.Equal(0, Ui.Size());
         }
 
         [Fact]
@@ -254,14 +215,14 @@ namespace SesameWindowsClient.Tests
                 }
             }
             Assert.Contains("This will remove 4 statements", Remove("", "", "", answer: DialogResult.No));
-            Assert.Equal(4, Size());
+            Assert.Equal(4, Ui.Size());
             Assert.Contains("This will remove 1 statements", Remove("", "ex:p", "\"one\"", G1));
-            Assert.Equal(0, Size(G1));
+            Assert.Equal(0, Ui.Size(G1));
             Assert.Contains("Pattern matches 1 statements", Remove("<http://example.org/b>", "", ""));
             Remove("", "", "\"lit\"");
-            Assert.Equal(1, Size());
+            Assert.Equal(1, Ui.Size());
             Assert.Contains("Unknown prefix for QName: zz:a", Remove("zz:a", "", ""));
-            Assert.Equal(1, Size());
+            Assert.Equal(1, Ui.Size());
         }
 
         [Fact]
@@ -278,14 +239,14 @@ namespace SesameWindowsClient.Tests
                 Ui.Click(w, "removeTabClearButton_Click");
                 Assert.Contains("This will remove all statements from the context <" + G1 + ">", d.All);
             }
-            Assert.Equal(2, Size());
+            Assert.Equal(2, Ui.Size());
             Assert.Equal(new[] { "(entire repository)" }, box.Items.Cast<string>());
             using (var d = new Dialogs(DialogResult.Yes))
             {
                 Ui.Click(w, "removeTabClearButton_Click");
                 Assert.Contains("This will clear the ENTIRE repository!", d.All);
             }
-            Assert.Equal(0, Size());
+            Assert.Equal(0, Ui.Size());
         }
 
         [Theory]

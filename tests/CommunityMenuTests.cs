@@ -6,7 +6,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -45,19 +44,10 @@ namespace SesameWindowsClient.Tests
                 + "<link rel='alternate' type='text/html' href='http://blog.example/'/>" + string.Concat(entries) + "</feed>";
         }
 
-        static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
-
         /// <summary>Serves the feed from this machine and points the NewsFeedUrl setting at it.</summary>
         void ServeFeed(string body)
         {
-            string url = "http://127.0.0.1:" + FreePort() + "/feed.xml";
+            string url = "http://127.0.0.1:" + Ui.FreePort() + "/feed.xml";
             var listener = new HttpListener();
             listener.Prefixes.Add(url.Replace("feed.xml", ""));
             listener.Start();
@@ -114,8 +104,7 @@ namespace SesameWindowsClient.Tests
         static MainWindow OpenCommunity()
         {
             MainWindow w = Ui.NewWindow();
-            var tabs = Ui.Get<TabControl>(w, "mainWindowTabControl");
-            tabs.SelectedTab = Ui.Get<TabPage>(w, "communityTab");
+            Ui.ShowTab(w, "communityTab");
             // the worker is busy now: Refresh does not start it again
             Ui.Click(w, "buttonRssChannelRefresh_Click");
             Ui.WaitFor(() => !RSSHelper.AsyncWorker.IsBusy);
@@ -171,7 +160,7 @@ namespace SesameWindowsClient.Tests
         [Fact]
         public void RefreshWithoutAFeedShowsTheErrorAndNoEntries()
         {
-            SetSetting("NewsFeedUrl", "http://127.0.0.1:" + FreePort() + "/feed.xml");
+            SetSetting("NewsFeedUrl", "http://127.0.0.1:" + Ui.FreePort() + "/feed.xml");
             MainWindow w = Ui.NewWindow();
             using (var d = new Dialogs(DialogResult.OK))
             {
@@ -268,34 +257,22 @@ namespace SesameWindowsClient.Tests
             MainWindow w = Ui.NewWindow();
             if (remote)
             {
-                int port = FreePort();
-                string exe = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
-                    "../../../../stubs/SesameServer/bin/Debug/net48/SesameServer.exe"));
-                var server = Process.Start(new ProcessStartInfo("mono", exe + " --port " + port)
-                    { UseShellExecute = false, RedirectStandardOutput = true });
-                stops.Add(() => { server.Kill(); server.WaitForExit(); });
-                Ui.WaitFor(() => { try { new TcpClient("127.0.0.1", port).Close(); return true; } catch (SocketException) { return false; } });
+                int port = Ui.FreePort();
+                stops.Add(Ui.StartSesameServer(port).Dispose);
                 Ui.Get<ComboBox>(w, "serverURLBox").Text = "http://localhost:" + port + "/openrdf-sesame";
                 Ui.Click(w, "serverURLOKButton_Click");
-            }
-            else
-            {
-                Ui.Get<RadioButton>(w, "localRepositoryRadioButton").Checked = true;
-            }
-            Ui.Get<TextBox>(w, "newIdTextBox").Text = "news";
-            using (var d = new Dialogs(DialogResult.Yes))
-            {
-                Ui.Click(w, "newRepCreateButton_Click");
-                Assert.Contains("'news' added", d.All);
-                if (remote)
+                Ui.Get<TextBox>(w, "newIdTextBox").Text = "news";
+                using (var d = new Dialogs(DialogResult.Yes))
                 {
+                    Ui.Click(w, "newRepCreateButton_Click");
+                    Assert.Contains("'news' added", d.All);
                     Ui.Click(w, "serverURLOKButton_Click");
                     Ui.Click(w, "connectButton_Click");
                 }
-                else
-                {
-                    Ui.Click(w, "localConnectButton_Click");
-                }
+            }
+            else
+            {
+                Ui.OpenNewLocalRepository(w, "news");
             }
             Assert.Equal("news", SesameRepositoryHelper.CurrentRepositoryID);
             Ui.Click(w, "rdfButton_Click");
@@ -305,7 +282,7 @@ namespace SesameWindowsClient.Tests
 
             Assert.Null(SesameRepositoryHelper.CurrentRepository);
             Assert.Equal(0, NamespaceHelper.NamespacesTable.Rows.Count);
-            Assert.Equal("Repository closed", Ui.Get<ToolStripStatusLabel>(w, "connectionStatusLabel").Text);
+            Assert.Equal("Repository closed", Ui.Status(w));
             Assert.False(Ui.Get<TabPage>(w, "selectQueryTab").Enabled);
             Assert.False(Ui.Get<TabPage>(w, "namespacesTab").Enabled);
             Assert.False(Ui.Get<Button>(w, remote ? "disconnectButton" : "localDisconnectButton").Enabled);

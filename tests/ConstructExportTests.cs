@@ -1,6 +1,4 @@
-using System;
 using System.IO;
-using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using org.openrdf.model;
@@ -16,57 +14,25 @@ namespace SesameWindowsClient.Tests
         const string Data = "@prefix ex: <http://example.org/> .\n{ ex:a ex:p ex:b . ex:b ex:p ex:c . ex:c ex:q \"lit\" . }\n"
             + "<http://example.org/g1> { ex:x ex:p ex:y . ex:y ex:q \"in g1\" . }\n";
         const string Query = "CONSTRUCT { ?s <http://example.org/r> ?o } WHERE { ?s <http://example.org/p> ?o }";
-        static readonly Resource[] All = new Resource[0];
-        static readonly Resource[] G1 = { SesameRepositoryHelper.ValueFactory.createURI("http://example.org/g1") };
-        static readonly Resource[] G2 = { SesameRepositoryHelper.ValueFactory.createURI("http://example.org/g2") };
+        const string G1 = "http://example.org/g1";
+        const string G2 = "http://example.org/g2";
 
         /// <summary>A new window on a new local memory repository holding the TriG data, as created and opened by the user.</summary>
         static MainWindow Open(string trig)
         {
             MainWindow w = Ui.NewWindow();
-            using (var d = new Dialogs())
-            {
-                Ui.Get<RadioButton>(w, "localRepositoryRadioButton").Checked = true;
-                Ui.Get<TextBox>(w, "newIdTextBox").Text = "r9";
-                Ui.Get<TextBox>(w, "newTitleTextBox").Text = "test";
-                Ui.Get<ComboBox>(w, "newRepTypeComboBox").SelectedItem = "Sesame Memory Store";
-                Ui.Click(w, "newRepCreateButton_Click");
-                Ui.Click(w, "localConnectButton_Click");
-            }
-            RepositoryConnection c = SesameRepositoryHelper.CurrentRepository.getConnection();
-            c.add(new java.io.StringReader(trig), "", RDFFormat.TRIG, All);
-            c.close();
-            ContextHelper.RefreshContexts();
-            NamespaceHelper.RefreshNamespacesTable();
+            Ui.OpenNewLocalRepository(w, "r9");
+            Ui.Load(RDFFormat.TRIG, trig);
             return w;
         }
 
-        static long Size(Repository repository, params Resource[] contexts)
-        {
-            RepositoryConnection c = repository.getConnection();
-            try
-            {
-                return c.size(contexts);
-            }
-            finally
-            {
-                c.close();
-            }
-        }
-
-        static long Size(params Resource[] contexts)
-        {
-            return Size(SesameRepositoryHelper.CurrentRepository, contexts);
-        }
-
-        /// <summary>Statements read back from text or a file in the format, with their contexts.</summary>
-        static Repository Read(object source, RDFFormat format)
+        /// <summary>Statements read back from text in the format, with their contexts.</summary>
+        static Repository Read(string text, RDFFormat format)
         {
             var r = new org.openrdf.repository.sail.SailRepository(new org.openrdf.sail.memory.MemoryStore());
             r.initialize();
             RepositoryConnection c = r.getConnection();
-            if (source is string) c.add(new java.io.StringReader((string)source), "", format, All);
-            else c.add((java.io.File)source, "", format, All);
+            c.add(new java.io.StringReader(text), "", format, new Resource[0]);
             c.close();
             return r;
         }
@@ -89,12 +55,12 @@ namespace SesameWindowsClient.Tests
             if (f5)
             {
                 result.Clear();
-                Ui.Get<TabControl>(w, "mainWindowTabControl").SelectedTab = Ui.Get<TabPage>(w, "constructQueryTab");
-                Ui.Call(w, "MainWindow_KeyDown", w, new KeyEventArgs(Keys.F5));
+                Ui.ShowTab(w, "constructQueryTab");
+                Ui.Press(w, Keys.F5);
             }
 
             Assert.Contains(marker, result.Text);
-            Assert.Equal(3, Size(Read(result.Text, RDFFormat.valueOf(format)), All));
+            Assert.Equal(3, Ui.Size(Read(result.Text, RDFFormat.valueOf(format))));
             Assert.True(Ui.Get<Button>(w, "addResultButton").Enabled);
         }
 
@@ -104,27 +70,11 @@ namespace SesameWindowsClient.Tests
             MainWindow w = Open(Data);
             string text = Construct(w, "RDF/XML").Text;
             string dir = Ui.TempDir();
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += delegate
-            {
-                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Text == "Save As");
-                if (f == null) return;
-                timer.Stop();
-                Controls(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = Path.Combine(dir, "result");
-                Controls(f).OfType<Button>().First(b => b.Text == "Save").PerformClick();
-            };
-            timer.Start();
-            Ui.Click(w, "saveButton_Click");
-            timer.Dispose();
+            Ui.SaveAs(Path.Combine(dir, "result"), () => Ui.Click(w, "saveButton_Click"));
 
             string file = Path.Combine(dir, "result.rdf");
             Assert.Equal(text, File.ReadAllText(file));
             new System.Xml.XmlDocument().Load(file); // a well-formed XML file: its declared encoding is the one written
-        }
-
-        static System.Collections.Generic.IEnumerable<Control> Controls(Control c)
-        {
-            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Controls(x)));
         }
 
         [Theory]
@@ -135,7 +85,7 @@ namespace SesameWindowsClient.Tests
             MainWindow w = Open(Data);
             Construct(w, "N-Triples");
             ComboBox contexts = Ui.Get<ComboBox>(w, "constructTabContextComboBox");
-            Resource[] target = context.StartsWith("(") ? new Resource[] { null } : G2;
+            string target = context.StartsWith("(") ? null : G2;
 
             using (var d = new Dialogs(DialogResult.No))
             {
@@ -143,15 +93,15 @@ namespace SesameWindowsClient.Tests
                 Ui.Click(w, "addResultButton_Click");
                 Assert.Equal("Confirm add operation: This will add the result of the query " + question + " Do you wish to proceed?", d.All);
             }
-            Assert.Equal(5, Size(All));
+            Assert.Equal(5, Ui.Size());
             using (var d = new Dialogs(DialogResult.Yes))
             {
                 contexts.Text = context;
                 Ui.Click(w, "addResultButton_Click");
             }
-            Assert.Equal(8, Size(All));
-            Assert.Equal(target == G2 ? 3 : 6, Size(target));
-            Assert.Equal(target == G2, contexts.Items.Contains("http://example.org/g2"));
+            Assert.Equal(8, Ui.Size());
+            Assert.Equal(target == G2 ? 3 : 6, Ui.Size(target));
+            Assert.Equal(target == G2, contexts.Items.Contains(G2));
 
             using (var d = new Dialogs(DialogResult.Yes))
             {
@@ -159,8 +109,8 @@ namespace SesameWindowsClient.Tests
                 Ui.Click(w, "removeResultButton_Click");
                 Assert.Contains("Confirm remove operation: This will remove the result of the query from", d.All);
             }
-            Assert.Equal(5, Size(All));
-            Assert.Equal(2, Size(G1));
+            Assert.Equal(5, Ui.Size());
+            Assert.Equal(2, Ui.Size(G1));
         }
 
         [Fact]
@@ -204,9 +154,9 @@ namespace SesameWindowsClient.Tests
             Assert.Contains("Statements exported: " + count + ".", box.Text);
             Assert.Contains("Export operation completed successfully.", box.Text);
             Assert.Equal("Export", Ui.Get<Button>(w, "exportButton").Text);
-            Repository back = Read(new java.io.File(file), rdf);
-            Assert.Equal(count, Size(back, All));
-            if (format == "TriX") Assert.Equal(2, Size(back, G1)); // the context is kept by formats that have one
+            Repository back = Read(File.ReadAllText(file), rdf);
+            Assert.Equal(count, Ui.Size(back));
+            if (format == "TriX") Assert.Equal(2, Ui.Size(back, G1)); // the context is kept by formats that have one
         }
 
         [Fact]

@@ -1,5 +1,4 @@
 // Local repositories: create each type, list, open, keep across restarts, open from disk, remove (issue 4).
-using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -14,22 +13,13 @@ namespace SesameWindowsClient.Tests
     {
         const string Data = "@prefix ex: <http://example.org/> .\n@prefix rdfs: <http://www.w3.org/2000/01/rdf-schema#> .\n"
             + "ex:Dog rdfs:subClassOf ex:Animal .\nex:rex a ex:Dog .\n";
-        const string TypeQuery = "SELECT ?s ?o WHERE { ?s <http://www.w3.org/1999/02/22-rdf-syntax-ns#type> ?o } ORDER BY ?o";
 
-        static MainWindow LocalWindow()
+        static MainWindow LocalWindow(string dataFolder = null)
         {
-            MainWindow w = Ui.NewWindow();
+            MainWindow w = Ui.NewWindow(dataFolder);
             Ui.Get<RadioButton>(w, "localRepositoryRadioButton").Checked = true;
             Application.DoEvents();
             return w;
-        }
-
-        static void Create(MainWindow w, string id, string type)
-        {
-            Ui.Get<TextBox>(w, "newIdTextBox").Text = id;
-            Ui.Get<TextBox>(w, "newTitleTextBox").Text = "title " + id;
-            Ui.Get<ComboBox>(w, "newRepTypeComboBox").SelectedItem = type;
-            Ui.Click(w, "newRepCreateButton_Click");
         }
 
         static string Listed(MainWindow w, string combo)
@@ -38,39 +28,10 @@ namespace SesameWindowsClient.Tests
                 .Select(o => o is string ? (string)o : Ui.Get<string>(o, "Id")));
         }
 
-        static void Open(MainWindow w, string id)
-        {
-            Ui.Get<RadioButton>(w, "rbuttonLocalFromRepManager").Checked = true;
-            ComboBox list = Ui.Get<ComboBox>(w, "localRepComboBox");
-            list.SelectedItem = list.Items.Cast<object>().First(o => Ui.Get<string>(o, "Id") == id);
-            Ui.Click(w, "localConnectButton_Click");
-        }
-
-        /// <summary>Adds a Turtle file through the "Add data" tab (synchronous import), answering its confirmation.</summary>
-        static void AddTurtle(MainWindow w, string turtle)
-        {
-            string file = Path.Combine(Ui.TempDir(), "data.ttl");
-            File.WriteAllText(file, turtle);
-            Ui.Get<CheckBox>(w, "checkBoxAsyncImport").Checked = false;
-            Ui.Get<TextBox>(w, "addTabFileTextBox").Text = file;
-            using (new Dialogs(DialogResult.Yes))
-            {
-                Ui.Click(w, "addTabUploadButton_Click");
-            }
-        }
-
         /// <summary>Runs the rdf:type query on the SPARQL EVALUATE tab; the grid's rows as "s o".</summary>
         static string Types(MainWindow w)
         {
-            Ui.Get<TextBox>(w, "selectQueryTextBox").Text = TypeQuery;
-            Ui.Click(w, "evaluateSelectQueryButton_Click");
-            DataTable t = (DataTable)Ui.Get<DataGridView>(w, "queryResultGridView").DataSource;
-            return string.Join(";", t.Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1]));
-        }
-
-        static string Status(MainWindow w)
-        {
-            return Ui.Get<ToolStripStatusLabel>(w, "connectionStatusLabel").Text;
+            return string.Join(";", Ui.Select(w, "SELECT ?s ?o WHERE { ?s <http://www.w3.org/1999/02/22-rdf-syntax-ns#type> ?o } ORDER BY ?o"));
         }
 
         static string RepositoryDir(string id)
@@ -98,7 +59,7 @@ namespace SesameWindowsClient.Tests
             {
                 foreach (string[] t in types)
                 {
-                    Create(w, t[0], t[1]);
+                    Ui.CreateLocalRepository(w, t[0], t[1]);
                     Assert.Contains("repository '" + t[0] + "' added succesfully", d.All);
                 }
             }
@@ -108,9 +69,9 @@ namespace SesameWindowsClient.Tests
 
             foreach (string[] t in types)
             {
-                Open(w, t[0]);
-                Assert.Equal("Successfully connected to local repository " + t[0], Status(w));
-                AddTurtle(w, Data);
+                Ui.OpenLocalRepository(w, t[0]);
+                Assert.Equal("Successfully connected to local repository " + t[0], Ui.Status(w));
+                Ui.AddTurtle(w, Data);
                 string rows = Types(w);
                 // RDFS entailment only where the type stacks an inferencer (or OWLIM's rules)
                 bool infers = t[1].Contains("RDFS") || t[0] == "owl1";
@@ -125,27 +86,23 @@ namespace SesameWindowsClient.Tests
             MainWindow w = LocalWindow();
             using (new Dialogs(DialogResult.OK))
             {
-                Create(w, "mem1", RT.MEM_RDF);
-                Create(w, "nat1", RT.NATIVE);
+                Ui.CreateLocalRepository(w, "mem1", RT.MEM_RDF);
+                Ui.CreateLocalRepository(w, "nat1", RT.NATIVE);
             }
             foreach (string id in new[] { "mem1", "nat1" })
             {
-                Open(w, id);
-                AddTurtle(w, Data);
+                Ui.OpenLocalRepository(w, id);
+                Ui.AddTurtle(w, Data);
             }
             string dataFolder = SesameRepositoryHelper.DataStorageBaseDir;
             w.Close();
 
             // a new start over the same data folder: a new local repository manager
-            SesameRepositoryHelper.DataStorageBaseDir = dataFolder;
-            w = new MainWindow();
-            w.Show();
-            Ui.Get<RadioButton>(w, "localRepositoryRadioButton").Checked = true;
-            Application.DoEvents();
+            w = LocalWindow(dataFolder);
             Assert.Equal("mem1;nat1", Listed(w, "localRepComboBox"));
             foreach (string id in new[] { "mem1", "nat1" })
             {
-                Open(w, id);
+                Ui.OpenLocalRepository(w, id);
                 Assert.Equal("ex:rex ex:Dog", Types(w));
                 Assert.Contains(NamespaceHelper.NamespacesTable.Rows.Cast<DataRow>(),
                     r => (string)r["Prefix"] == "ex" && (string)r["Namespace"] == "http://example.org/");
@@ -159,10 +116,10 @@ namespace SesameWindowsClient.Tests
             MainWindow w = LocalWindow();
             using (new Dialogs(DialogResult.OK))
             {
-                Create(w, "nat1", RT.NATIVE);
+                Ui.CreateLocalRepository(w, "nat1", RT.NATIVE);
             }
-            Open(w, "nat1");
-            AddTurtle(w, Data);
+            Ui.OpenLocalRepository(w, "nat1");
+            Ui.AddTurtle(w, Data);
             Ui.Click(w, "localDisconnectButton_Click");
             string copy = Path.Combine(Ui.TempDir(), "copy of nat1");
             Directory.CreateDirectory(copy);
@@ -185,10 +142,10 @@ namespace SesameWindowsClient.Tests
             Ui.Get<TextBox>(w, "textBoxDiskRepository").Text = copy;
             Ui.Click(w, "localConnectButton_Click");
             string id = SesameRepositoryHelper.CurrentRepositoryID;
-            Assert.Equal("Successfully connected to local repository from disk: " + id, Status(w));
+            Assert.Equal("Successfully connected to local repository from disk: " + id, Ui.Status(w));
             Assert.Equal("ex:rex ex:Dog", Types(w));
 
-            AddTurtle(w, "<http://example.org/tom> a <http://example.org/Cat> .\n");
+            Ui.AddTurtle(w, "<http://example.org/tom> a <http://example.org/Cat> .\n");
             Assert.Equal(1, Ui.Get<ListBox>(w, "listBoxFileImportHistory").Items.Count);
             // the id names the import log file in the data folder
             Assert.DoesNotContain("/", id);
@@ -201,14 +158,14 @@ namespace SesameWindowsClient.Tests
             MainWindow w = LocalWindow();
             using (new Dialogs(DialogResult.OK))
             {
-                Create(w, "dt1", RT.MEM_RDFS_DT);
-                Create(w, "natrdfs", RT.NATIVE_RDFS);
-                Create(w, "keep", RT.MEM_RDF);
+                Ui.CreateLocalRepository(w, "dt1", RT.MEM_RDFS_DT);
+                Ui.CreateLocalRepository(w, "natrdfs", RT.NATIVE_RDFS);
+                Ui.CreateLocalRepository(w, "keep", RT.MEM_RDF);
             }
             foreach (string id in new[] { "dt1", "natrdfs" })
             {
-                Open(w, id);
-                AddTurtle(w, Data);
+                Ui.OpenLocalRepository(w, id);
+                Ui.AddTurtle(w, Data);
                 Assert.True(File.Exists(ImportHelper.GenerateImportLogName(id)));
             }
 
@@ -227,7 +184,7 @@ namespace SesameWindowsClient.Tests
                 Assert.False(Directory.Exists(RepositoryDir(id)));
             }
             Assert.Null(SesameRepositoryHelper.CurrentRepository);
-            Assert.Equal("Repository closed", Status(w));
+            Assert.Equal("Repository closed", Ui.Status(w));
             Assert.Equal("keep", Listed(w, "localRepComboBox"));
             Assert.Equal("keep", Listed(w, "repRemovalComboBox"));
         }
@@ -238,13 +195,13 @@ namespace SesameWindowsClient.Tests
             MainWindow w = LocalWindow();
             using (var d = new Dialogs(DialogResult.OK))
             {
-                Create(w, "bad id", RT.MEM_RDF);
+                Ui.CreateLocalRepository(w, "bad id", RT.MEM_RDF);
                 Assert.Equal(new[] { "Error: Invalid repository id 'bad id'" }, d.Texts);
-                Create(w, "mem1", RT.MEM_RDF);
+                Ui.CreateLocalRepository(w, "mem1", RT.MEM_RDF);
             }
             using (var d = new Dialogs(DialogResult.No))
             {
-                Create(w, "mem1", RT.NATIVE);
+                Ui.CreateLocalRepository(w, "mem1", RT.NATIVE);
                 Assert.Single(d.Texts);
                 Assert.StartsWith("Repository id 'mem1' already exists!: This will overwrite", d.All);
             }
@@ -280,10 +237,10 @@ namespace SesameWindowsClient.Tests
                 // a persisted memory store's folder holds data but no native store marker
                 using (new Dialogs(DialogResult.OK))
                 {
-                    Create(w, "mem1", RT.MEM_RDF);
+                    Ui.CreateLocalRepository(w, "mem1", RT.MEM_RDF);
                 }
-                Open(w, "mem1");
-                AddTurtle(w, Data);
+                Ui.OpenLocalRepository(w, "mem1");
+                Ui.AddTurtle(w, Data);
                 Ui.Click(w, "localDisconnectButton_Click");
                 path = RepositoryDir("mem1");
             }

@@ -24,31 +24,17 @@ namespace SesameWindowsClient.Tests
             + "ex:Fish rdfs:subClassOf rdfs:Resource ; rdfs:label \"Fish\"@en . ex:Salmon rdfs:subClassOf ex:Fish .\n"
             + "ex:shapes a skos:ConceptScheme ; rdfs:label \"Shapes\" ; skos:hasTopConcept ex:round .\n";
 
-        /// <summary>Creates a persisted memory repository on the repository tab, opens it and loads the data (g1 into http://example.org/g1).</summary>
+        /// <summary>Creates a (persisted) memory repository on the repository tab, opens it and loads the data (g1 into
+        /// http://example.org/g1).</summary>
         static MainWindow Open(string data, string g1 = null)
         {
             MainWindow w = Ui.NewWindow();
-            Ui.Get<RadioButton>(w, "localRepositoryRadioButton").Checked = true;
-            Ui.Get<TextBox>(w, "newIdTextBox").Text = "onto";
-            Ui.Get<ComboBox>(w, "newRepTypeComboBox").SelectedItem = "Sesame Memory Store";
-            Ui.Get<CheckBox>(w, "memstorePersistCheckBox").Checked = true;
-            using (new Dialogs(DialogResult.OK))
-            {
-                Ui.Click(w, "newRepCreateButton_Click");
-            }
-            Ui.Get<ComboBox>(w, "localRepComboBox").SelectedIndex = 0;
-            Ui.Click(w, "localConnectButton_Click");
-            var conn = SesameRepositoryHelper.CurrentRepository.getConnection();
-            conn.add(new java.io.StringReader(data), "http://example.org/", org.openrdf.rio.RDFFormat.TURTLE);
+            Ui.OpenNewLocalRepository(w, "onto");
+            Ui.Load(org.openrdf.rio.RDFFormat.TURTLE, data);
             if (g1 != null)
             {
-                conn.add(new java.io.StringReader(g1), "http://example.org/", org.openrdf.rio.RDFFormat.TURTLE,
-                    SesameRepositoryHelper.ValueFactory.createURI("http://example.org/g1"));
+                Ui.Load(org.openrdf.rio.RDFFormat.TURTLE, g1, "http://example.org/g1");
             }
-            conn.close();
-            // as the Add tab does after an import
-            NamespaceHelper.RefreshNamespacesTable();
-            ContextHelper.RefreshContexts();
             return w;
         }
 
@@ -83,7 +69,7 @@ namespace SesameWindowsClient.Tests
         /// <summary>Opens the Browse Hierarchy tab and picks "Class hierarchy" or "SKOS hierarchy"; returns the tree.</summary>
         static TreeView Browse(MainWindow w, string radio)
         {
-            Ui.Get<TabControl>(w, "mainWindowTabControl").SelectedTab = Ui.Get<TabPage>(w, "exploreTab");
+            Ui.ShowTab(w, "exploreTab");
             Ui.Get<RadioButton>(w, radio).Checked = true;
             Application.DoEvents();
             return Ui.Get<TreeView>(w, "treeView1");
@@ -98,7 +84,7 @@ namespace SesameWindowsClient.Tests
         public void NamespaceTableEditsAreStoredAndKeptAfterCloseAndOpen()
         {
             MainWindow w = Open(Data);
-            Ui.Get<TabControl>(w, "mainWindowTabControl").SelectedTab = Ui.Get<TabPage>(w, "namespacesTab");
+            Ui.ShowTab(w, "namespacesTab");
             var grid = Ui.Get<DataGridView>(w, "namespacesGridView");
             Assert.Contains("ex=http://example.org/onto#", Rows(grid));
 
@@ -119,8 +105,7 @@ namespace SesameWindowsClient.Tests
 
             Ui.Click(w, "localDisconnectButton_Click");
             Assert.Empty(Rows(grid));
-            Ui.Get<ComboBox>(w, "localRepComboBox").SelectedIndex = 0;
-            Ui.Click(w, "localConnectButton_Click");
+            Ui.OpenLocalRepository(w, "onto");
             Assert.Equal(expected.OrderBy(x => x), Rows(grid).OrderBy(x => x));
         }
 

@@ -118,8 +118,7 @@ namespace SesameWindowsClient.Tests
             Application.DoEvents();
 
             // start again over the same data folder
-            w = new MainWindow();
-            w.Show();
+            w = Ui.NewWindow(Helpers.SesameRepositoryHelper.DataStorageBaseDir);
             Ui.Click(w, "buttonOpenQueryBook_Click");
             book = Book();
             Assert.Equal(new[] { "Persons list", "Ten subjects", "Whole graph" }, Titles(book));

@@ -1,9 +1,7 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Windows.Forms;
 using Xunit;
 
@@ -14,21 +12,13 @@ namespace SesameWindowsClient.Tests
     {
         public readonly string Url;
         public readonly string LogFile = Path.Combine(Ui.TempDir(), "server.log");
-        readonly Process process;
+        readonly IDisposable process;
 
         public SesameServerFixture()
         {
-            int port = FreePort();
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(root, "stubs", "SesameServer")))
-            {
-                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-            }
-            string exe = Path.Combine(root, "stubs", "SesameServer", "bin", "Debug", "net48", "SesameServer.exe");
-            process = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" --port " + port + " --log \"" + LogFile + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
-            process.BeginOutputReadLine();
+            int port = Ui.FreePort();
+            process = Ui.StartSesameServer(port, LogFile);
             Url = "http://localhost:" + port + "/openrdf-sesame";
-            Ui.WaitFor(() => Send("GET", "/protocol", null, null) != null, 20);
 
             Send("POST", "/repositories/SYSTEM/statements", "application/n-quads",
                 "_:r <http://www.openrdf.org/config/repository#repositoryID> \"people\" _:c .\n"
@@ -36,15 +26,6 @@ namespace SesameWindowsClient.Tests
             Send("POST", "/repositories/people/statements?context=" + Uri.EscapeDataString("<http://example.org/g1>"), "text/turtle",
                 "@prefix foaf: <http://xmlns.com/foaf/0.1/> . @prefix ex: <http://example.org/> .\n"
                 + "ex:alice a foaf:Person ; foaf:name \"Alice\" . ex:bob a foaf:Person ; foaf:name \"Bob\" .\n");
-        }
-
-        public static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
 
         /// <summary>An HTTP request to the server; null when it can't be reached.</summary>
@@ -70,8 +51,7 @@ namespace SesameWindowsClient.Tests
 
         public void Dispose()
         {
-            process.Kill();
-            process.WaitForExit();
+            process.Dispose();
         }
     }
 
@@ -82,11 +62,6 @@ namespace SesameWindowsClient.Tests
         public RemoteServerTests(SesameServerFixture server)
         {
             this.server = server;
-        }
-
-        static string Status(MainWindow w)
-        {
-            return Ui.Get<ToolStripStatusLabel>(w, "connectionStatusLabel").Text;
         }
 
         static string[] Items(MainWindow w, string comboBox)
@@ -123,38 +98,33 @@ namespace SesameWindowsClient.Tests
         {
             MainWindow w = Connect();
 
-            Assert.Equal("Connected to server: " + server.Url, Status(w));
+            Assert.Equal("Connected to server: " + server.Url, Ui.Status(w));
             Assert.Contains("people - People", Items(w, "repositoryComboBox"));
             Assert.DoesNotContain(Items(w, "repositoryComboBox"), i => i.StartsWith("SYSTEM"));
             Assert.Contains(server.Url, Items(w, "serverURLBox"));
 
             Dialogs d = Open(w, "people - People", DialogResult.Yes);
             Assert.StartsWith("Load contexts?", d.All);
-            Assert.Equal("Successfully connected to repository people at " + server.Url, Status(w));
+            Assert.True(Ui.Get<CheckBox>(w, "fetchContextsCheckBox").Checked);
+            Assert.Equal("Successfully connected to repository people at " + server.Url, Ui.Status(w));
             Assert.Equal("http://example.org/", NamespaceHelper.NamespacesDictionary["ex"]);
-            Assert.Contains("http://example.org/g1", Items(w, "exportTabContextBox"));
+            Assert.Equal(new[] { "(entire repository)", "http://example.org/g1" }, Items(w, "exportTabContextBox"));
 
-            Ui.Get<TextBox>(w, "selectQueryTextBox").Text = "SELECT ?name WHERE { ?s foaf:name ?name } ORDER BY ?name";
-            Ui.Click(w, "evaluateSelectQueryButton_Click");
-            DataGridView grid = Ui.Get<DataGridView>(w, "queryResultGridView");
-            Assert.Equal(new[] { "\"Alice\"", "\"Bob\"" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()));
+            Assert.Equal(new[] { "\"Alice\"", "\"Bob\"" }, Ui.Select(w, "SELECT ?name WHERE { ?s foaf:name ?name } ORDER BY ?name"));
 
             Ui.Get<TextBox>(w, "constructQueryTextBox").Text = "CONSTRUCT { ?s a ex:Named } WHERE { ?s foaf:name ?n }";
             Ui.Click(w, "evaluateConstructQueryButton_Click");
             Assert.Contains("<http://example.org/bob>", Ui.Get<TextBox>(w, "constructQueryResultBox").Text);
         }
 
-        [Theory]
-        [InlineData(DialogResult.Yes, true)]
-        [InlineData(DialogResult.No, false)]
-        public void ContextsAreFetchedOnlyWhenTheQuestionIsAnsweredYes(DialogResult answer, bool fetched)
+        [Fact]
+        public void ContextsAreNotFetchedWhenTheQuestionIsAnsweredNo()
         {
             MainWindow w = Connect();
-            Open(w, "people - People", answer);
+            Open(w, "people - People", DialogResult.No);
 
-            Assert.Equal(fetched, Ui.Get<CheckBox>(w, "fetchContextsCheckBox").Checked);
-            Assert.Equal(fetched, Items(w, "exportTabContextBox").Contains("http://example.org/g1"));
-            Assert.Equal("(entire repository)", Items(w, "exportTabContextBox")[0]);
+            Assert.False(Ui.Get<CheckBox>(w, "fetchContextsCheckBox").Checked);
+            Assert.Equal(new[] { "(entire repository)" }, Items(w, "exportTabContextBox"));
         }
 
         [Fact]
@@ -191,14 +161,14 @@ namespace SesameWindowsClient.Tests
             Ui.Get<ComboBox>(w, "serverURLBox").Text = server.Url + "/repositories/people";
             Ui.Click(w, "serverURLOKButton_Click");
             Ui.Click(w, "connectButton_Click");
-            Assert.StartsWith("Successfully connected to repository", Status(w));
+            Assert.StartsWith("Successfully connected to repository", Ui.Status(w));
 
             TextBox query = Ui.Get<TextBox>(w, "selectQueryTextBox");
             query.Text = "SELECT ?name WHERE { ?s foaf:name ?name }";
             Ui.Click(w, "buttonGenerateNS_Click");
             Assert.StartsWith("PREFIX foaf: <http://xmlns.com/foaf/0.1/>", query.Text);
             Ui.Click(w, "evaluateSelectQueryButton_Click");
-            Assert.Equal(2, Ui.Get<DataGridView>(w, "queryResultGridView").Rows.Count);
+            Assert.Equal(2, Ui.Rows(Ui.Get<DataGridView>(w, "queryResultGridView")).Length);
 
             Assert.True(Ui.Get<TabPage>(w, "selectQueryTab").Enabled);
             foreach (string tab in new[] { "addTab", "removeTab", "exportTab", "exploreTab" })
@@ -231,7 +201,7 @@ namespace SesameWindowsClient.Tests
         {
             MainWindow w = Ui.NewWindow();
             Ui.Get<RadioButton>(w, "radioButtonSesame").Checked = true;
-            Ui.Get<ComboBox>(w, "serverURLBox").Text = url == "DOWN" ? "http://localhost:" + SesameServerFixture.FreePort() + "/openrdf-sesame" : url;
+            Ui.Get<ComboBox>(w, "serverURLBox").Text = url == "DOWN" ? "http://localhost:" + Ui.FreePort() + "/openrdf-sesame" : url;
             using (var d = new Dialogs(DialogResult.Cancel))
             {
                 Ui.Click(w, "serverURLOKButton_Click");
@@ -255,8 +225,7 @@ namespace SesameWindowsClient.Tests
             }
 
             // a restart begins with no repository open, over the same data folder
-            Helpers.SesameRepositoryHelper.CloseCurrentRepository();
-            MainWindow restarted = new MainWindow();
+            MainWindow restarted = Ui.NewWindow(Helpers.SesameRepositoryHelper.DataStorageBaseDir);
             string[] urls = Items(restarted, "serverURLBox");
             Assert.Equal(9, urls.Length);
             Assert.Equal(Enumerable.Range(2, 9).Select(i => "http://h" + i + ".example.org/sparql").OrderBy(u => u), urls.OrderBy(u => u));

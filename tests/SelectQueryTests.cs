@@ -1,39 +1,22 @@
-using System;
-using System.Data;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
-using SesameWindowsClient.Helpers;
 using Xunit;
 
 namespace SesameWindowsClient.Tests
 {
     public class SelectQueryTests
     {
-        const string Ex = "PREFIX ex: <http://example.org/people/>\r\n";
-
         // a window with the local memory repository "foaf" open: 45 people, p1 knows two more
         static MainWindow Open()
         {
             MainWindow w = Ui.NewWindow();
-            Ui.Get<RadioButton>(w, "localRepositoryRadioButton").Checked = true;
-            Ui.Get<TextBox>(w, "newIdTextBox").Text = "foaf";
-            Ui.Get<ComboBox>(w, "newRepTypeComboBox").SelectedItem = "Sesame Memory Store";
-            using (new Dialogs(DialogResult.OK))
-            {
-                Ui.Click(w, "newRepCreateButton_Click");
-            }
-            Ui.Click(w, "localConnectButton_Click");
-
+            Ui.OpenNewLocalRepository(w, "foaf");
             string ttl = "@prefix foaf: <http://xmlns.com/foaf/0.1/> .\n@prefix ex: <http://example.org/people/> .\n";
             for (int i = 1; i <= 45; i++)
                 ttl += "ex:p" + i + " a foaf:Person ; foaf:name \"Person " + i + "\" .\n";
             ttl += "ex:p1 foaf:knows <http://other.org/x> , [ foaf:name \"Anon\" ] .\n";
-            var c = SesameRepositoryHelper.CurrentRepository.getConnection();
-            c.add(new java.io.StringReader(ttl), "", org.openrdf.rio.RDFFormat.TURTLE, new org.openrdf.model.Resource[0]);
-            c.close();
-            NamespaceHelper.RefreshNamespacesTable();
+            Ui.Load(org.openrdf.rio.RDFFormat.TURTLE, ttl);
             return w;
         }
 
@@ -42,28 +25,17 @@ namespace SesameWindowsClient.Tests
             return Ui.Get<TextBox>(w, "selectQueryTextBox");
         }
 
-        static void Press(MainWindow w, Keys key)
-        {
-            Ui.Call(w, "MainWindow_KeyDown", w, new KeyEventArgs(key));
-            Application.DoEvents();
-        }
-
-        static string[] Rows(DataGridView grid)
-        {
-            return ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)).ToArray();
-        }
-
         [Fact]
         public void EvaluateShowsResultInGridWithRepositoryPrefixes()
         {
             MainWindow w = Open();
             Query(w).Text = "PREFIX old: <http://old.org/>\r\nSELECT ?s ?p ?o WHERE { ?s ?p ?o FILTER(?s = ex:p1 || isBlank(?s)) }";
-            Press(w, Keys.F5);
+            Ui.Press(w, Keys.F5);
 
             // "Repository defined": typed PREFIX lines are dropped, the namespace table's are used
             Assert.Equal("SELECT ?s ?p ?o WHERE { ?s ?p ?o FILTER(?s = ex:p1 || isBlank(?s)) }", Query(w).Text);
             Assert.Matches(@"^5 query results \(took \d+ ms\)$", w.selectQueryResultLabel.Text);
-            string[] rows = Rows(w.queryResultGridView);
+            string[] rows = Ui.Rows(w.queryResultGridView, "|");
             Assert.Contains("ex:p1|<http://www.w3.org/1999/02/22-rdf-syntax-ns#type>|foaf:Person", rows);
             Assert.Contains("ex:p1|foaf:name|\"Person 1\"", rows);
             Assert.Contains("ex:p1|foaf:knows|<http://other.org/x>", rows);
@@ -78,7 +50,7 @@ namespace SesameWindowsClient.Tests
             Ui.Click(w, "evaluateSelectQueryButton_Click");
 
             Assert.Equal(new[] { "ex:p1", "<http://example.org/people/a/b>", "<http://other.org/x>", "\"Al\"@en",
-                "\"42\"^^<http://www.w3.org/2001/XMLSchema#integer>", "\"a\\\"b\"", "" }, Rows(w.queryResultGridView));
+                "\"42\"^^<http://www.w3.org/2001/XMLSchema#integer>", "\"a\\\"b\"", "" }, Ui.Rows(w.queryResultGridView));
         }
 
         [Theory]
@@ -114,29 +86,27 @@ namespace SesameWindowsClient.Tests
         {
             MainWindow w = Open();
             Ui.Get<RadioButton>(w, "cboxNSUserSupplied").Checked = true;
-            string query = Ex + "SELECT ?n ?r WHERE { ex:p2 foaf:name ?n OPTIONAL { ?r dbpedia2:x ?n } }";
+            string query = "PREFIX ex: <http://example.org/people/>\r\nSELECT ?n ?r WHERE { ex:p2 foaf:name ?n OPTIONAL { ?r dbpedia2:x ?n } }";
             Query(w).Text = query;
-            Press(w, Keys.F6);
+            Ui.Press(w, Keys.F6);
 
             string expected = "PREFIX foaf: <http://xmlns.com/foaf/0.1/>\r\nPREFIX dbpedia2: <http://dbpedia.org/property/>\r\n" + query;
             Assert.Equal(expected, Query(w).Text);
             Ui.Click(w, "buttonGenerateNS_Click");
             Assert.Equal(expected, Query(w).Text);
 
-            Press(w, Keys.F5);
-            Assert.Equal(new[] { "\"Person 2\"|" }, Rows(w.queryResultGridView));
+            Ui.Press(w, Keys.F5);
+            Assert.Equal(new[] { "\"Person 2\"|" }, Ui.Rows(w.queryResultGridView, "|"));
         }
 
-        [Theory]
-        [InlineData("SELECT * WHERE { ex:p1 ?p ?o }", Ex)]   // from the namespace table
-        [InlineData("SELECT * WHERE { ?s a SKOS:Concept }", "PREFIX SKOS: <http://www.w3.org/2004/02/skos/core#>\r\n")]   // well known
-        [InlineData("SELECT * WHERE { ?s zz:p \"a:b\", <http://x.org/y:z> } # geo:lat", "")]   // unknown, in strings, IRIs, comments
-        public void GenerateNamespacesTakesTableThenWellKnownPrefixes(string query, string added)
+        [Fact]
+        public void GenerateNamespacesSkipsUnknownPrefixesAndColonsInStringsIrisAndComments()
         {
             MainWindow w = Open();
+            string query = "SELECT * WHERE { ?s zz:p \"foaf:b\", <http://x.org/SKOS:z> } # dbpedia2:x";
             Query(w).Text = query;
             w.GenerateNamespaces();
-            Assert.Equal(added + query, Query(w).Text);
+            Assert.Equal(query, Query(w).Text);
         }
 
         [Fact]
@@ -195,41 +165,20 @@ namespace SesameWindowsClient.Tests
             {
                 formats.SelectedItem = expected[i];
                 string file = Path.Combine(dir, "result" + i);
-                string proposed = null;
-                using (var t = new Timer { Interval = 100 })
-                {
-                    t.Tick += delegate { proposed = proposed ?? AnswerSaveDialog(file); };
-                    t.Start();
-                    Ui.Click(w, "evaluateSelectQueryButton_Click");
-                }
+                string proposed = Ui.SaveAs(file, () => Ui.Click(w, "evaluateSelectQueryButton_Click"));
                 Assert.Equal("MyQueryResult." + expected[i + 1], proposed);
                 Assert.Contains(expected[i + 2], File.ReadAllText(file).Replace("\r\n", expected[i] == "CSV" ? "\r\n" : "\n"));
-                Assert.EndsWith("saved to file: result" + i, Ui.Get<ToolStripStatusLabel>(w, "connectionStatusLabel").Text);
+                Assert.EndsWith("saved to file: result" + i, Ui.Status(w));
             }
-        }
-
-        // types the file name into the open save dialog and presses Save; gives the name it proposed
-        static string AnswerSaveDialog(string file)
-        {
-            const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic;
-            Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm");
-            if (form == null)
-                return null;
-            FileDialog dialog = (FileDialog)form.GetType().GetField("owner", Any).GetValue(form);
-            string proposed = dialog.FileName;
-            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(dialog)).Text = file;
-            typeof(FileDialog).GetMethod("OnClickOpenSaveButton", Any).Invoke(dialog, new object[] { null, EventArgs.Empty });
-            return proposed;
         }
 
         [Fact]
         public void AskAddinIsFoundThroughMonoAddinsAndRuns()
         {
             // dropped into the "addins" folder beside the program, as README says
-            string addins = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "addins");
+            string addins = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "addins");
             Directory.CreateDirectory(addins);
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../examples/SparqlAskAddin/bin/Debug/net48/SparqlAskAddin.dll"),
-                Path.Combine(addins, "SparqlAskAddin.dll"), true);
+            File.Copy(Ui.CheckoutFile("examples/SparqlAskAddin/bin/Debug/net48/SparqlAskAddin.dll"), Path.Combine(addins, "SparqlAskAddin.dll"), true);
 
             MainWindow w = Open();
             ComboBox evaluate = Ui.Get<ComboBox>(w, "comboBoxEvaluate");

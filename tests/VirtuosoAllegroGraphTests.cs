@@ -1,10 +1,7 @@
 using System;
 using System.Data;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using SesameWindowsClient.AG;
-using SesameWindowsClient.Definitions;
 using SesameWindowsClient.Helpers;
 using Xunit;
 
@@ -15,7 +12,6 @@ namespace SesameWindowsClient.Tests
         const string Turtle = "@prefix ex: <http://example.org/> . @prefix rdfs: <http://www.w3.org/2000/01/rdf-schema#> .\n"
             + "ex:Animal a rdfs:Class . ex:Dog a rdfs:Class ; rdfs:subClassOf ex:Animal . ex:rex a ex:Dog ; rdfs:label \"Rex\" .\n";
         const string G1 = "http://example.org/g1";
-        const string CountAll = "SELECT (COUNT(*) AS ?n) WHERE { ?s ?p ?o }";
 
         static MainWindow RemoteWindow(string type)
         {
@@ -35,35 +31,12 @@ namespace SesameWindowsClient.Tests
                 Ui.Get<ComboBox>(w, "repositoryComboBox").Text = repository;
             }
             Ui.Click(w, "connectButton_Click");
-            Assert.StartsWith("Successfully connected to repository", Ui.Get<ToolStripStatusLabel>(w, "connectionStatusLabel").Text);
-        }
-
-        static Dialogs Add(MainWindow w, string context)
-        {
-            string file = Path.Combine(Ui.TempDir(), "data.ttl");
-            File.WriteAllText(file, Turtle);
-            Ui.Get<TextBox>(w, "addTabFileTextBox").Text = file;
-            Ui.Get<ComboBox>(w, "addTabContextBox").Text = context;
-            Ui.Get<CheckBox>(w, "checkBoxAsyncImport").Checked = false;
-            using (var d = new Dialogs(DialogResult.Yes))
-            {
-                Ui.Click(w, "addTabUploadButton_Click");
-                return d;
-            }
-        }
-
-        static string[] Select(MainWindow w, string query)
-        {
-            Ui.Get<ComboBox>(w, "comboBoxEvaluate").Text = "SELECT";
-            Ui.Get<TextBox>(w, "selectQueryTextBox").Text = query;
-            Ui.Click(w, "evaluateSelectQueryButton_Click");
-            var table = (DataTable)Ui.Get<DataGridView>(w, "queryResultGridView").DataSource;
-            return table.Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray)).ToArray();
+            Assert.StartsWith("Successfully connected to repository", Ui.Status(w));
         }
 
         static int Count(MainWindow w)
         {
-            return int.Parse(Select(w, CountAll).Single().Split('"')[1]);
+            return int.Parse(Ui.Select(w, "SELECT (COUNT(*) AS ?n) WHERE { ?s ?p ?o }").Single().Split('"')[1]);
         }
 
         static Dialogs RemoveRex(MainWindow w)
@@ -86,11 +59,11 @@ namespace SesameWindowsClient.Tests
             Open(w, "virt-" + Guid.NewGuid().ToString("N"), null);
             Assert.Equal("MyVirtuosoMemoryStore", SesameRepositoryHelper.CurrentRepositoryID);
 
-            Assert.Contains("The context must start with 'http://'", Add(w, "g1").All);
+            Assert.Contains("The context must start with 'http://'", Ui.AddTurtle(w, Turtle, "g1").All);
             Assert.Equal(0, Count(w));
-            Add(w, G1);
+            Ui.AddTurtle(w, Turtle, G1);
             Assert.Contains(G1, Ui.Get<ComboBox>(w, "addTabContextBox").Items.Cast<object>());
-            string[] rows = Select(w, "SELECT ?s ?g WHERE { GRAPH ?g { ?s <http://www.w3.org/2000/01/rdf-schema#label> ?o } }");
+            string[] rows = Ui.Select(w, "SELECT ?s ?g WHERE { GRAPH ?g { ?s <http://www.w3.org/2000/01/rdf-schema#label> ?o } }");
             Assert.Equal(new[] { "ex:rex ex:g1" }, rows);
 
             Ui.Get<RadioButton>(w, "classRadioButton").Checked = true;
@@ -110,16 +83,16 @@ namespace SesameWindowsClient.Tests
             Assert.True(Ui.Get<TextBox>(w, "textBoxVirtuosoServerPort").Enabled);
             Open(w, "virt-" + Guid.NewGuid().ToString("N"), "mydb");
             Assert.IsType<VDS.RDF.Interop.Sesame.DotNetRdfGenericRepository>(SesameRepositoryHelper.CurrentRepository);
-            Assert.Equal("Successfully connected to repository mydb", Ui.Get<ToolStripStatusLabel>(w, "connectionStatusLabel").Text);
+            Assert.Equal("Successfully connected to repository mydb", Ui.Status(w));
 
             // the store keeps no namespaces: the table keeps the user's own
             Ui.Click(w, "rdfButton_Click");
-            Add(w, G1);
+            Ui.AddTurtle(w, Turtle, G1);
             Assert.Contains(NamespaceHelper.NamespacesTable.Rows.Cast<DataRow>(), r => "rdf".Equals(r[0]));
 
             Assert.Equal(5, Count(w));
             Assert.Contains("This will remove 2 statements", RemoveRex(w).All);
-            Assert.Equal(new[] { "<http://example.org/Dog>" }, Select(w, "SELECT ?s WHERE { GRAPH <" + G1 + "> { ?s <http://www.w3.org/2000/01/rdf-schema#subClassOf> ?o } }"));
+            Assert.Equal(new[] { "<http://example.org/Dog>" }, Ui.Select(w, "SELECT ?s WHERE { GRAPH <" + G1 + "> { ?s <http://www.w3.org/2000/01/rdf-schema#subClassOf> ?o } }"));
             Assert.Equal(3, Count(w));
         }
 
@@ -133,40 +106,21 @@ namespace SesameWindowsClient.Tests
             Assert.Equal("Access", access.Text);
             string name = "agtest-" + Guid.NewGuid().ToString("N");
 
-            foreach (var step in new[] { Tuple.Create("Create", 0), Tuple.Create("Access", 5), Tuple.Create("Renew", 5), Tuple.Create("Replace", 0) })
+            // Create makes the store empty, also when it holds data; Access and Renew keep the data; Replace empties it
+            foreach (var step in new[] { Tuple.Create("Create", 0), Tuple.Create("Access", 5), Tuple.Create("Renew", 5),
+                Tuple.Create("Create", 0), Tuple.Create("Replace", 0) })
             {
                 access.SelectedItem = step.Item1;
                 Open(w, "localhost", name);
-                Assert.Equal("Successfully connected to repository " + name, Ui.Get<ToolStripStatusLabel>(w, "connectionStatusLabel").Text);
+                Assert.Equal("Successfully connected to repository " + name, Ui.Status(w));
                 Assert.Equal(step.Item2, Count(w));
                 if (step.Item1 == "Create")
                 {
-                    Add(w, "");
+                    Ui.AddTurtle(w, Turtle);
                     Assert.Equal(5, Count(w));
                 }
                 Ui.Click(w, "disconnectButton_Click");
             }
-        }
-
-        [Theory]
-        [InlineData(AccessType.Create, 0)]
-        [InlineData(AccessType.Renew, 1)]
-        [InlineData(AccessType.Replace, 0)]
-        public void AllegroGraphAccessTypeOnAStoreWithData(AccessType at, int expected)
-        {
-            string name = "ag-" + Guid.NewGuid().ToString("N");
-            var rep = AllegroGraphHelper.GetRepository("localhost", 4567, name, AccessType.Create);
-            rep.initialize();
-            var conn = rep.getConnection();
-            var f = rep.getValueFactory();
-            conn.add(f.createStatement(f.createURI("http://example.org/a"), f.createURI("http://example.org/p"), f.createLiteral("x")));
-            conn.close();
-
-            rep = AllegroGraphHelper.GetRepository("localhost", 4567, name, at);
-            rep.initialize();
-            conn = rep.getConnection();
-            Assert.Equal(expected, conn.getStatements(null, null, null, false).asList().size());
-            conn.close();
         }
 
         [Theory]
