@@ -23,8 +23,6 @@ namespace org.openrdf.repository
 
         RepositoryConnection getConnection();
 
-        ValueFactory getValueFactory();
-
         void shutDown();
     }
 

@@ -176,11 +176,6 @@ namespace org.openrdf.repository.sail
             return new SailConnection(((IStoreSail)this.sail).Store);
         }
 
-        public ValueFactory getValueFactory()
-        {
-            return new ValueFactory();
-        }
-
         public void shutDown()
         {
             this.sail.shutDown();

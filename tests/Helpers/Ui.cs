@@ -36,15 +36,24 @@ namespace SesameWindowsClient.Tests
             return Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../..", relative));
         }
 
+        static MainWindow lastWindow;
+
         /// <summary>The main window as Program.Main creates it, shown, over a fresh data folder (or, as after a restart,
-        /// over the given one).</summary>
+        /// over the given one); the previous window is closed.</summary>
         public static MainWindow NewWindow(string dataFolder = null)
         {
             SesameRepositoryHelper.CloseCurrentRepository();
+            if (lastWindow != null)
+            {
+                // the closed window lets go of the namespace table that all windows share
+                Get<DataGridView>(lastWindow, "namespacesGridView").DataSource = null;
+                lastWindow.Close();
+            }
             SesameRepositoryHelper.DataStorageBaseDir = dataFolder ?? TempDir();
             var window = new MainWindow();
             window.Show();
             Application.DoEvents();
+            lastWindow = window;
             return window;
         }
 

@@ -88,7 +88,9 @@ namespace SesameWindowsClient
             namespacesGridView.RowsAdded += new DataGridViewRowsAddedEventHandler(namespace_Changed);
             namespacesGridView.RowsRemoved += new DataGridViewRowsRemovedEventHandler(namespace_Changed);
             // Mono's bound DataGridView raises no RowsAdded: hand the table's added rows on to namespace_Changed
-            NamespaceHelper.NamespacesTable.RowChanged += delegate(object s, DataRowChangeEventArgs a) { if (a.Action == DataRowAction.Add) namespace_Changed(s, a); };
+            DataRowChangeEventHandler namespaceRowAdded = delegate(object s, DataRowChangeEventArgs a) { if (a.Action == DataRowAction.Add) namespace_Changed(s, a); };
+            NamespaceHelper.NamespacesTable.RowChanged += namespaceRowAdded;
+            this.FormClosed += delegate { NamespaceHelper.NamespacesTable.RowChanged -= namespaceRowAdded; };
             namespacesGridView.DataSource = NamespaceHelper.NamespacesTable;
 
             // prepare the treeviewbuilder

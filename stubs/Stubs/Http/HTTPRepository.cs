@@ -45,11 +45,6 @@ namespace org.openrdf.repository.http
             return new HTTPRepositoryConnection(this);
         }
 
-        public ValueFactory getValueFactory()
-        {
-            return new ValueFactory();
-        }
-
         public void shutDown()
         {
         }

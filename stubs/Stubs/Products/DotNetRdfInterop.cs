@@ -34,11 +34,6 @@ namespace VDS.RDF.Interop.Sesame
             return new GenericConnection(this.manager);
         }
 
-        public ValueFactory getValueFactory()
-        {
-            return new ValueFactory();
-        }
-
         public void shutDown()
         {
         }
