@@ -197,6 +197,17 @@ namespace SesameWindowsClient.Tests
         }
 
         [Fact]
+        public void OpeningALocalRepositoryShowsItsOwnImportHistory()
+        {
+            Open("first");
+            Add(File("a.ttl", Ttl));
+            Open("second");
+            Add(File("b.ttl", Ttl));
+            Open("first");
+            Assert.StartsWith("a.ttl, ", History().Single());
+        }
+
+        [Fact]
         public void RemoveByPatternAsksTheCountFirst()
         {
             Open("mem");

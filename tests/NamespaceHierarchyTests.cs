@@ -124,6 +124,21 @@ namespace SesameWindowsClient.Tests
         }
 
         [Fact]
+        public void BlankNamespaceRowIsLeftOutAndDoesNotEndTheProgram()
+        {
+            MainWindow w = Open(Data);
+            Ui.Click(w, "foafButton_Click");
+            var stored = StoreNamespaces();
+
+            // Mono's grid commits its empty row with DBNull cells
+            NamespaceHelper.NamespacesTable.Rows.Add(NamespaceHelper.NamespacesTable.NewRow());
+            Ui.Click(w, "namespace_Changed");
+
+            Assert.Equal(stored, StoreNamespaces());
+            Assert.Equal(stored, NamespaceHelper.NamespacesDictionary);
+        }
+
+        [Fact]
         public void ClassTreeShowsTopClassesExpandsAndFollowsContext()
         {
             MainWindow w = Open(Data, G1);

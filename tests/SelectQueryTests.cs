@@ -82,6 +82,19 @@ namespace SesameWindowsClient.Tests
         }
 
         [Fact]
+        public void GroundPatternWithoutMatchGivesNoRows()
+        {
+            MainWindow w = Open();
+            using (var d = new Dialogs(DialogResult.OK))
+            {
+                Assert.Single(Ui.Select(w, "SELECT * WHERE { ex:p1 a foaf:Person }"));
+                Assert.Empty(Ui.Select(w, "SELECT * WHERE { ex:p1 foaf:knows ex:p2 }"));
+                Assert.Empty(d.Texts);
+            }
+            Assert.StartsWith("0 query results", w.selectQueryResultLabel.Text);
+        }
+
+        [Fact]
         public void GenerateNamespacesInsertsMissingPrefixLines()
         {
             MainWindow w = Open();

@@ -633,7 +633,7 @@ namespace SesameWindowsClient
                     foreach (DataRow nsRow in NamespaceHelper.NamespacesTable.Rows)
                     {
                         // Check if row has been deleted
-                        if (DataRowState.Detached.Equals(nsRow.RowState))
+                        if (DataRowState.Detached.Equals(nsRow.RowState) || nsRow.IsNull(0) || nsRow.IsNull(1))
                         {
                             // Yes: skip this row
                             continue;
@@ -852,6 +852,8 @@ namespace SesameWindowsClient
             
             // Refresh the contexts
             ContextHelper.RefreshContexts();
+            // add import entries
+            ImportHelper.RefreshImportEntries(this.listBoxFileImportHistory);
             PrepareForUserInput();
             
             activateButtonsOnConnect();

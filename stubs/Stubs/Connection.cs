@@ -320,7 +320,7 @@ namespace Stubs
         public void evaluate(TupleQueryResultHandler handler)
         {
             var results = this.Run() as SparqlResultSet;
-            if (results == null || results.ResultsType != SparqlResultsType.VariableBindings)
+            if (results == null || results.ResultsType == SparqlResultsType.Boolean)
             {
                 throw new QueryEvaluationException("Not a tuple query (SELECT)");
             }

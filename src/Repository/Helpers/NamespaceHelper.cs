@@ -70,7 +70,7 @@ namespace SesameWindowsClient
             String prefix, ns;
             foreach (DataRow row in NamespacesTable.Rows)
             {
-                if (!DataRowState.Detached.Equals(row.RowState))
+                if (!DataRowState.Detached.Equals(row.RowState) && !row.IsNull(0) && !row.IsNull(1))
                 {// We can't access the contents of deleted row.
                     prefix = String.Empty;
                     ns = String.Empty;
