@@ -127,7 +127,6 @@ namespace SesameWindowsClient.Tests
         public void BlankNamespaceRowIsLeftOutAndDoesNotEndTheProgram()
         {
             MainWindow w = Open(Data);
-            Ui.Click(w, "foafButton_Click");
             var stored = StoreNamespaces();
 
             // Mono's grid commits its empty row with DBNull cells
