@@ -118,6 +118,19 @@ namespace SesameWindowsClient.Tests
         }
 
         [Fact]
+        public void GroundSelectWithoutMatchGivesNoRows()
+        {
+            MainWindow w = Connect();
+            Open(w, "people - People", DialogResult.No);
+            using (var d = new Dialogs(DialogResult.OK))
+            {
+                Assert.Empty(Ui.Select(w, "SELECT * WHERE { ex:alice foaf:knows ex:bob }"));
+                Assert.Empty(d.Texts);
+            }
+            Assert.StartsWith("0 query results", w.selectQueryResultLabel.Text);
+        }
+
+        [Fact]
         public void ContextsAreNotFetchedWhenTheQuestionIsAnsweredNo()
         {
             MainWindow w = Connect();
