@@ -232,6 +232,9 @@ namespace SesameWindowsClient.Tests
             Assert.Contains("Pattern matches 1 statements", Remove("<http://example.org/b>", "", ""));
             Remove("", "", "\"lit\"");
             Assert.Equal(1, Ui.Size());
+            Assert.Contains("The subject must be a URI or a blank node and the predicate a URI", Remove("\"one\"", "", ""));
+            Assert.Contains("The subject must be a URI or a blank node and the predicate a URI", Remove("", "\"one\"", ""));
+            Assert.Equal(1, Ui.Size());
             Assert.Contains("Unknown prefix for QName: zz:a", Remove("zz:a", "", ""));
             Assert.Equal(1, Ui.Size());
         }

@@ -175,6 +175,17 @@ namespace SesameWindowsClient.Tests
         }
 
         [Fact]
+        public void SkosTreeLeavesOutBlankNodeAndLiteralConcepts()
+        {
+            MainWindow w = Open(Prefixes + "ex:scheme a skos:ConceptScheme ; skos:hasTopConcept ex:colour .\n"
+                + "ex:colour skos:narrower ex:red, [ skos:prefLabel \"anon\" ], \"lit\" . [] skos:broader ex:colour .");
+            var tree = Browse(w, "skosRadioButton");
+            tree.Nodes[0].Expand();
+            Application.DoEvents();
+            Assert.Equal("[CS] scheme (colour (red))", Texts(tree.Nodes));
+        }
+
+        [Fact]
         public void SelectingClassFillsSummaryLabelsFirst()
         {
             MainWindow w = Open(Prefixes + "ex:Animal rdfs:subClassOf rdfs:Resource ; owl:versionInfo \"1\" ; rdfs:comment \"Living being\" ; rdfs:label \"Animal\" .");
@@ -193,6 +204,7 @@ namespace SesameWindowsClient.Tests
         [InlineData("ex:A rdfs:subClassOf owl:Thing .", "A")]
         [InlineData("ex:x a ex:A . ex:y a ex:B . ex:B rdfs:subClassOf ex:A .", "A (B)")]
         [InlineData("ex:B rdfs:subClassOf ex:A . ex:A rdfs:subClassOf ex:A .", "A (B)")]
+        [InlineData("ex:B rdfs:subClassOf ex:A . [] rdfs:subClassOf ex:A .", "A (B)")]
         [InlineData("ex:x a owl:Class . ex:y a rdfs:Class . ex:A rdfs:subClassOf owl:Thing .", "A")]
         public void TopClassRules(string data, string tree)
         {

@@ -58,6 +58,10 @@ namespace SesameWindowsClient
                         else
                             c.add(new java.io.StringReader(result), "", format, new Resource[0]);
                     }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show(ex.getMessage(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    }
                     finally
                     {
 
@@ -67,6 +71,7 @@ namespace SesameWindowsClient
                         this.Cursor = Cursors.Default;
                     }
                 }
+                this.Cursor = Cursors.Default;
             }
 
         }
@@ -363,7 +368,7 @@ namespace SesameWindowsClient
                 {
                     File.Delete(ImportHelper.GenerateImportLogName(k.Id));
                 }
-                catch (java.lang.Exception)
+                catch (System.Exception)
                 {
                 }
 

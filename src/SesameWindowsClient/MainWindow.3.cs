@@ -93,6 +93,7 @@ namespace SesameWindowsClient
             DialogResult result = folderBrowserDialogRepository.ShowDialog();
             if (result == DialogResult.OK)
                 textBoxDiskRepository.Text = folderBrowserDialogRepository.SelectedPath;
+            folderBrowserDialogRepository.Dispose();
         }
         #endregion
 

@@ -130,6 +130,8 @@ namespace SesameWindowsClient
 				subject = getValueForText(subjectMatchBox.Text) as Resource;
 				predicate = getValueForText(predicateMatchBox.Text) as URI;
 				obj = getValueForText(objectMatchBox.Text);
+				if ((subject == null && !String.Empty.Equals(subjectMatchBox.Text)) || (predicate == null && !String.Empty.Equals(predicateMatchBox.Text)))
+					throw new java.lang.IllegalArgumentException("The subject must be a URI or a blank node and the predicate a URI");
 
 				if (!"(entire repository)".Equals(removeTabRemoveContextBox.Text))
 				{
@@ -420,6 +422,7 @@ namespace SesameWindowsClient
                 {
                     String fileLocation = dialog.FileName;
                     addTabFileTextBox.Text = fileLocation;
+                    myStream.Close();
                 }
             }
         }
@@ -931,16 +934,22 @@ namespace SesameWindowsClient
 
 						removeMatches.close();
 					}
+					catch (java.lang.Exception ex)
+					{
+						MessageBox.Show(ex.getMessage(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+					}
 					finally
 					{
                         conn.close();
 						memConnection.close();
+						myRepository.shutDown();
 
 						ContextHelper.RefreshContexts();
 
                         this.Cursor = Cursors.Default;
                     }
 				}
+				this.Cursor = Cursors.Default;
 			}
 		}
 	}

@@ -91,7 +91,7 @@ namespace SesameWindowsClient
                         NamespacesDictionary.Add(prefix, ns);
                         ReverseNamespacesDictionary.Add(ns, prefix);
                     }
-                    else
+                    else if (!String.Empty.Equals(prefix))
                     {
                         throw new SesameWindowsClientException("Duplicate prefix '" + prefix + "'");
                     }

@@ -395,8 +395,8 @@ namespace SesameWindowsClient.Explorer
             while (statements.hasNext())
             {
                 Statement s = statements.next() as Statement;
-                URI subClass = (URI)(s.getObject() as Value);
-                if (!subClass.equals(subjectClass))
+                URI subClass = s.getObject() as URI;
+                if (subClass != null && !subClass.equals(subjectClass))
                 {
                     TreeNode subNode = new TreeNode();
                     subNode.Name = subClass.stringValue();
@@ -407,6 +407,7 @@ namespace SesameWindowsClient.Explorer
                         AddNarrowerConcepts(conn, subNode, depth - 1);
                 }
             }
+            statements.close();
             if (SKOS.NARROWER.equals(linkProperty))
             {
                 if (Context != null)
@@ -420,8 +421,8 @@ namespace SesameWindowsClient.Explorer
                 while (statements.hasNext())
                 {
                     Statement s = statements.next() as Statement;
-                    URI subClass = (URI)(s.getSubject() as Value);
-                    if (!children.Contains(subClass.stringValue()) && !subClass.equals(subjectClass))
+                    URI subClass = s.getSubject() as URI;
+                    if (subClass != null && !children.Contains(subClass.stringValue()) && !subClass.equals(subjectClass))
                     {
                         TreeNode subNode = new TreeNode();
                         subNode.Name = subClass.stringValue();
@@ -432,6 +433,7 @@ namespace SesameWindowsClient.Explorer
                             AddNarrowerConcepts(conn, subNode, depth - 1);
                     }
                 }
+                statements.close();
             }
         }
 
@@ -451,8 +453,8 @@ namespace SesameWindowsClient.Explorer
             while (statements.hasNext())
             {
                 Statement s = statements.next() as Statement;
-                URI subClass = (URI)(s.getSubject());
-                if (!subClass.equals(subjectClass))
+                URI subClass = s.getSubject() as URI;
+                if (subClass != null && !subClass.equals(subjectClass))
                 {
                     TreeNode subNode = new TreeNode();
                     subNode.Name = subClass.stringValue();
@@ -462,6 +464,7 @@ namespace SesameWindowsClient.Explorer
                         AddSubClasses(conn, subNode, depth - 1);
                 }
             }
+            statements.close();
         }
     }
 }

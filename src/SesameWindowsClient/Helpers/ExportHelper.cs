@@ -105,6 +105,7 @@ namespace SesameWindowsClient.Helpers
             catch (org.openrdf.OpenRDFException ex)
             {
                 bwAsync.ReportProgress(-1, "message:Aborted. Error while performing update: " + ex.getMessage() + "\r\n");
+                throw;
             }
             finally
             {

@@ -510,9 +510,9 @@ namespace SesameWindowsClient.Helpers
 
                     if (count % chunkSize == 0)
                     {
-                        bwAsync.ReportProgress(Convert.ToInt32(count));
+                        bwAsync.ReportProgress(-1, "message:" + count + "\r\n");
                         //If the current repository is local, then commit at the end of the import only
-                        if (ImportHelper.IsRemoteFile)
+                        if (SesameRepositoryHelper.CurrentRepositoryIsRemote)
                         {
                             ImportHelper.ImportCommit(conn);                            
                         }
@@ -737,7 +737,7 @@ namespace SesameWindowsClient.Helpers
                 pmCounter = new System.Diagnostics.PerformanceCounter();
                 pmCounter.CategoryName = "Process";
                 pmCounter.CounterName = "Private Bytes";
-                pmCounter.InstanceName = "Explorer";
+                pmCounter.InstanceName = System.Diagnostics.Process.GetCurrentProcess().ProcessName;
 
             }
 

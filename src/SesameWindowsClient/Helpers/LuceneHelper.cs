@@ -70,6 +70,9 @@ namespace SesameWindowsClient
             }
 
             var sortedQueries = resultQueries.OrderByDescending(p => p.Score).ToList<Query>();
+            searcher.IndexReader.Dispose();
+            ramDir.Dispose();
+            analyzer.Dispose();
             return sortedQueries;
 
         }
