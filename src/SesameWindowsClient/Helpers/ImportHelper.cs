@@ -367,7 +367,7 @@ namespace SesameWindowsClient.Helpers
                 addFeedbackTextBox.Text += ((String)e.UserState).Substring("message".Length + 1);
             }
             else //Update the progress bar progress
-                if(ProgressBarEnabled)
+                if(GetTotalCountFirst)
                     ProgressBarExport.Value = e.ProgressPercentage;
                 else
                     addFeedbackTextBox.Text += e.ProgressPercentage + "\r\n";
@@ -510,7 +510,7 @@ namespace SesameWindowsClient.Helpers
 
                     if (count % chunkSize == 0)
                     {
-                        bwAsync.ReportProgress(-1, "message:" + count + "\r\n");
+                        bwAsync.ReportProgress(Convert.ToInt32(count));
                         //If the current repository is local, then commit at the end of the import only
                         if (SesameRepositoryHelper.CurrentRepositoryIsRemote)
                         {
