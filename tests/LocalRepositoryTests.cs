@@ -1,4 +1,4 @@
-// Local repositories: create each type, list, open, keep across restarts, open from disk, remove (issue 4).
+// Local repositories: create each type, list, open, keep across restarts, open from disk, remove.
 using System.Data;
 using System.IO;
 using System.Linq;

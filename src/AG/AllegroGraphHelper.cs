@@ -10,7 +10,7 @@ namespace SesameWindowsClient.AG
             string url,
             int port,
             string repositoryID,
-            AccessType at)
+            AccessType accessType)
         {
             AllegroGraphConnection conn = new AllegroGraphConnection();
             conn.setPort(port);
@@ -18,7 +18,7 @@ namespace SesameWindowsClient.AG
             conn.enable();
             string host = ".";
             AllegroGraph ags = null;
-            switch (at)
+            switch (accessType)
             {
                 case AccessType.Access:
                     ags =conn.renew(repositoryID, host);

@@ -654,7 +654,7 @@ namespace SesameWindowsClient
                     ExecuteSelectQuery();
                 else if (this.AddinsEnabled)
                 {
-                    object[] InputObservationShapeArray = { this.selectQueryTextBox.Text };
+                    object[] input = { this.selectQueryTextBox.Text };
 
                     bool warning = true;
                     Stopwatch sw = new Stopwatch();
@@ -667,19 +667,19 @@ namespace SesameWindowsClient
                         {
                             sw.Start();
 
-                            object newObj = command.Run(NamespaceHelper.NamespacesDictionary, SesameRepositoryHelper.CurrentRepository, InputObservationShapeArray);
+                            object result = command.Run(NamespaceHelper.NamespacesDictionary, SesameRepositoryHelper.CurrentRepository, input);
                             warning = false;
 
                             // write output according to command
-                            if (newObj is bool)
+                            if (result is bool)
                             {
-                                bool tqResult = (bool)newObj;
+                                bool tqResult = (bool)result;
                                 queryResults = 1;
                                 MessageBox.Show(tqResult.ToString(), "Result", MessageBoxButtons.OK, MessageBoxIcon.Information);
                             }
-                            else if (newObj is DataTable)
+                            else if (result is DataTable)
                             {
-                                DataTable dt = (DataTable)newObj;
+                                DataTable dt = (DataTable)result;
                                 this.queryResultGridView.DataSource = dt;
                                 queryResults = dt.Rows.Count;
                             }

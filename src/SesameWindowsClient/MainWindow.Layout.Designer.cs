@@ -440,7 +440,7 @@ namespace SesameWindowsClient
             this.localRepositoryRadioButton.TabIndex = 2;
             this.localRepositoryRadioButton.Text = "Use Local Repository";
             this.localRepositoryRadioButton.UseVisualStyleBackColor = true;
-            this.localRepositoryRadioButton.CheckedChanged += new System.EventHandler(this.radioButton2_CheckedChanged);
+            this.localRepositoryRadioButton.CheckedChanged += new System.EventHandler(this.localRepositoryRadioButton_CheckedChanged);
             // 
             // remoteConnectionRadioButton
             // 
@@ -453,7 +453,7 @@ namespace SesameWindowsClient
             this.remoteConnectionRadioButton.TabStop = true;
             this.remoteConnectionRadioButton.Text = "Connect to Remote Server";
             this.remoteConnectionRadioButton.UseVisualStyleBackColor = true;
-            this.remoteConnectionRadioButton.CheckedChanged += new System.EventHandler(this.radioButton1_CheckedChanged);
+            this.remoteConnectionRadioButton.CheckedChanged += new System.EventHandler(this.remoteConnectionRadioButton_CheckedChanged);
             // 
             // remoteGroupBox
             // 
@@ -1635,7 +1635,7 @@ namespace SesameWindowsClient
             this.buttonExportBrowse.TabIndex = 11;
             this.buttonExportBrowse.Text = "browse";
             this.buttonExportBrowse.UseVisualStyleBackColor = true;
-            this.buttonExportBrowse.Click += new System.EventHandler(this.buttonExportBrowse_Click_1);
+            this.buttonExportBrowse.Click += new System.EventHandler(this.buttonExportBrowse_Click);
             // 
             // synFormatLabel
             // 

@@ -48,15 +48,15 @@ namespace SesameWindowsClient
                 if (!String.IsNullOrEmpty(result))
                 {
                     org.openrdf.rio.RDFFormat format = org.openrdf.rio.RDFFormat.valueOf(constructQueryFormatBox.SelectedItem.ToString());
-                    RepositoryConnection c = SesameRepositoryHelper.CurrentRepository.getConnection();
+                    RepositoryConnection conn = SesameRepositoryHelper.CurrentRepository.getConnection();
                     try
                     {
                         if (insertContext != null)
                         {
-                            c.add(new java.io.StringReader(result), "", format, new Resource[] { insertContext });
+                            conn.add(new java.io.StringReader(result), "", format, new Resource[] { insertContext });
                         }
                         else
-                            c.add(new java.io.StringReader(result), "", format, new Resource[0]);
+                            conn.add(new java.io.StringReader(result), "", format, new Resource[0]);
                     }
                     catch (Exception ex)
                     {
@@ -65,7 +65,7 @@ namespace SesameWindowsClient
                     finally
                     {
 
-                        c.close();
+                        conn.close();
                         ContextHelper.RefreshContexts();
                         NamespaceHelper.RefreshNamespacesTable();
                         this.Cursor = Cursors.Default;
@@ -329,15 +329,15 @@ namespace SesameWindowsClient
         }
         private void repRemoveButton_Click(object sender, EventArgs e)
         {
-            RepositoryKey k = repRemovalComboBox.SelectedItem as RepositoryKey;
+            RepositoryKey key = repRemovalComboBox.SelectedItem as RepositoryKey;
             DialogResult result;
-            result = MessageBox.Show("You are about to delete " + (SesameRepositoryHelper.CurrentRepositoryID == k.Id ? "your CURRENT" : "this") + " repository. THIS CAN NOT BE UNDONE. \nDo you wish to continue?",
-                "Delete '" + k.Display + "'?", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+            result = MessageBox.Show("You are about to delete " + (SesameRepositoryHelper.CurrentRepositoryID == key.Id ? "your CURRENT" : "this") + " repository. THIS CAN NOT BE UNDONE. \nDo you wish to continue?",
+                "Delete '" + key.Display + "'?", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
             if (result == DialogResult.Yes)
             {
                 this.Cursor = Cursors.WaitCursor;
                 RepositoryManager manager = null;
-                if (SesameRepositoryHelper.CurrentRepositoryID == k.Id)
+                if (SesameRepositoryHelper.CurrentRepositoryID == key.Id)
                 {
                     if (SesameRepositoryHelper.CurrentRepositoryIsLocal)
                     {
@@ -354,7 +354,7 @@ namespace SesameWindowsClient
                 {
                     manager = SesameRepositoryHelper.RemoteRepositoryManager;
                 }
-                manager.removeRepositoryConfig(k.Id);
+                manager.removeRepositoryConfig(key.Id);
                 manager.refresh();
                 if (manager is RemoteRepositoryManager)
                     RetrieveRepositories(repositoryComboBox, manager);
@@ -363,18 +363,18 @@ namespace SesameWindowsClient
                 RetrieveRepositories(repRemovalComboBox, manager);
 
                 // if you delete a repository, and there is a logfile, remove the file if it exists
-                ImportHelper.ClearImportFileLog(k.Id);
+                ImportHelper.ClearImportFileLog(key.Id);
                 try
                 {
-                    File.Delete(ImportHelper.GenerateImportLogName(k.Id));
+                    File.Delete(ImportHelper.GenerateImportLogName(key.Id));
                 }
                 catch (System.Exception)
                 {
                 }
 
 
-                MessageBox.Show("repository '" + k.Display + "' removed succesfully", "Success", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                if (SesameRepositoryHelper.CurrentRepositoryID == k.Id)
+                MessageBox.Show("repository '" + key.Display + "' removed succesfully", "Success", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                if (SesameRepositoryHelper.CurrentRepositoryID == key.Id)
                     mainWindowTabControl.SelectedTab = connectionsTab;
 
 
@@ -683,7 +683,7 @@ namespace SesameWindowsClient
             label29.Visible = checkBoxAsyncImport.Checked;
         }
 
-        private void buttonExportBrowse_Click_1(object sender, EventArgs e)
+        private void buttonExportBrowse_Click(object sender, EventArgs e)
         {
             SaveFileDialog sfd = new SaveFileDialog();
             if (sfd.ShowDialog() == DialogResult.OK)

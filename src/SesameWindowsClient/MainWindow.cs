@@ -49,7 +49,7 @@ namespace SesameWindowsClient
 
       #region Event handling for initial tab
 
-        private void radioButton2_CheckedChanged(object sender, EventArgs e)
+        private void localRepositoryRadioButton_CheckedChanged(object sender, EventArgs e)
 		{
 			if (localRepositoryRadioButton.Checked)
 			{
@@ -85,7 +85,7 @@ namespace SesameWindowsClient
             }
 		}
 
-        private void radioButton1_CheckedChanged(object sender, EventArgs e)
+        private void remoteConnectionRadioButton_CheckedChanged(object sender, EventArgs e)
 		{
             this.Cursor = Cursors.WaitCursor;
 			if (remoteConnectionRadioButton.Checked)
@@ -332,11 +332,11 @@ namespace SesameWindowsClient
 			RepositoryConnection conn = SesameRepositoryHelper.CurrentRepository.getConnection();
 			try
 			{
-				GraphQuery gqOf = conn.prepareGraphQuery(QueryLanguage.SPARQL, queryString);
+				GraphQuery graphQuery = conn.prepareGraphQuery(QueryLanguage.SPARQL, queryString);
 
 				RDFWriter writer = ((RDFWriterFactory)RDFWriterRegistry.getInstance().get(format)).getWriter(sw);
                 
-				gqOf.evaluate(writer);
+				graphQuery.evaluate(writer);
 			}
 			catch (MalformedQueryException e) 
 			{

@@ -87,8 +87,8 @@ namespace SesameWindowsClient
 
         private static List<RssItem> ReadData()
         {
-            HttpWebRequest wrGETURL = WebRequest.Create(System.Configuration.ConfigurationManager.AppSettings["NewsFeedUrl"] ?? "http://news-feed.example/feeds/posts/default") as HttpWebRequest;
-            using (var webResponse = wrGETURL.GetResponse() as HttpWebResponse)
+            HttpWebRequest request = WebRequest.Create(System.Configuration.ConfigurationManager.AppSettings["NewsFeedUrl"] ?? "http://news-feed.example/feeds/posts/default") as HttpWebRequest;
+            using (var webResponse = request.GetResponse() as HttpWebResponse)
             {
                 var dataSet = new System.Data.DataSet();
                 var readerSettings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null };

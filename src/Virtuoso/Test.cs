@@ -11,19 +11,19 @@ namespace SesameWindowsClient.Virtuoso
     public class Test
     {
 
-        public static void ViruosoProcess()
+        public static void VirtuosoProcess()
         {
             RepositoryConnection con = null;
-            Repository rep0 = null;
+            Repository repository = null;
 
             try
             {
                 
-                rep0 = new VirtuosoRepository("jdbc:virtuoso://localhost:1111", "dba", "dba");
+                repository = new VirtuosoRepository("jdbc:virtuoso://localhost:1111", "dba", "dba");
 
-                rep0.initialize();
+                repository.initialize();
 
-                con = rep0.getConnection();
+                con = repository.getConnection();
 
                 String queryString = "SELECT ?s ?p ?o WHERE { ?s ?p ?o .} LIMIT 5";
                 
@@ -56,8 +56,8 @@ namespace SesameWindowsClient.Virtuoso
                 if (con != null)
                     con.close();
 
-                if (rep0 != null)
-                    rep0.shutDown();
+                if (repository != null)
+                    repository.shutDown();
             }
         }
 

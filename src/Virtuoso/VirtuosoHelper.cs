@@ -23,9 +23,9 @@ namespace SesameWindowsClient.Virtuoso
             }
             else
             {
-                VDS.RDF.Storage.VirtuosoManager man = 
+                VDS.RDF.Storage.VirtuosoManager manager = 
                     new VDS.RDF.Storage.VirtuosoManager(url, port, database, username, password);
-                VDS.RDF.Interop.Sesame.DotNetRdfGenericRepository dnRep = new VDS.RDF.Interop.Sesame.DotNetRdfGenericRepository(man);
+                VDS.RDF.Interop.Sesame.DotNetRdfGenericRepository dnRep = new VDS.RDF.Interop.Sesame.DotNetRdfGenericRepository(manager);
                 rep = dnRep;
             }
             return rep;

@@ -181,13 +181,13 @@ namespace SesameWindowsClient
         /// <summary>
         /// Provides "official" namespace for some well known prefixes
         /// </summary>
-        /// <param name="ns">Prefix</param>
+        /// <param name="prefix">Prefix</param>
         /// <returns>URI</returns>
-        public static String GetNamespaceForPrefix(String ns)
+        public static String GetNamespaceForPrefix(String prefix)
         {
-            ns = ns.ToLower().Trim();
+            prefix = prefix.ToLower().Trim();
 
-            switch (ns)
+            switch (prefix)
             {
                 case "bbc-pont": return "http://purl.org/ontology/po/";
                 case "dbp-ont": return "http://dbpedia.org/ontology/";

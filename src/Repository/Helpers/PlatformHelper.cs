@@ -89,11 +89,11 @@ namespace SesameWindowsClient
                 Type t = typeof(Object).Assembly.GetType("Mono.Runtime");
                 Type type = t;
 
-                MethodInfo displayName_Info;
+                MethodInfo displayName;
 
-                if ((t != null) && (displayName_Info = type.GetMethod("GetDisplayName", BindingFlags.DeclaredOnly | BindingFlags.Static | BindingFlags.ExactBinding | BindingFlags.NonPublic, null, Type.EmptyTypes, null)) != null)
+                if ((t != null) && (displayName = type.GetMethod("GetDisplayName", BindingFlags.DeclaredOnly | BindingFlags.Static | BindingFlags.ExactBinding | BindingFlags.NonPublic, null, Type.EmptyTypes, null)) != null)
 				{
-                    return (String)displayName_Info.Invoke(null, null);
+                    return (String)displayName.Invoke(null, null);
 				}
 
 				return "";

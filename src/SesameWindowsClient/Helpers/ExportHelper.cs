@@ -145,9 +145,9 @@ namespace SesameWindowsClient.Helpers
             bwAsync.ReportProgress(-1, "message:Statements exported: " + count + ".\r\n");
         }
 
-        public void handleNamespace(String str1, String str2)
+        public void handleNamespace(String prefix, String @namespace)
         {
-            wrappedWriter.handleNamespace(str1, str2);
+            wrappedWriter.handleNamespace(prefix, @namespace);
         }
 
         public void handleStatement(org.openrdf.model.Statement s)
@@ -167,9 +167,9 @@ namespace SesameWindowsClient.Helpers
             }
         }
 
-        public void handleComment(String str)
+        public void handleComment(String comment)
         {
-            wrappedWriter.handleComment(str);
+            wrappedWriter.handleComment(comment);
         }
 
         public RDFFormat getRDFFormat()

@@ -39,7 +39,7 @@ namespace SesameWindowsClient.Helpers
 
         public static int ChunkSize;
 
-        private static int MinimumChunkSize = 500;
+        private static int MaximumRemoteChunkSize = 500;
 
         public static Boolean IsRemoteFile;
 
@@ -271,7 +271,7 @@ namespace SesameWindowsClient.Helpers
                 //Then perform the actual import
                 if (IsRemoteFile)
                 {
-                    ChunkSize = ImportHelper.IsRemoteFile ? System.Math.Min(ChunkSize, MinimumChunkSize) : ChunkSize;
+                    ChunkSize = ImportHelper.IsRemoteFile ? System.Math.Min(ChunkSize, MaximumRemoteChunkSize) : ChunkSize;
                     bwAsync.ReportProgress(-1, "message:Chunk size reduced to: " + ChunkSize + ".\r\n");                    
                 }
                 parser.setRDFHandler(new RDFImportHandler(conn, bwAsync, e, context, total));
@@ -463,7 +463,7 @@ namespace SesameWindowsClient.Helpers
                     
             }
 
-            public void handleComment(string str)
+            public void handleComment(string comment)
             {
                     
             }
@@ -579,11 +579,11 @@ namespace SesameWindowsClient.Helpers
                 bwAsync.ReportProgress(100);
             }
 
-            public void handleComment(string str)
+            public void handleComment(string comment)
             {
             }
 
-            public void handleNamespace(string str1, string str2)
+            public void handleNamespace(string prefix, string @namespace)
             {
             }
 
