@@ -21,8 +21,8 @@ namespace SesameWindowsClient.Helpers
                 try
                 {
 
-                    var serverUrls = (cache.QueryByExample(
-                        typeof(ServerUrl)));
+                    var serverUrls = cache.QueryByExample(
+                        typeof(ServerUrl));
 
                     foreach (ServerUrl url in serverUrls)
                     {
@@ -57,9 +57,8 @@ namespace SesameWindowsClient.Helpers
                         typeof(ServerUrl));
 
                     ServerUrl toChange = null;
-                    foreach (var serverUrl in serverUrls)
+                    foreach (ServerUrl sUrl in serverUrls)
                     {
-                        ServerUrl sUrl = (ServerUrl) serverUrl;
                         if (sUrl.Text.Equals(url))
                         {
                             toChange = sUrl;
@@ -82,9 +81,8 @@ namespace SesameWindowsClient.Helpers
                         if (serverUrls.Count > 8)
                         {
                             ServerUrl toDelete = newServerUrl;
-                            foreach (var serverUrl in serverUrls)
+                            foreach (ServerUrl sUrl in serverUrls)
                             {
-                                ServerUrl sUrl = (ServerUrl)serverUrl;
                                 if (sUrl.LastUsed < toDelete.LastUsed)
                                 {
                                     toDelete = sUrl;

@@ -33,8 +33,7 @@ namespace SesameWindowsClient.AG
                     ags = conn.replace(repositoryID, host);
                     break;
             }
-            AGRepository res = new AGRepository(ags);
-            return res;
+            return new AGRepository(ags);
         }
     }
 }

@@ -485,7 +485,7 @@ namespace SesameWindowsClient
                 else
                 {
                     // retrieve Virtuoso or AG port
-                    int port; ;
+                    int port;
                     bool portIsPlaus = Int32.TryParse(this.textBoxVirtuosoServerPort.Text, out port);
                     if (!portIsPlaus)   // safety catch for partially filled text boxes
                         port = 1111;
@@ -673,9 +673,8 @@ namespace SesameWindowsClient
                             // write output according to command
                             if (result is bool)
                             {
-                                bool tqResult = (bool)result;
                                 queryResults = 1;
-                                MessageBox.Show(tqResult.ToString(), "Result", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                MessageBox.Show(result.ToString(), "Result", MessageBoxButtons.OK, MessageBoxIcon.Information);
                             }
                             else if (result is DataTable)
                             {

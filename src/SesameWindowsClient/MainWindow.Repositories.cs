@@ -114,8 +114,7 @@ namespace SesameWindowsClient
             }
             if (!SesameRepositoryHelper.VerifyRepositoryId(newIdTextBox.Text))
             {
-                DialogResult dr;
-                dr = MessageBox.Show("Invalid repository id '" + newIdTextBox.Text + "'", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Invalid repository id '" + newIdTextBox.Text + "'", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             else
             {
@@ -688,8 +687,7 @@ namespace SesameWindowsClient
             SaveFileDialog sfd = new SaveFileDialog();
             if (sfd.ShowDialog() == DialogResult.OK)
             {
-                string files = sfd.FileName;
-                exportTabFileTextBox.Text = files;
+                exportTabFileTextBox.Text = sfd.FileName;
             }
         }
 

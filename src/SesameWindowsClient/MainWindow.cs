@@ -352,8 +352,7 @@ namespace SesameWindowsClient
 			}
 
 			constructQueryResultBox.Clear();
-			String response = sw.ToString();
-			constructQueryResultBox.AppendText(response);
+			constructQueryResultBox.AppendText(sw.ToString());
 		}
 
 		private void constructQueryResultClearButton_Click(object sender, EventArgs e)
@@ -420,8 +419,7 @@ namespace SesameWindowsClient
                 Stream myStream;
                 if ((myStream = dialog.OpenFile()) != null)
                 {
-                    String fileLocation = dialog.FileName;
-                    addTabFileTextBox.Text = fileLocation;
+                    addTabFileTextBox.Text = dialog.FileName;
                     myStream.Close();
                 }
             }
@@ -674,10 +672,7 @@ namespace SesameWindowsClient
 
         private void skosButton_Click(object sender, EventArgs e)
         {
-            string prefix = "skos";
-            string ns = "http://www.w3.org/2004/02/skos/core#";
-
-            NamespaceHelper.AddNamespaceToTable(prefix, ns);
+            NamespaceHelper.AddNamespaceToTable("skos", "http://www.w3.org/2004/02/skos/core#");
         }
 
         private void rdfButton_Click(object sender, EventArgs e)

@@ -123,8 +123,7 @@ namespace SesameWindowsClient
                                      DateUpdated = DateTime.Parse(TitleContentLinkEntry.Field<string>("updated"))
                                  };
                    
-                List<RssItem> results = rssEntries.ToList();
-                return results;
+                return rssEntries.ToList();
             }
         }
     }

@@ -15,18 +15,16 @@ namespace SesameWindowsClient.Virtuoso
             org.openrdf.repository.Repository rep = null;
             if (isMemory)
             {
-                VirtuosoRepository r = new VirtuosoRepository(
+                rep = new VirtuosoRepository(
                     url + ":" + port,
                     username,
                     password);
-                rep = r;
             }
             else
             {
                 VDS.RDF.Storage.VirtuosoManager manager = 
                     new VDS.RDF.Storage.VirtuosoManager(url, port, database, username, password);
-                VDS.RDF.Interop.Sesame.DotNetRdfGenericRepository dnRep = new VDS.RDF.Interop.Sesame.DotNetRdfGenericRepository(manager);
-                rep = dnRep;
+                rep = new VDS.RDF.Interop.Sesame.DotNetRdfGenericRepository(manager);
             }
             return rep;
         }

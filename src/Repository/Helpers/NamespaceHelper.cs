@@ -131,7 +131,6 @@ namespace SesameWindowsClient
             try
             {
                 RepositoryResult iterator = connection.getNamespaces();
-                List<String> namespaceOntology = new List<String>();
 
                 while (iterator.hasNext())
                 {

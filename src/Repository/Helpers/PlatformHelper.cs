@@ -87,11 +87,10 @@ namespace SesameWindowsClient
 			try
 			{
                 Type t = typeof(Object).Assembly.GetType("Mono.Runtime");
-                Type type = t;
 
                 MethodInfo displayName;
 
-                if ((t != null) && (displayName = type.GetMethod("GetDisplayName", BindingFlags.DeclaredOnly | BindingFlags.Static | BindingFlags.ExactBinding | BindingFlags.NonPublic, null, Type.EmptyTypes, null)) != null)
+                if ((t != null) && (displayName = t.GetMethod("GetDisplayName", BindingFlags.DeclaredOnly | BindingFlags.Static | BindingFlags.ExactBinding | BindingFlags.NonPublic, null, Type.EmptyTypes, null)) != null)
 				{
                     return (String)displayName.Invoke(null, null);
 				}
@@ -116,11 +115,11 @@ namespace SesameWindowsClient
 
                 Match match = Regex.Match(version, @"(\d+)\.(\d+)\.(\d+)");
 
-                return (Decimal)(Decimal.Parse(match.Groups[1].Value) * 100 + Decimal.Parse(match.Groups[2].Value) * 10 + Decimal.Parse(match.Groups[3].Value));
+                return Decimal.Parse(match.Groups[1].Value) * 100 + Decimal.Parse(match.Groups[2].Value) * 10 + Decimal.Parse(match.Groups[3].Value);
             }
             catch (Exception)
             {
-                return (Decimal)(-1);
+                return -1;
             }
         }
 

@@ -266,9 +266,9 @@ namespace SesameWindowsClient.Explorer
                     {
                         TreeNode node = new TreeNode();
                         node.Name = subject.stringValue();
-                        node.Text = GetConceptDescription(conn, subject as URI, RDFS.LABEL);
+                        node.Text = GetConceptDescription(conn, newUri, RDFS.LABEL);
                         _treeView.Nodes.Add(node);
-                        TopClassesNodes.Add(subject as URI);
+                        TopClassesNodes.Add(newUri);
                     }
                 }
             }
@@ -297,9 +297,9 @@ namespace SesameWindowsClient.Explorer
                     {
                         TreeNode node = new TreeNode();
                         node.Name = subject.stringValue();
-                        node.Text = GetConceptDescription(conn, subject as URI, RDFS.LABEL);
+                        node.Text = GetConceptDescription(conn, newUri, RDFS.LABEL);
                         _treeView.Nodes.Add(node);
-                        TopClassesNodes.Add(subject as URI);
+                        TopClassesNodes.Add(newUri);
                     }
                 }
             }
@@ -330,9 +330,9 @@ namespace SesameWindowsClient.Explorer
                     {
                         TreeNode node = new TreeNode();
                         node.Name = subject.stringValue();
-                        node.Text = GetConceptDescription(conn, subject as URI, RDFS.LABEL);
+                        node.Text = GetConceptDescription(conn, newUri, RDFS.LABEL);
                         _treeView.Nodes.Add(node);
-                        TopClassesNodes.Add(subject as URI);
+                        TopClassesNodes.Add(newUri);
                     }
                 }
             }
@@ -363,9 +363,9 @@ namespace SesameWindowsClient.Explorer
                     {
                         TreeNode node = new TreeNode();
                         node.Name = subject.stringValue();
-                        node.Text = GetConceptDescription(conn, subject as URI, RDFS.LABEL);
+                        node.Text = GetConceptDescription(conn, newUri, RDFS.LABEL);
                         _treeView.Nodes.Add(node);
-                        TopClassesNodes.Add(subject as URI);
+                        TopClassesNodes.Add(newUri);
                     }
                 }
             }

@@ -510,7 +510,7 @@ namespace SesameWindowsClient.Helpers
 
                     if (count % chunkSize == 0)
                     {
-                        bwAsync.ReportProgress(Convert.ToInt32(count));
+                        bwAsync.ReportProgress(count);
                         //If the current repository is local, then commit at the end of the import only
                         if (SesameRepositoryHelper.CurrentRepositoryIsRemote)
                         {
@@ -635,8 +635,6 @@ namespace SesameWindowsClient.Helpers
         {
 
             listBoxFileImportHistory.Items.Clear();
-            
-            int i = 0;
 
             global::Db4objects.Db4o.IObjectContainer db = global::Db4objects.Db4o.Db4oEmbedded.OpenFile(global::Db4objects.Db4o.Db4oEmbedded.NewConfiguration(), CurrentImportLog);
             try
@@ -648,11 +646,11 @@ namespace SesameWindowsClient.Helpers
                 System.Collections.IEnumerator enumerator = result.GetEnumerator();
                 while (enumerator.MoveNext())
                 {
-                    if (((FileImportEntry)enumerator.Current).RepositoryName == SesameRepositoryHelper.CurrentRepositoryID)
+                    FileImportEntry entry = (FileImportEntry)enumerator.Current;
+                    if (entry.RepositoryName == SesameRepositoryHelper.CurrentRepositoryID)
                     {
-                        listFeedback = PlatformHelper.GetLastPartOfPath(((FileImportEntry)enumerator.Current).Filename) + ", " + ((FileImportEntry)enumerator.Current).Date.ToShortDateString() + " " + ((FileImportEntry)enumerator.Current).Date.ToShortTimeString() + ", " + ((FileImportEntry)enumerator.Current).Filename;
+                        listFeedback = PlatformHelper.GetLastPartOfPath(entry.Filename) + ", " + entry.Date.ToShortDateString() + " " + entry.Date.ToShortTimeString() + ", " + entry.Filename;
                         listBoxFileImportHistory.Items.Add(listFeedback);
-                        i++;
                     }
                 }
             }
@@ -674,8 +672,6 @@ namespace SesameWindowsClient.Helpers
             global::Db4objects.Db4o.IObjectContainer db = global::Db4objects.Db4o.Db4oEmbedded.OpenFile(global::Db4objects.Db4o.Db4oEmbedded.NewConfiguration(), CurrentImportLog);
             try
             {
-                global::Db4objects.Db4o.IObjectSet result = db.QueryByExample(typeof(FileImportEntry));
-
                 FileImportEntry fileEntry = new FileImportEntry();
                 fileEntry.Filename = Filename;
                 fileEntry.Date = System.DateTime.Now;

@@ -15,10 +15,8 @@ namespace SesameWindowsClient
             Lucene.Net.Analysis.Analyzer analyzer = new Lucene.Net.Analysis.Standard.StandardAnalyzer(Lucene.Net.Util.LuceneVersion.LUCENE_48);
             Lucene.Net.Index.IndexWriter w = new Lucene.Net.Index.IndexWriter(ramDir, new Lucene.Net.Index.IndexWriterConfig(Lucene.Net.Util.LuceneVersion.LUCENE_48, analyzer));
 
-            foreach (var q in input)
+            foreach (Query query in input)
             {
-                Query query = q as Query;
-
                 // make a new, empty document
                 Document doc = new Document();
 

@@ -15,7 +15,7 @@ namespace SesameWindowsClient.Definitions
             formats = new Dictionary<string, TupleQueryResultFormat>();
 
             java.util.Iterator it = TupleQueryResultFormat.values().iterator();
-            while ((it.hasNext()))
+            while (it.hasNext())
             {
                 TupleQueryResultFormat format = it.next() as TupleQueryResultFormat;
                 formats.Add(format.getName(), format);

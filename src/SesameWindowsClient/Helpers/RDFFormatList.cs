@@ -19,7 +19,7 @@ namespace SesameWindowsClient.Definitions
             java.util.Iterator it = org.openrdf.rio.RDFFormat.values().iterator();
             while (it.hasNext())
             {
-                System.String name = ((info.aduna.lang.FileFormat)(org.openrdf.rio.RDFFormat)it.next()).getName();
+                System.String name = ((org.openrdf.rio.RDFFormat)it.next()).getName();
                 _formats.Add(name);   
             }
         }
