@@ -170,11 +170,11 @@ namespace SesameWindowsClient
 
             switch (type)
             {
-                case "Sesame Memory Store":
+                case RepositoryType.MEM_RDF:
 
-                case "Sesame Memory Store + RDFS reasoning":
+                case RepositoryType.MEM_RDFS:
 
-                case "Sesame Memory Store + RDFS + DirectType reasoning":
+                case RepositoryType.MEM_RDFS_DT:
                     long syncDelay;
                     try
                     {
@@ -191,17 +191,17 @@ namespace SesameWindowsClient
                     configParams.put(MemoryStoreSchema.PERSIST, memstorePersistCheckBox.Checked);
                     break;
 
-                case "Sesame Native Store":
+                case RepositoryType.NATIVE:
 
-                case "Sesame Native Store + RDFS reasoning":
+                case RepositoryType.NATIVE_RDFS:
 
-                case "Sesame Native Store + RDFS + DirectType reasoning":
+                case RepositoryType.NATIVE_RDFS_DT:
 
 
                     configParams.put(NativeStoreSchema.TRIPLE_INDEXES, nativestoreIndexesTextBox.Text);
                     break;
 
-                case "Ontotext SwiftOWLIM - Memory store + OWL Reasoning - v3.4.3012":
+                case RepositoryType.SWIFTOWLIM:
                     configParams.put(OWLIMSailSchema.repository_type, "in-memory-repository");
 
                     String chosenRuleSet = comboBoxRuleSet.Text;
@@ -267,19 +267,19 @@ namespace SesameWindowsClient
             switch (selected)
             {
 
-                case "Sesame Memory Store":
+                case RepositoryType.MEM_RDF:
 
-                case "Sesame Memory Store + RDFS reasoning":
+                case RepositoryType.MEM_RDFS:
 
-                case "Sesame Memory Store + RDFS + DirectType reasoning":
+                case RepositoryType.MEM_RDFS_DT:
 
-                case "Ontotext SwiftOWLIM - Memory store + OWL Reasoning - v3.4.3012":
+                case RepositoryType.SWIFTOWLIM:
 
                     nativestoreGroupBox.Enabled = false;
                     jdbcSettingsGroupBox.Enabled = false;
                     memStoreSettingsGroupBox.Enabled = true;
                     memstoreSyncTextBox.Enabled = true;
-                    if (("Ontotext SwiftOWLIM - Memory store + OWL Reasoning - v3.4.3012").Equals(selected))
+                    if (RepositoryType.SWIFTOWLIM.Equals(selected))
                     {
                         comboBoxRuleSet.Items.Clear();
 
@@ -302,22 +302,22 @@ namespace SesameWindowsClient
                     break;
 
 
-                case "Sesame Native Store":
+                case RepositoryType.NATIVE:
 
 
 
-                case "Sesame Native Store + RDFS reasoning":
+                case RepositoryType.NATIVE_RDFS:
 
 
 
-                case "Sesame Native Store + RDFS + DirectType reasoning":
+                case RepositoryType.NATIVE_RDFS_DT:
 
                     nativestoreGroupBox.Enabled = true;
                     jdbcSettingsGroupBox.Enabled = false;
                     memStoreSettingsGroupBox.Enabled = false;
                     break;
 
-                case "Virtuoso Store":
+                case RepositoryType.VIRTUOSO:
 
                     nativestoreGroupBox.Enabled = false;
                     jdbcSettingsGroupBox.Enabled = true;
