@@ -73,7 +73,7 @@ namespace SesameWindowsClient.Tests
             Assert.Contains("Importing 2 statements...", text);
             Assert.Contains("Import operation completed successfully.", text);
             Assert.EndsWith("%", Get<Label>("labelProcessorTime").Text);
-            Assert.Equal(100, Get<ProgressBar>("progressBarExport").Value);
+            Assert.Equal(100, Get<ProgressBar>("progressBarImport").Value);
             Assert.Equal(2, Ui.Size());
             Get<CheckBox>("checkEnablePC").Checked = false;
             Assert.False(Get<GroupBox>("groupPC").Visible);

@@ -182,7 +182,7 @@ namespace SesameWindowsClient
         private CheckBox checkBoxAsyncImport;
         private Button buttonAddMyConstructQuery;
         private Button buttonOpenQueryBookConstruct;
-        private ProgressBar progressBarExport;
+        private ProgressBar progressBarImport;
         private CheckBox checkBoxProgressBar;
         private NumericUpDown numericUdChunkSize;
         private Label label29;

@@ -137,7 +137,7 @@ namespace SesameWindowsClient
             this.numericUdChunkSize = new System.Windows.Forms.NumericUpDown();
             this.label29 = new System.Windows.Forms.Label();
             this.checkBoxProgressBar = new System.Windows.Forms.CheckBox();
-            this.progressBarExport = new System.Windows.Forms.ProgressBar();
+            this.progressBarImport = new System.Windows.Forms.ProgressBar();
             this.checkBoxAsyncImport = new System.Windows.Forms.CheckBox();
             this.label14 = new System.Windows.Forms.Label();
             this.uploadFormatComboBox = new System.Windows.Forms.ComboBox();
@@ -1710,7 +1710,7 @@ namespace SesameWindowsClient
             this.addTab.Controls.Add(this.numericUdChunkSize);
             this.addTab.Controls.Add(this.label29);
             this.addTab.Controls.Add(this.checkBoxProgressBar);
-            this.addTab.Controls.Add(this.progressBarExport);
+            this.addTab.Controls.Add(this.progressBarImport);
             this.addTab.Controls.Add(this.checkBoxAsyncImport);
             this.addTab.Controls.Add(this.label14);
             this.addTab.Controls.Add(this.uploadFormatComboBox);
@@ -1899,12 +1899,12 @@ namespace SesameWindowsClient
             this.checkBoxProgressBar.UseVisualStyleBackColor = true;
             this.checkBoxProgressBar.CheckedChanged += new System.EventHandler(this.checkBoxProgressBar_CheckedChanged);
             // 
-            // progressBarExport
+            // progressBarImport
             // 
-            this.progressBarExport.Location = new System.Drawing.Point(88, 235);
-            this.progressBarExport.Name = "progressBarExport";
-            this.progressBarExport.Size = new System.Drawing.Size(422, 23);
-            this.progressBarExport.TabIndex = 17;
+            this.progressBarImport.Location = new System.Drawing.Point(88, 235);
+            this.progressBarImport.Name = "progressBarImport";
+            this.progressBarImport.Size = new System.Drawing.Size(422, 23);
+            this.progressBarImport.TabIndex = 17;
             // 
             // checkBoxAsyncImport
             // 

@@ -669,12 +669,12 @@ namespace SesameWindowsClient
 
         private void checkBoxProgressBar_CheckedChanged(object sender, EventArgs e)
         {
-            progressBarExport.Visible = checkBoxProgressBar.Checked;
+            progressBarImport.Visible = checkBoxProgressBar.Checked;
         }
 
         private void checkBoxAsyncImport_CheckedChanged(object sender, EventArgs e)
         {
-            progressBarExport.Visible = checkBoxAsyncImport.Checked;
+            progressBarImport.Visible = checkBoxAsyncImport.Checked;
             checkBoxProgressBar.Visible = checkBoxAsyncImport.Checked;
             checkBoxProgressBar.Checked = checkBoxAsyncImport.Checked;
             checkEnablePC.Visible = checkBoxAsyncImport.Checked;

@@ -467,10 +467,10 @@ namespace SesameWindowsClient
                         addTabUploadButton.Text = "Cancel";
 
                         //Init the progress bar
-                        progressBarExport.Value = 0;
+                        progressBarImport.Value = 0;
 
                         //Build the progress bar
-                        progressBarExport.Visible = checkBoxProgressBar.Checked;
+                        progressBarImport.Visible = checkBoxProgressBar.Checked;
 
                         if(ImportHelper.CheckIsRemoteFile(addTabFileTextBox.Text))
                         {
@@ -590,7 +590,7 @@ namespace SesameWindowsClient
                             ImportHelper.context = context;
                             ImportHelper.format = format;
                             ImportHelper.ProgressBarEnabled = checkBoxProgressBar.Checked;
-                            ImportHelper.ProgressBarExport = this.progressBarExport;
+                            ImportHelper.ProgressBarImport = this.progressBarImport;
                             ImportHelper.ChunkSize = int.Parse(numericUdChunkSize.Value.ToString());
                             ImportHelper.IsRemoteFile = ImportHelper.CheckIsRemoteFile(filePath);
                             ImportHelper.labelAvailableMemory = this.labelAvailableMB;

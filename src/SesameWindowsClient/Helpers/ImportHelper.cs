@@ -35,7 +35,7 @@ namespace SesameWindowsClient.Helpers
 
         public static Boolean ProgressBarEnabled;
 
-        public static ProgressBar ProgressBarExport;
+        public static ProgressBar ProgressBarImport;
 
         public static int ChunkSize;
 
@@ -368,7 +368,7 @@ namespace SesameWindowsClient.Helpers
             }
             else //Update the progress bar progress
                 if(GetTotalCountFirst)
-                    ProgressBarExport.Value = e.ProgressPercentage;
+                    ProgressBarImport.Value = e.ProgressPercentage;
                 else
                     addFeedbackTextBox.Text += e.ProgressPercentage + "\r\n";
 
