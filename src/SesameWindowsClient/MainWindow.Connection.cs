@@ -511,8 +511,8 @@ namespace SesameWindowsClient
                     else if (radioButtonAllegroGraph.Checked)
                     {
                         // retrieve Virtuoso or AG port
-                        bool portIsPlaus2 = Int32.TryParse(this.textBoxAGport.Text, out port);
-                        if (!portIsPlaus2)   // safety catch for partially filled text boxes
+                        bool agPortIsPlaus = Int32.TryParse(this.textBoxAGport.Text, out port);
+                        if (!agPortIsPlaus)   // safety catch for partially filled text boxes
                             port = 4567;  // default AG port
 
                         // connect to an AllegroGraph triplestore

@@ -379,15 +379,15 @@ namespace SesameWindowsClient
 		private void saveToFile(RDFFormat format, string contents)
 		{
 			Stream myStream;
-			SaveFileDialog saveFileDialog1 = new SaveFileDialog();
+			SaveFileDialog saveFileDialog = new SaveFileDialog();
 
 			string ext = "*." + format.getDefaultFileExtension();
-			saveFileDialog1.Filter = format.getName() + " files (" + ext + ")|" + ext + "|All files (*.*)|*.*"; 
-			saveFileDialog1.FilterIndex = 1;
-			saveFileDialog1.RestoreDirectory = true;
-			if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+			saveFileDialog.Filter = format.getName() + " files (" + ext + ")|" + ext + "|All files (*.*)|*.*"; 
+			saveFileDialog.FilterIndex = 1;
+			saveFileDialog.RestoreDirectory = true;
+			if (saveFileDialog.ShowDialog() == DialogResult.OK)
 			{
-				if ((myStream = saveFileDialog1.OpenFile()) != null)
+				if ((myStream = saveFileDialog.OpenFile()) != null)
 				{
 					StreamWriter wrt = new StreamWriter(myStream);
 					wrt.Write(contents);
